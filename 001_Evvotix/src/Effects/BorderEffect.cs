@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace Evvotix.Effects
+{
+    /// <summary>
+    /// The platform effect must be registered under this exact name, or nothing is applied.
+    /// </summary>
+    public class BorderEffect : RoutingEffect
+    {
+        public BorderEffect() : base("Evvotix.BorderEffect")
+        {
+        }
+    }
+}

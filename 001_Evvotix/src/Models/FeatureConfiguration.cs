@@ -1,0 +1,6 @@
+namespace Evvotix.Models
+{
+    public class FeatureConfiguration
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evvotix.Models
+{
+    public class PasswordEditModel
+    {
+        public string OldPasswordHash { get; set; }
+
+        public string NewPasswordHash { get; set; }
+
+    }
+}

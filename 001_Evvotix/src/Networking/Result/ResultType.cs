@@ -1,0 +1,17 @@
+namespace Evvotix.Networking.Result
+{
+    /// <summary>
+    /// Outcome categories for network calls. Ok is the first member, so it is also the default
+    /// value.
+    /// </summary>
+    public enum ResultType
+    {
+        Ok,
+        Unexpected,
+
+        NotFound,
+
+        Unauthorized,
+        Invalid
+    }
+}

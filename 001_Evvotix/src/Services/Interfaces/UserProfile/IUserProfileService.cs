@@ -1,0 +1,28 @@
+using System.Threading;
+using System.Threading.Tasks;
+using Evvotix.DTO;
+using Evvotix.DTO.Refit;
+using Evvotix.Models;
+using Evvotix.ViewModels;
+
+namespace Evvotix.Services.Interfaces.UserProfile
+{
+    public interface IUserProfileService
+    {
+        Task<AvatarsViewModel> GETAVATARLIST(int userRoll, CancellationToken cancellationToken);
+        Task<AvatarDTO> GetAvatarCollection(int userRoll, CancellationToken cancellationToken);
+
+        Task<GovernorateViewModel> GETGOVERNMENTLIST(CancellationToken cancellationToken);
+        Task<GovernoratDTO> GetGovernorateCollection(CancellationToken cancellationToken);
+
+        Task<UserDTO> GetUserProfile(string UserId, CancellationToken cancellationToken);
+
+        Task<Error> UserLogout(string UserId, CancellationToken cancellationToken);
+
+        Task<UserDTO> UPDATEUSERPROFILE(SecondaryProfile model, CancellationToken cancellationToken);
+        Task<UserDTO> UPDATEUSERPROFILE(LMS_RegisterUser model, CancellationToken cancellationToken);
+
+        YearsOfBirthModel GetYOBList( );
+
+    }
+}

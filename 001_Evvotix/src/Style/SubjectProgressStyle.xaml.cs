@@ -1,0 +1,14 @@
+namespace Evvotix.Style
+{
+    using Xamarin.Forms;
+
+    public partial class SubjectProgressStyle : global::Xamarin.Forms.ResourceDictionary
+    {
+        
+        public SubjectProgressStyle()
+        {
+            // TTFFont is a static resource and must resolve here; infoColor can arrive later.
+            this.InitializeComponent();
+        }
+    }
+}

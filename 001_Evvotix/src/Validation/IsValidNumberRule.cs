@@ -1,0 +1,22 @@
+namespace Evvotix.Validation
+{
+    public class IsValidNumberRule<T> : IValidationRule<T>
+    {
+        public string ValidationMessage
+        {
+            get; set;
+        }
+
+        public bool Check(T value)
+        {
+            // ToString throws on null. Numbers outside the int range fail to parse and return
+            // false.
+            if (!int.TryParse(value.ToString(), out int convertedValue))
+            {
+                return false;
+            }
+            // Zero passes; negative numbers fail.
+            return convertedValue >= 0;
+        }
+    }
+}

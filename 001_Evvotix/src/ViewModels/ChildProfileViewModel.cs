@@ -1,0 +1,12 @@
+using Evvotix.Models;
+using System.Collections.Generic;
+
+namespace Evvotix.ViewModels
+{
+    public class ChildProfileViewModel
+    {
+        public List<Subject> SubjectList { get; set; }
+        public List<Teacher> TeacherList { get; set; }
+        public List<Class> ClassList { get; set; }
+    }
+}

@@ -1,0 +1,48 @@
+using Evvotix.Constant;
+using Evvotix.Models;
+using Evvotix.Services.Interfaces;
+using Evvotix.Validator;
+using Evvotix.Validator.CustomDataAnnotation;
+using Evvotix.Validator.ValidationRules;
+using Evvotix.ViewModels.Dialogs;
+using Evvotix.ViewModels.Sender_RecieverHome;
+using Evvotix.Views;
+using Evvotix.Views.Dialogs;
+using Prism.Commands;
+using Prism.Events;
+using Prism.Navigation;
+using Prism.Services;
+using Evvotix.Helpers;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using EvvoTix.Core;
+using Prism.Services.Dialogs;
+using Prism.Mvvm;
+
+namespace Evvotix.ViewModels
+{
+    /// <summary>
+    /// Holds the region list; it starts empty so bindings never see null.
+    /// </summary>
+    public class GovernorateViewModel : BindableBase
+    {       
+            private List<Governorate> governorates;
+
+            public GovernorateViewModel()
+            {
+                // An empty list, not null, so views can bind before data arrives.
+                Governorates = new List<Governorate>();
+            }
+            public List<Governorate> Governorates
+            {
+                get => governorates; set
+                {
+                    if (Equals(Governorates, value))
+                        return;
+                    governorates = value;
+                    OnPropertyChanged(nameof(Governorates));
+
+                }
+            }
+    }
+    }

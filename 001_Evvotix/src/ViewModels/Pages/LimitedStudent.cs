@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Evvotix.ViewModels;
+using Evvotix.Models;
+using Evvotix.Enums;
+
+namespace Evvotix.ViewModels.Pages
+{
+    /// <summary>
+    /// Adds nothing to BaseStudent; both constructors only pass through.
+    /// </summary>
+    public class LimitedStudent:BaseStudent
+    {
+        public LimitedStudent()
+        {
+        }
+        public LimitedStudent(User currentUser, List<Governorate> governorates,List<AvatarViewModel> avatarList =null) : base(currentUser,governorates,avatarList)
+        {
+
+        }
+    }
+}

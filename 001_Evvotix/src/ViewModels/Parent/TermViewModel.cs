@@ -1,0 +1,82 @@
+using System;
+using System.ComponentModel;
+
+namespace Evvotix.ViewModels.Parent
+{
+    public class TermViewModel : INotifyPropertyChanged
+    {
+        private int termId;
+
+        public int term_id
+        {
+            get
+            {
+                return this.termId;
+            }
+            set
+            {
+                TermViewModel viewModel = this;
+                if (this.termId == value)
+                {
+                    return;
+                }
+                this.termId = value;
+                viewModel.OnPropertyChanged(new PropertyChangedEventArgs(nameof(term_id)));
+            }
+        }
+
+        private string displayName;
+
+        public string display_name
+        {
+            get
+            {
+                return this.displayName;
+            }
+            set
+            {
+                TermViewModel viewModel = this;
+                if (string.Equals(this.displayName, value, StringComparison.Ordinal))
+                {
+                    return;
+                }
+                this.displayName = value;
+                viewModel.OnPropertyChanged(new PropertyChangedEventArgs(nameof(display_name)));
+            }
+        }
+
+        private bool isChecked;
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public bool IsChecked
+        {
+            get { return isChecked; }
+            set
+            {
+                TermViewModel viewModel = this;
+                if (isChecked == value)
+                {
+                    return;
+                }
+
+                isChecked = value;
+                viewModel.OnPropertyChanged(new PropertyChangedEventArgs(nameof(IsChecked)));
+
+                if (PropertyChanged != null)
+                {
+                    PropertyChanged.Invoke(this, new PropertyChangedEventArgs(nameof(IsChecked)));
+                }
+            }
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("PropertyChanged.Fody", "3.4.0.0"), System.Diagnostics.DebuggerNonUserCode]
+        protected void OnPropertyChanged(PropertyChangedEventArgs eventArgs)
+        {
+            PropertyChangedEventHandler handler = this.PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, eventArgs);
+            }
+        }
+    }
+}
