@@ -1,0 +1,27 @@
+// Stand-in for Acr.UserDialogs: the settings of one toast.
+// Plain stand-in: holds the values; nothing is drawn.
+using System;
+using Xamarin.Forms;
+
+namespace Acr.UserDialogs
+{
+    public class ToastConfig
+    {
+        public ToastConfig(string message)
+        {
+            Message = message;
+        }
+
+        public string Message { get; set; }
+
+        public TimeSpan Duration { get; set; } = TimeSpan.FromSeconds(3);
+
+        public Color BackgroundColor { get; set; } = Color.Default;
+
+        public ToastConfig SetBackgroundColor(Color color)
+        {
+            BackgroundColor = color;
+            return this;
+        }
+    }
+}

@@ -1,0 +1,95 @@
+// Stand-in for Plugin.FirebasePushNotification: the static entry point, the service behind it and
+// the Android-side manager calls.
+// Plain stand-in: no Firebase; a host delivers tokens and notifications through the Raise methods.
+using System;
+using System.Collections.Generic;
+
+namespace Plugin.FirebasePushNotification
+{
+    public static class CrossFirebasePushNotification
+    {
+        public static IFirebasePushNotification Current => FirebasePushNotificationManager.Instance;
+    }
+
+    public class FirebasePushNotificationManager : IFirebasePushNotification
+    {
+        private readonly List<string> topics = new List<string>();
+
+        /// <summary>The one service, also behind CrossFirebasePushNotification.Current.</summary>
+        public static FirebasePushNotificationManager Instance { get; } = new FirebasePushNotificationManager();
+
+        /// <summary>
+        /// On Android this raised OnNotificationOpened when the activity was started from a
+        /// notification; here a host calls RaiseNotificationOpened instead.
+        /// </summary>
+        public static void ProcessIntent(object activity, object intent, bool enableDelayedResponse = true)
+        {
+        }
+
+        public string Token { get; private set; } = string.Empty;
+
+        /// <summary>The topics subscribed to, in order.</summary>
+        public IReadOnlyList<string> Topics
+        {
+            get
+            {
+                lock (topics)
+                {
+                    return topics.ToArray();
+                }
+            }
+        }
+
+        public event EventHandler<FirebasePushNotificationTokenEventArgs> OnTokenRefresh;
+
+        public event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationReceived;
+
+        public event EventHandler<FirebasePushNotificationResponseEventArgs> OnNotificationOpened;
+
+        public event EventHandler<FirebasePushNotificationResponseEventArgs> OnNotificationAction;
+
+        public event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationDeleted;
+
+        public void Subscribe(string topic)
+        {
+            lock (topics)
+            {
+                if (!topics.Contains(topic))
+                {
+                    topics.Add(topic);
+                }
+            }
+        }
+
+        /// <summary>Sets a new device token and tells the subscribers.</summary>
+        public void RaiseTokenRefresh(string token)
+        {
+            Token = token ?? string.Empty;
+            OnTokenRefresh?.Invoke(this, new FirebasePushNotificationTokenEventArgs(Token));
+        }
+
+        /// <summary>Delivers a notification that arrives while the app runs.</summary>
+        public void RaiseNotificationReceived(IDictionary<string, object> data)
+        {
+            OnNotificationReceived?.Invoke(this, new FirebasePushNotificationDataEventArgs(data));
+        }
+
+        /// <summary>Delivers the user's tap on a notification.</summary>
+        public void RaiseNotificationOpened(IDictionary<string, object> data, string identifier = "")
+        {
+            OnNotificationOpened?.Invoke(this, new FirebasePushNotificationResponseEventArgs(data, identifier));
+        }
+
+        /// <summary>Delivers the user's choice of one of a notification's actions.</summary>
+        public void RaiseNotificationAction(IDictionary<string, object> data, string identifier)
+        {
+            OnNotificationAction?.Invoke(this, new FirebasePushNotificationResponseEventArgs(data, identifier));
+        }
+
+        /// <summary>Delivers the user's dismissal of a notification.</summary>
+        public void RaiseNotificationDeleted(IDictionary<string, object> data)
+        {
+            OnNotificationDeleted?.Invoke(this, new FirebasePushNotificationDataEventArgs(data));
+        }
+    }
+}
