@@ -11,14 +11,13 @@ using Evvotix.Helpers;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.LogService;
 using Evvotix.Services.Interfaces.Notification;
-using Evvotix.Services.Interfaces.Subscriptions;
 using Evvotix.Services.Interfaces.TrackEvents;
-using Evvotix.Services.Interfaces.Translate;
 using Evvotix.Styles;
 using Evvotix.Validations;
 using Evvotix.Views;
 using System;
 using System.Threading.Tasks;
+using StudentRoles = Evvotix.Models.UserRole;
 
 namespace Evvotix
 {

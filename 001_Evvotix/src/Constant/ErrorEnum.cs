@@ -15,6 +15,8 @@ namespace Evvotix.Constant
         ErrorCodeNegative = -1,
         [Description("تم بنجاح")]
         ErrorCode0 = 0,
+        [Description("تم بنجاح")]
+        NoError = ErrorCode0,
         [Description("لا يمكنك الوصول للسيرفر الخاص بنا")]
         ErrorCode10001 =10001,
         [Description("معلمة مفقودة أو غير صالحة")]

@@ -10,7 +10,7 @@ namespace Evvotix.DTO
     {
         public Error Error { get; set; }
         public List<Subject> SubjectList { get; set; }
-        public List<Teacher> TeacherList { get; set; }
+        public List<Models.Teacher> TeacherList { get; set; }
         public List<Class> ClassList { get; set; }
 
     }

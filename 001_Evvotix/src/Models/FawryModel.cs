@@ -1,5 +1,5 @@
 using Evvotix.Constant;
-using Evvotix.Views.PopUps.PrizePopup;
+using Evvotix.Services.Interfaces;
 using System.Security.Cryptography;
 using System.Text;
 

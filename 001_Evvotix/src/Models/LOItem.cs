@@ -355,6 +355,19 @@ namespace Evvotix.Models
         }
 
         /// <summary>
+        /// Applies a result code reported by the item's page: codes 1 to 4 give 25 to 100 percent
+        /// progress and the same share of LoPoints as StudentPoints. Progress never goes down, so a
+        /// lower code, or -1 for no result, leaves both as they are.
+        /// </summary>
+        public void UpdateStudentPoints(int code)
+        {
+            double newProgress = UpdateProgress(code);
+            if (newProgress <= Progress) return;
+            Progress = newProgress;
+            StudentPoints = LoPoints * newProgress / 100;
+        }
+
+        /// <summary>
         /// Maps codes 1 to 4 onto 25, 50, 75 and 100 percent. Any other code, 0 included, gives 0.
         /// </summary>
         double UpdateProgress(int code)

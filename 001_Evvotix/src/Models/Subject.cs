@@ -1,4 +1,3 @@
-using EvvoTix.Core.Models;
 using System;
 using Prism.Mvvm;
 using EvvoTix.Core.Utilities;

@@ -1,5 +1,4 @@
 using Prism.Mvvm;
-using Evvotix.Views;
 using System.Collections.Generic;
 
 namespace Evvotix.Models

@@ -1,7 +1,5 @@
 using Evvotix.Constant;
 using Evvotix.DTO;
-using Evvotix.Models.AppSettings;
-using Evvotix.Services.Firebase.AccountSharing;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Authentication;
 using Evvotix.Services.Interfaces.Notification;

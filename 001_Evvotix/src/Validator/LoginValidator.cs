@@ -9,7 +9,7 @@ namespace Evvotix.Validator
         {
             // Stops at the first failure, so a null password gets only the NotNull message and not
             // both.
-            RuleFor(x => x.Password).Cascade(CascadeMode.StopOnFirstFailure)
+            RuleFor(x => x.Password).Cascade(CascadeMode.Stop)
                 .NotNull().WithMessage("من فضلك قم بادخال كلمة السر")
                 .NotEmpty().WithMessage("من فضلك قم بادخال كلمة السر ( لا تحتوي علي مسافة (");
         }

@@ -9,7 +9,7 @@ namespace Evvotix.Validator
         public SocialMediaRegisterValidator()
         {
             // There is no NotNull step here; NotEmpty alone rejects both null and empty strings.
-            RuleFor(x => x.Email).Cascade(FluentValidation.CascadeMode.StopOnFirstFailure).NotEmpty().WithMessage(EmptyEmail).EmailAddress().WithMessage(EmailMessage);
+            RuleFor(x => x.Email).Cascade(FluentValidation.CascadeMode.Stop).NotEmpty().WithMessage(EmptyEmail).EmailAddress().WithMessage(EmailMessage);
             RuleFor(x => x.FullName).NotNull().WithMessage(EmptyUserName);
             RuleFor(x => x.FullName).NotEqual(x => x.Email).WithMessage(FullNameMessage);
             RuleFor(x => x.StudingYear).NotEqual(0).WithMessage(EmptySDY).When(x => x.UserRole == 1);

@@ -1,6 +1,5 @@
 using System;
 using FluentValidation;
-using Evvotix.Helper;
 using Evvotix.Models;
 using Evvotix.ViewModels;
 

@@ -1,4 +1,3 @@
-using Evvotix.Models.AppSettings;
 using Evvotix.Validator;
 using System.ComponentModel.DataAnnotations;
 using System;

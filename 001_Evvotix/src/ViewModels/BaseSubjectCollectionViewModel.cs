@@ -7,7 +7,6 @@ using Prism.Services.Dialogs;
 using Rg.Plugins.Popup.Services;
 using Evvotix.Helpers;
 using Evvotix.Models;
-using Evvotix.Models.DataModels;
 using Evvotix.Models.Enums;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.LogService;

@@ -9,17 +9,11 @@ using Prism.Services;
 
 using Evvotix.Constant;
 using Evvotix.DTO;
-using Evvotix.DTO.Application;
 using Evvotix.Helpers;
 using Evvotix.Models;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.LandingPage;
-using Evvotix.Services.Interfaces.Message;
 using Evvotix.Views;
-using Evvotix.Services.Interfaces.Account;
-using Evvotix.DTO.Account;
-using EvvoTix.Core.ApiModels.Request;
-using EvvoTix.Core.Enumerations;
 using Xamarin.Forms;
 using Xamarin.CommunityToolkit.UI.Views;
 using System.Reactive.Subjects;
@@ -29,7 +23,6 @@ using Sharpnado.Tasks;
 
 using Prism.Common;
 using Prism.Services.Dialogs;
-using Evvotix.Services.Interfaces.Application;
 using Evvotix.Networking.Result;
 using ReactiveUI;
 

@@ -10,9 +10,7 @@ using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
-using EvvoTix.Core.Services.Interfaces.Language;
 using Evvotix.DTO;
-using Evvotix.Enums;
 using Evvotix.Models;
 using Evvotix.Resources.Strings;
 using Evvotix.Services.Interfaces;
@@ -22,7 +20,6 @@ using Evvotix.Services.Interfaces.UserProfile;
 using Evvotix.Validator;
 using Evvotix.Views;
 using Evvotix.Views.PopUps;
-using Evvotix.Views.StudentPages;
 using Xamarin.Forms;
 
 namespace Evvotix.ViewModels

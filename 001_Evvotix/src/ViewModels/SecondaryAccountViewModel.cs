@@ -1,7 +1,6 @@
 using Plugin.DeviceOrientation.Abstractions;
 using Prism.Mvvm;
 using Evvotix.Models;
-using Evvotix.Services.Api;
 using Evvotix.Validator;
 using Evvotix.Validator.CustomDataAnnotation;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
 
-using Evvotix.Services.Api;
 using Evvotix.Services.Interfaces;
 
 

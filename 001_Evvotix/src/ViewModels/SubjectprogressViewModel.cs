@@ -1,6 +1,5 @@
 using Prism.Mvvm;
 
-using Evvotix.Services.Api;
 
 using System;
 using System.Collections.Generic;

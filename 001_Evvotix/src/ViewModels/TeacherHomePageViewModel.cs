@@ -4,8 +4,6 @@ using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
-using Evvotix.DTO.Common;
-using Evvotix.DTO.CustomNotification;
 using Evvotix.Models;
 using Evvotix.Resources;
 using Evvotix.Services.Interfaces;

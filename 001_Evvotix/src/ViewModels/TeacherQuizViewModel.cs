@@ -1,8 +1,5 @@
 using Essential.Interfaces;
 using Evvotix.DTO;
-using Evvotix.DTO.Common;
-using Evvotix.DTO.HomeSubject;
-using Evvotix.DTO.Subject;
 using Evvotix.DTO.Teacher;
 using Evvotix.Helpers;
 using Evvotix.Models;

@@ -13,7 +13,6 @@ using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
 using Rg.Plugins.Popup.Extensions;
-using Evvotix.Enums;
 using Evvotix.Models;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Notification;

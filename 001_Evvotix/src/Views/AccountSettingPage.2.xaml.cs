@@ -1,10 +1,8 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Evvotix.Utils;
 using Evvotix.ViewModels;
 using Evvotix.Constant;
-using Evvotix.ViewModel;
 
 namespace Evvotix.Views
 {

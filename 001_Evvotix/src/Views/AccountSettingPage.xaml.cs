@@ -1,5 +1,4 @@
 using System;
-using EvvoTix.Core.Events;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -14,6 +14,14 @@ namespace Core.EvvoTix.Core.Constants
         /// </summary>
         public static string GetApiUrl()
         {
+            return GetSettings().apiUrlBase;
+        }
+
+        /// <summary>
+        /// All the keys of the embedded settings file, for the addresses and keys besides apiUrlBase.
+        /// </summary>
+        public static settings GetSettings()
+        {
             var assembly = Assembly.GetExecutingAssembly();
             var resourceName = assembly.GetManifestResourceNames()
                 ?.FirstOrDefault(r => r.EndsWith("settings.json", StringComparison.OrdinalIgnoreCase));
@@ -24,7 +32,7 @@ namespace Core.EvvoTix.Core.Constants
             var settings = JsonSerializer.Deserialize<settings>(jsonText);
             // Property names must match the JSON keys exactly, since default System.Text.Json
             // matching is case-sensitive.
-            return settings.apiUrlBase;
+            return settings;
 
         }
     }

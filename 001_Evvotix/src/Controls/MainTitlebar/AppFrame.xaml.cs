@@ -2,8 +2,6 @@ using Plugin.DeviceOrientation;
 using Plugin.DeviceOrientation.Abstractions;
 using Prism.Commands;
 using Prism.Unity.Ioc;
-using EvvoTix.Core.Services;
-using EvvoTix.Core.Services.UserService;
 using System;
 using System.ComponentModel;
 using System.Windows.Input;

@@ -53,7 +53,7 @@ namespace Evvotix.DTO.Teacher
     public class Planmonth
     {
         private string month;
-        public List<Listunit> ListUnit { get; set; }
+        public List<Unit> ListUnit { get; set; }
         
         /// <summary>
         /// Stores the raw key and returns the Arabic month label; a key outside "1" to "12" gives

@@ -1,5 +1,3 @@
-using InstituteSystem.Models;
-using InstituteSystem.Services;
 
 namespace InstituteSystem.MyModels
 {

@@ -7,6 +7,7 @@ namespace Evvotix.Models.Enums
     {
         Default,
         Warning,
-        Error
+        Error,
+        AlertTextType
     }
 }

@@ -7,6 +7,7 @@ namespace Evvotix.Networking.Result
     public enum ResultType
     {
         Ok,
+        Success = Ok,
         Unexpected,
 
         NotFound,

@@ -8,7 +8,6 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Essentials.Interfaces;
-using Evvotix.Models.Data;
 
 namespace Evvotix.Services.Data
 {

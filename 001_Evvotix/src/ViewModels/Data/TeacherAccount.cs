@@ -1,5 +1,6 @@
 using Evvotix.Models;
 using Evvotix.Validation;
+using Role = Evvotix.Models.UserRole;
 
 
 namespace Evvotix.ViewModels.Data

@@ -15,7 +15,6 @@ using Evvotix.Services.Interfaces.UserProfile;
 using Evvotix.ViewModels.Data;
 using Evvotix.ViewModels.Design;
 using Evvotix.ViewModels.Design.ChainOfResponsibilty;
-using Evvotix.ViewModels.Validator;
 using Evvotix.Views.PopUps;
 using System;
 using System.Linq;

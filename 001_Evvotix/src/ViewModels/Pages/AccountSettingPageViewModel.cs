@@ -4,7 +4,6 @@ using Evvotix.DTO;
 using Evvotix.Extensions;
 using Evvotix.Models;
 using Evvotix.Models.SocialMedia;
-using Evvotix.Pages;
 using Evvotix.Services;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Authentication;

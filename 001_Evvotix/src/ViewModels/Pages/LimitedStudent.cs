@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Evvotix.ViewModels;
 using Evvotix.Models;
-using Evvotix.Enums;
 
 namespace Evvotix.ViewModels.Pages
 {

@@ -20,6 +20,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
+using UserRoles = Evvotix.Models.UserRole;
 
 namespace Evvotix.ViewModels.Pages
 {

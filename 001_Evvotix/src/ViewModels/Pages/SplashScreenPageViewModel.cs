@@ -12,7 +12,6 @@ using Evvotix.Services.Interfaces.Authentication;
 using Evvotix.Services.Interfaces.TrackEvents;
 using Evvotix.ViewModels.Design;
 using Evvotix.ViewModels.Design.ChainOfResponsibilty;
-using Evvotix.Views.Pages;
 using Xamarin.CommunityToolkit.Effects;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;

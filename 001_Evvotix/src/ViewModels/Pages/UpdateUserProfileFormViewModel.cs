@@ -20,6 +20,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using RoleUserEnum = Evvotix.Models.UserRole;
 
 namespace Evvotix.ViewModels.Pages
 {

@@ -468,7 +468,7 @@ namespace Evvotix.ViewModels.Parent
             CancellationTokenSource cancellationToken = new CancellationTokenSource();
             // Removal is requested for the pair made of the logged-in parent (CurrentUser) and
             // this child, and the child's role is passed along.
-            ResultModel result = await _parentService.RemoveStudent(CurrentUser.UserId, Child.UserId, Child.UserRole, cancellationToken.Token);
+            Error result = await _parentService.RemoveStudent(CurrentUser.UserId, Child.UserId, Child.UserRole, cancellationToken.Token);
 
             // An ErrorCode of 0 means success. Only then does the page pop back to the child list.
             // On any other code, the page stays where it is.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Input;
 using Prism.Services;
-using Evvotix.Utitlity;
 using Evvotix.Validator;
 using Xamarin.Forms;
 

@@ -6,7 +6,6 @@ using MonkeyCache.FileStore;
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
-using Evvotix.Utitlity;
 using Evvotix.Services.Interfaces;
 using Xamarin.Forms;
 using Evvotix.Services.Interfaces.Notification;

@@ -7,7 +7,6 @@ using Prism.Services;
 using Prism.Services.Dialogs;
 using Rg.Plugins.Popup.Services;
 using Evvotix.DTO;
-using Evvotix.Pages.Popups;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Parent;
 using Evvotix.ViewModels.Data;

@@ -118,5 +118,6 @@ namespace Evvotix.ViewModels.Report
         public string SubjectName { get; set; }
         public double progress { get; set; }
         public int Term { get; set; }
+        public Color SubjectRingColor { get; set; }
     }
 }

@@ -10,7 +10,6 @@ using Evvotix.Models;
 using Evvotix.Services.Data.TrackEvents;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Student;
-using Evvotix.Services.RalbefenSystemRestful;
 using Evvotix.Views;
 using Evvotix.Views.Student;
 using Sharpnado.Tasks;

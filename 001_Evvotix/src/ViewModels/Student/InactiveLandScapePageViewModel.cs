@@ -10,7 +10,6 @@ using Evvotix.Models;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.LogService;
 using Evvotix.Services.Interfaces.Student;
-using Evvotix.Services.RalbefenSystemRestful;
 using Evvotix.ViewModels.Student;
 using Evvotix.Views;
 using Sharpnado.Tasks;

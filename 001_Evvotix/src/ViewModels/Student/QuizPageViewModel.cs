@@ -16,7 +16,6 @@ using Evvotix.Resources;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Student;
 using Evvotix.Services.Interfaces.LogService;
-using Evvotix.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

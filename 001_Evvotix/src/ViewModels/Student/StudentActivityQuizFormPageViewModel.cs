@@ -3,7 +3,6 @@ using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
 using Rg.Plugins.Popup.Services;
-using Evvotix.Dtos;
 using Evvotix.DTO;
 using Evvotix.Models;
 using Evvotix.Services.Interfaces;

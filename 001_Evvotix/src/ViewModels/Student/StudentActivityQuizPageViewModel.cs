@@ -5,8 +5,6 @@ using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
-using Evvotix.Constants;
-using Evvotix.DependencyInjection;
 using Evvotix.DTO;
 using Evvotix.Helpers;
 using Evvotix.Models;

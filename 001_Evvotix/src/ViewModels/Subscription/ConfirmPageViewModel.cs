@@ -14,11 +14,10 @@ using Evvotix.Services.Interfaces.LogService;
 using Evvotix.Services.Interfaces.Subscription;
 using Evvotix.Services.Interfaces.TPayService;
 using Evvotix.Services.Interfaces.TrackEvents;
-using Evvotix.Utilities;
-using Evvotix.Utilities.Events;
 using Evvotix.Views.Subscription;
 using Xamarin.Forms;
 using Evvotix.Networking.Result;
+using UsersEnum = Evvotix.Models.UserRole;
 
 namespace Evvotix.ViewModels.Subscription
 {

@@ -10,7 +10,6 @@ using Evvotix.Constant;
 using Evvotix.DTO;
 using Evvotix.Extensions;
 using Evvotix.Models;
-using Evvotix.Services.Implementations;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.LogService;
 using Evvotix.Services.Interfaces.Student;

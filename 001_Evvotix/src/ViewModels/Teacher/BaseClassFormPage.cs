@@ -1,7 +1,5 @@
 using Evvotix.Models;
 using Evvotix.Models.Enums;
-using Evvotix.Models.Teacher;
-using Evvotix.Services.Helpers.AppCenter;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Teacher;
 using Evvotix.ViewModels.Data;

@@ -10,7 +10,6 @@ using Evvotix.Models.Enums;
 using Evvotix.Services.Data.TrackEvents;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Teacher;
-using Evvotix.Utilities;
 using Evvotix.DTO;
 using Evvotix.ViewModels.Data;
 using Evvotix.Views.PopUps;

@@ -12,7 +12,6 @@ namespace Evvotix.ViewModels.Teacher
     using Prism.Services;
     using Prism.Services.Dialogs;
     using Rg.Plugins.Popup.Services;
-    using EvvoTix.Services.Models.DataException;
     using Evvotix.Constant;
     using Evvotix.DTO.Teacher;
     using Evvotix.Models;

@@ -1,6 +1,5 @@
 using Rg.Plugins.Popup.Pages;
 using Evvotix.Services.Interfaces;
-using Evvotix.Ultities;
 using Evvotix.ViewModels.PopUps;
 using System.Threading.Tasks;
 using Xamarin.Forms;

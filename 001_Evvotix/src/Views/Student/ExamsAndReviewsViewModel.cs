@@ -5,15 +5,8 @@ using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Services.Dialogs;
-using Evvotix.Extentions.Prism;
-using Evvotix.Non_UI;
-using Evvotix.Services.External;
 using Evvotix.Services.Interfaces;
 using Evvotix.ViewModels;
-using EvvoTix.Core.Extentions;
-using EvvoTix.Core.Features.Auth.Models.Request;
-using EvvoTix.Core.Features.Profile.Models.Request;
-using EvvoTix.Core.Features.Settings.Models.Response;
 using SlideOverKit;
 using Device = Xamarin.Forms.Device;
 namespace Evvotix.Views.Student

@@ -2,7 +2,6 @@ using FFImageLoading;
 using Microsoft.AppCenter.Analytics;
 using Plugin.Badge.Abstractions;
 using Rg.Plugins.Popup.Extensions;
-using Evvotix.UI.Helpers;
 using Evvotix.ViewModels;
 using Sharpnado.TaskMonitor;
 using Xamarin.Essentials;

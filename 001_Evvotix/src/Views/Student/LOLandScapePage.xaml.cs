@@ -4,7 +4,6 @@ using Sharpnado.TaskMonitor;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Evvotix.UI.Helpers;
 using Plugin.Badge.Abstractions;
 using Microsoft.AppCenter.Analytics;
 using Rg.Plugins.Popup.Extensions;

@@ -1,6 +1,5 @@
 using Evvotix.ViewModels;
 using Evvotix.ViewModels.Student;
-using Evvotix.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,6 @@ using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Evvotix.Utility;
 using Evvotix.Controls.MainTitlebar;
 using Evvotix.Converters;
 

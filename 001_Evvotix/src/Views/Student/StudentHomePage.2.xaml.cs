@@ -3,7 +3,6 @@ using Rg.Plugins.Popup.Services;
 using Evvotix.Controls;
 using Evvotix.Effects;
 using Evvotix.Models;
-using Evvotix.Sevices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,3 @@
-using Evvotix.Core.SlideFor;
-using Evvotix.ViewModels.Popups;
-using Evvotix.Views.Popups;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using Evvotix.Helper;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,5 @@
 using Evvotix.ViewModels.Teacher;
 
-using EvvoTix;
 
 using Xamarin.Forms;
 

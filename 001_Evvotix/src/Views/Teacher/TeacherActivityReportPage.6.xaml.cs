@@ -3,7 +3,6 @@ using Acr.UserDialogs;
 using Essential.Interfaces;
 using Microcharts.Forms;
 using Newtonsoft.Json;
-using Evvotix.ViewModels.Teachers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using InstituteSystem.Models;
 using InstituteSystem.ViewModels.Student;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,16 +1,14 @@
 #region Usings
+using Fusillade;
 using Acr.UserDialogs;
 using MonkeyCache.FileStore;
 using Evvotix.Constant;
 using Evvotix.DTO;
 using Evvotix.Models;
-using Evvotix.Repositories;
-using Evvotix.Repositories.Extentions;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Parent;
 using Evvotix.Services.RefitAPI;
 using Evvotix.ViewModels;
-using Evvotix.ViewModels.Students;
 using System;
 using System.Net.Http;
 using System.Threading;

@@ -1,4 +1,5 @@
 #region Usings
+using Fusillade;
 using System;
 using System.Net.Http;
 using System.Threading;
@@ -8,13 +9,10 @@ using MonkeyCache.FileStore;
 using Evvotix.Constant;
 using Evvotix.DTO;
 using Evvotix.Models;
-using Evvotix.Repositories;
-using Evvotix.Repositories.Extentions;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Parent;
 using Evvotix.Services.RefitAPI;
 using Evvotix.ViewModels;
-using EvvoTix.Core.Contracts.Services.Common;
 using Xamarin.Essentials.Interfaces;
 #endregion
 namespace Evvotix.Services.Data.Parent

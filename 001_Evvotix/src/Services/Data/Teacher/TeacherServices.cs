@@ -1,6 +1,5 @@
 namespace Evvotix.Services.Data.Teacher
 {
-    using EvvoTix.Core.DTO;
     using System.Collections.Generic;
     using System.Net.Http;
     using System.Threading;

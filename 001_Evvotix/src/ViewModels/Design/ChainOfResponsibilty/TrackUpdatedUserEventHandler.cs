@@ -1,6 +1,4 @@
 using Evvotix.Models;
-using Evvotix.Services.Attributes;
-using Evvotix.Services.Data.Statistics;
 using Evvotix.Services.Interfaces;
 using System.Collections.Generic;
 using Evvotix.Resources;
