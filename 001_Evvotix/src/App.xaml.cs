@@ -13,7 +13,6 @@ using Evvotix.Services.Interfaces.LogService;
 using Evvotix.Services.Interfaces.Notification;
 using Evvotix.Services.Interfaces.TrackEvents;
 using Evvotix.Styles;
-using Evvotix.Validations;
 using Evvotix.Views;
 using System;
 using System.Threading.Tasks;

@@ -352,6 +352,9 @@ namespace Evvotix.Constant
         public const string SendInviteEnrtyText = "إرسال طلب إضافة";
         public const string AskToRemoveSubject = "هل أنت متأكد من حذف هذه المادة؟";
         public const string InviteButtonText = "إرسال دعوة";
+        public const string EnterRelatedKidEmailOrMobileNumber = "أدخل البريد الإلكتروني أو رقم المحمول الخاص بابنك";
+        public const string EmailAddressOrMobileNumber = "البريد الإلكتروني / رقم المحمول";
+        public const string SendInvitation = "إرسال دعوة";
 
         public const string Yes = "نعم";
         public const string No = "لا";

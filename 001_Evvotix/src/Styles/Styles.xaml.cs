@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Styles
 {
-    [XamlFilePath("Styles\\Styles.xaml")]
     public partial class Styles : ResourceDictionary
     {
         public Styles()

@@ -1,7 +1,7 @@
 // Stand-in for Acr.UserDialogs: the settings of one toast.
 // Plain stand-in: holds the values; nothing is drawn.
 using System;
-using Xamarin.Forms;
+using System.Drawing;
 
 namespace Acr.UserDialogs
 {
@@ -16,7 +16,7 @@ namespace Acr.UserDialogs
 
         public TimeSpan Duration { get; set; } = TimeSpan.FromSeconds(3);
 
-        public Color BackgroundColor { get; set; } = Color.Default;
+        public Color BackgroundColor { get; set; } = Color.Empty;
 
         public ToastConfig SetBackgroundColor(Color color)
         {

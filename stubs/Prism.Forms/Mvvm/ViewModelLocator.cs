@@ -46,6 +46,11 @@ namespace Prism.Mvvm
             }
         }
 
+        public static void Register<TView, TViewModel>()
+        {
+            Register(typeof(TView), typeof(TViewModel));
+        }
+
         /// <summary>Sets how view models are made: (view, view model type) => view model.</summary>
         public static void SetDefaultViewModelFactory(Func<object, Type, object> factory)
         {

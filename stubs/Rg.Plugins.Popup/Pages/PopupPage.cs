@@ -86,6 +86,14 @@ namespace Rg.Plugins.Popup.Pages
         /// <summary>
         /// Decides whether a background click closes the popup.
         /// </summary>
+        /// <summary>
+        /// A popup does not keep the back key by default, so the caller removes it.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            return false;
+        }
+
         protected virtual bool OnBackgroundClicked()
         {
             return CloseWhenBackgroundIsClicked;

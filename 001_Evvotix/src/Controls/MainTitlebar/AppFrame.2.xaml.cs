@@ -6,9 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Controls.MainTitlebar
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [DesignTimeVisible(true)]
-
     public partial class AppFrame : ContentView
     {
         #region Properties As Bindable Properties
@@ -94,13 +91,6 @@ namespace Evvotix.Controls.MainTitlebar
         }
 
         #endregion
-
-        public AppFrame()
-        {
-            // Builds the compiled XAML tree. This must come first so named elements exist before
-            // anything touches them.
-            InitializeComponent();
-        }
 
         public enum HeaderIcon
         {

@@ -112,17 +112,17 @@ namespace Evvotix.Controls.MainTitlebar
 
 		public static readonly Xamarin.Forms.BindableProperty NewBackgroundProperty =
 			Xamarin.Forms.BindableProperty.Create(nameof(NewBackground), typeof(Xamarin.Forms.Color), typeof(AppFrame),
-				typeof(Xamarin.Forms.Color));
+				default(Xamarin.Forms.Color));
 
 		public static readonly Xamarin.Forms.BindableProperty ShowBackgroundImageProperty =
 			Xamarin.Forms.BindableProperty.Create("ShowBackgroundImage", typeof(bool), typeof(AppFrame), false);
 
 		public static readonly Xamarin.Forms.BindableProperty BackgroundImageProperty =
 			Xamarin.Forms.BindableProperty.Create(nameof(BackgroundImage), typeof(Xamarin.Forms.ImageSource), typeof(AppFrame),
-				typeof(Xamarin.Forms.ImageSource));
+				default(Xamarin.Forms.ImageSource));
 
 		public static readonly Xamarin.Forms.BindableProperty NewHeightRequestProperty =
-			Xamarin.Forms.BindableProperty.Create("NewHeightRequest", typeof(int), typeof(AppFrame), typeof(int));
+			Xamarin.Forms.BindableProperty.Create("NewHeightRequest", typeof(int), typeof(AppFrame), default(int));
 
 		public string AvatarUrl
 		{

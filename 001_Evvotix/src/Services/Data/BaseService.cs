@@ -32,6 +32,32 @@ namespace Evvotix.Services.Data
             return _jsonController.DeserializeObjectStringAsync<T>(response);
         }
 
+        /// <summary>
+        /// Runs the started request through the retry policy and registers it by its task id. The
+        /// requests are started with CancellationToken.None rather than the caller's token: the
+        /// policy retries a cancelled task without end.
+        /// </summary>
+        protected async Task<HttpResponseMessage> SendAsync(Task<HttpResponseMessage> request)
+        {
+            var tokenSource = new CancellationTokenSource();
+            var task = RemoteRequestAsync(request, 3);
+            runningTasks.Add(task.Id, tokenSource);
+            return await task;
+        }
+
+        /// <summary>
+        /// The reply read into T; a failed status gives a new T, an unreadable body null.
+        /// </summary>
+        protected async Task<T> ReadAsync<T>(HttpResponseMessage response) where T : new()
+        {
+            T ModelReturn = new T();
+            if (response.IsSuccessStatusCode)
+            {
+                ModelReturn = await SerializeObjectAsync<T>(response);
+            }
+            return ModelReturn;
+        }
+
         protected Task<T> SerializeObjectAsync<T>(HttpContent content) where T : new()
         {
             return SerializeObjectAsync<T>(new HttpResponseMessage { Content = content });

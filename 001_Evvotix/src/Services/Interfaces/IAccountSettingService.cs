@@ -19,7 +19,7 @@ namespace Evvotix.Services.Interfaces
         /// single BaseAccountSetting.
         /// </summary>
         Task<UserDTO> UPDATEUSERPROFILE(BaseAccountViewModel baseModel, SecondaryAccountViewModel secondaryModel, CancellationToken cancellationToken);
-        Task<UserDTO> UPDATEUSERPROFILE(BaseAccountSetting accountSetting, CancellationToken cancellationToken);
+        Task<UserDTO> UPDATEUSERPROFILE(BaseAccountSetting accountSetting, CancellationToken cancellationToken = default);
         Task<BaseDTO> UpdatePassword(string OldPassword, string NewPassword);
         Task<BaseDTO> UpdateEmailOrMobileNumber(string NewEmail, string Password, string NewMobileNumber);
         Task<BaseDTO> ForgetPassword(string Email, string MobileNumber);
@@ -29,13 +29,13 @@ namespace Evvotix.Services.Interfaces
         /// Link and unlink calls return GlobalError rather than a DTO, and unlinking needs only the
         /// user ID.
         /// </summary>
-        Task<GlobalError> AddFacebookAccount(AttachFacebookProfile model, CancellationToken cancellationToken);
-        Task<GlobalError> RemoveFacebookAccount(string UserId, CancellationToken cancellationToken);
+        Task<GlobalError> AddFacebookAccount(AttachFacebookProfile model, CancellationToken cancellationToken = default);
+        Task<GlobalError> RemoveFacebookAccount(string UserId, CancellationToken cancellationToken = default);
 
-        Task<GlobalError> AddGoogleAccount(AttachGoogleProfile model, CancellationToken cancellationToken);
-        Task<GlobalError> RemoveGoogleAccount(string UserId, CancellationToken cancellationToken);
+        Task<GlobalError> AddGoogleAccount(AttachGoogleProfile model, CancellationToken cancellationToken = default);
+        Task<GlobalError> RemoveGoogleAccount(string UserId, CancellationToken cancellationToken = default);
 
-        Task<GlobalError> AddMicrosoftAccount(AttachMicrosoftProfile model, CancellationToken cancellationToken);
-        Task<GlobalError> RemoveMicrosoftAccount(string UserId, CancellationToken cancellationToken);
+        Task<GlobalError> AddMicrosoftAccount(AttachMicrosoftProfile model, CancellationToken cancellationToken = default);
+        Task<GlobalError> RemoveMicrosoftAccount(string UserId, CancellationToken cancellationToken = default);
     }
 }

@@ -9,6 +9,6 @@ namespace Evvotix.Services.Interfaces
         /// <summary>
         /// Fetches the app-wide configuration DTO and can be cancelled through the token.
         /// </summary>
-        Task<AppConfigDTO> GetAppConfig(CancellationToken cancellationToken);
+        Task<AppConfigDTO> GetAppConfig(CancellationToken cancellationToken = default);
     }
 }

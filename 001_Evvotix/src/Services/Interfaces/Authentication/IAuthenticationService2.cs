@@ -22,13 +22,13 @@ namespace Evvotix.Services.Interfaces.Authentication
 
         Task<LoginResponseDTO> GETLOGINUSER(string userId, string passwordHash, string googleId, string facebookId, CancellationToken cancellationToken);
 
-        Task<UserDTO> POSTREGISTERUSER(RegisterViewModel model, CancellationToken cancellationToken);
+        Task<UserDTO> POSTREGISTERUSER(RegisterViewModel model, CancellationToken cancellationToken = default);
 
         /// <summary>
         /// Overload that takes the LMS_RegisterUser form model instead of the registration view
         /// model.
         /// </summary>
-        Task<UserDTO> POSTREGISTERUSER(LMS_RegisterUser model, CancellationToken cancellationToken);
+        Task<UserDTO> POSTREGISTERUSER(LMS_RegisterUser model, CancellationToken cancellationToken = default);
 
         Task<UserDTO> MOBILEVERIFICATION(string MobileNumber, string Code, CancellationToken cancellationToken);
 

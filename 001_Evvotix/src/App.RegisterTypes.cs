@@ -1,0 +1,131 @@
+using Acr.UserDialogs;
+using Prism.Ioc;
+using Prism.Mvvm;
+using Xamarin.Essentials.Interfaces;
+using Xamarin.Forms;
+using Core.EvvoTix.Core.Helper.Json;
+using Core.EvvoTix.Core.Networking;
+using Evvotix.DTO;
+using Evvotix.Helpers;
+using Evvotix.Networking;
+using Evvotix.Services.Data;
+using Evvotix.Services.Data.Authentication;
+using Evvotix.Services.Data.JoySchool;
+using Evvotix.Services.Data.LandingPage;
+using Evvotix.Services.Data.LogService;
+using Evvotix.Services.Data.Notification;
+using Evvotix.Services.Data.Parent;
+using Evvotix.Services.Data.Student;
+using Evvotix.Services.Data.StudyClasses;
+using Evvotix.Services.Data.Subscription;
+using Evvotix.Services.Data.Teacher;
+using Evvotix.Services.Data.TPay;
+using Evvotix.Services.Data.TrackEvents;
+using Evvotix.Services.Data.UserProfile;
+using Evvotix.Services.Interfaces;
+using Evvotix.Services.Interfaces.Authentication;
+using Evvotix.Services.Interfaces.JoySchool;
+using Evvotix.Services.Interfaces.LandingPage;
+using Evvotix.Services.Interfaces.LogService;
+using Evvotix.Services.Interfaces.Notification;
+using Evvotix.Services.Interfaces.Parent;
+using Evvotix.Services.Interfaces.Student;
+using Evvotix.Services.Interfaces.StudyClasses;
+using Evvotix.Services.Interfaces.Subscription;
+using Evvotix.Services.Interfaces.Teacher;
+using Evvotix.Services.Interfaces.TPayService;
+using Evvotix.Services.Interfaces.TrackEvents;
+using Evvotix.Services.Interfaces.UserProfile;
+using Evvotix.ViewModels;
+using Evvotix.ViewModels.Pages;
+using Evvotix.ViewModels.Report;
+using Evvotix.Views;
+using Evvotix.Views.PopUps;
+
+// The theme dictionaries hold abstract ImageSource values that only compiled XAML can create.
+[assembly: Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+
+namespace Evvotix
+{
+    /// <summary>
+    /// The services the view models take and the pages the app navigates to, each with its view
+    /// model where Prism's naming convention does not find it.
+    /// </summary>
+    public partial class App
+    {
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            // What 003's networking base resolves, and the user dialogs.
+            containerRegistry.RegisterSingleton<IConnectivity, ConnectivityImplementation>();
+            containerRegistry.RegisterSingleton<IJsonController, JsonController>();
+            containerRegistry.RegisterSingleton<System.Net.Http.IHttpClientFactory, HttpClientFactory>();
+            containerRegistry.RegisterInstance<IUserDialogs>(UserDialogs.Instance);
+
+            // Services.
+            containerRegistry.RegisterSingleton<ISettingsService, SettingsService>();
+            containerRegistry.RegisterSingleton<IPrefernceSetting, PrefernceSetting>();
+            containerRegistry.RegisterSingleton<ILoadingPageService, LoadingPageService>();
+            containerRegistry.RegisterSingleton<ICloudLogService, CloudLogService>();
+            containerRegistry.RegisterSingleton<IConnectionService, ConnectionService>();
+            containerRegistry.RegisterSingleton<IAppConfig, AppConfigService>();
+            containerRegistry.RegisterSingleton<IRemoteConfigurationService, RemoteConfigurationService>();
+            containerRegistry.RegisterSingleton<IHomeService, HomeService>();
+            containerRegistry.RegisterSingleton<IYouTubeHttpService, YouTubeHttpService>();
+            containerRegistry.RegisterSingleton<IChatService, ChatServices>();
+            containerRegistry.RegisterSingleton<ITrackEventsServices, TrackEventsServices>();
+            containerRegistry.RegisterSingleton<ITrackSubscriptionEvents, TrackSubscriptionEvents>();
+            containerRegistry.RegisterSingleton<INotificationService, NotificationService>();
+            containerRegistry.RegisterSingleton<IInvitationService, InvitationService>();
+            // Sign in and the account.
+            containerRegistry.RegisterSingleton<IAuthenticationService2, AuthenticationService2>();
+            containerRegistry.RegisterSingleton<IFacebookService, FacebookService>();
+            containerRegistry.RegisterSingleton<IGoogleService, GoogleService>();
+            containerRegistry.RegisterSingleton<IMicrosoftAuthService, MicrosoftAuthService>();
+            containerRegistry.RegisterSingleton<IUserProfileService, UserProfileService>();
+            containerRegistry.RegisterSingleton<IAccountSettingService, AccountSettingService>();
+            // Student.
+            containerRegistry.RegisterSingleton<IBaseSubjectService<AvailableSubjectDTO>, BaseSubjectService>();
+            containerRegistry.RegisterSingleton<IStudentHomeService, StudentHomeService>();
+            containerRegistry.RegisterSingleton<ISubjectIndexService, SubjectIndexService>();
+            containerRegistry.RegisterSingleton<ILOActivityService, LOActivityService>();
+            containerRegistry.RegisterSingleton<IStudentLOActivityService, StudentLOActivityService>();
+            containerRegistry.RegisterSingleton<IQuizService, QuizService>();
+            containerRegistry.RegisterSingleton<IGameLandService, GameLandService>();
+            containerRegistry.RegisterSingleton<IStudentAddClassService, StudentAddClassService>();
+            containerRegistry.RegisterSingleton<IStudentAssignmentService, StudentAssignmentService>();
+            containerRegistry.RegisterSingleton<IStudentClassActivityService, StudentClassActivityService>();
+            containerRegistry.RegisterSingleton<IStudenProgressReportService, StudentProgressReportService>();
+            containerRegistry.RegisterSingleton<IStudentTimelineService, StudentProgressTimelineReportService>();
+            containerRegistry.RegisterSingleton<IStudentRewards, StudentRewardsService>();
+            containerRegistry.RegisterSingleton<IStudyClass, StudyClassService>();
+            containerRegistry.RegisterSingleton<IJoySchoolService, JoySchoolService>();
+            // Parent.
+            containerRegistry.RegisterSingleton<IParentMainService, ParentMainService>();
+            containerRegistry.RegisterSingleton<IParentStudentService, ParentStudentService>();
+            containerRegistry.RegisterSingleton<ISubjectAddationService, SubjectAddationService>();
+            containerRegistry.RegisterSingleton<ISubjectProgressService, SubjectProgressService>();
+            // Teacher.
+            containerRegistry.RegisterSingleton<ITeacherServices, TeacherServices>();
+            containerRegistry.RegisterSingleton<ITeacherQuizService, TeacherQuizService>();
+            containerRegistry.RegisterSingleton<ITeacherAssignmentService, TeacherAssignmentService>();
+            containerRegistry.RegisterSingleton<ITeacherReportService, TeacherReportsService>();
+            // Subscription.
+            containerRegistry.RegisterSingleton<ISubscriptionService, SubscriptionService>();
+            containerRegistry.RegisterSingleton<IPromoCodeService, PromoCodeService>();
+            containerRegistry.RegisterSingleton<ITPayService, TPayService>();
+
+            // Pages.
+            containerRegistry.RegisterForNavigation<NavigationPage>();
+            containerRegistry.RegisterForNavigation<SplashScreenPage, SplashScreenPageViewModel>();
+            containerRegistry.RegisterForNavigation<LandingPage>();
+            containerRegistry.RegisterForNavigation<NoInternetPage>();
+            containerRegistry.RegisterForNavigation<VideoContentPage>();
+            containerRegistry.RegisterForNavigation<StaticContentPage>();
+            containerRegistry.RegisterForNavigation<CompitationContentPage>();
+            containerRegistry.RegisterForNavigation<ForceUpdatePage>();
+
+            // Popups opened with new, paired off the naming convention.
+            ViewModelLocationProvider.Register<SideMenuPopUpPage, SideMenuViewModel>();
+        }
+    }
+}

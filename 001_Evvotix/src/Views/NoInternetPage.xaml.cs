@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Evvotix.Views
+{
+    public partial class NoInternetPage : ContentPage
+    {
+        public NoInternetPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

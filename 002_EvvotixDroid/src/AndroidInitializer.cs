@@ -1,0 +1,19 @@
+using Prism;
+using Prism.Ioc;
+using Evvotix.Services.Data;
+using Evvotix.Services.Data.TrackEvents;
+
+namespace Evvotix.Droid
+{
+    /// <summary>
+    /// Registers the Android side's services before the app registers its own.
+    /// </summary>
+    public class AndroidInitializer : IPlatformInitializer
+    {
+        public void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            KochavaServicesManager.Current = new TrackEventsLogger();
+            AppsFlyersServiceManager.Current = new TrackEventsLogger();
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using Android.App;
+
+namespace Evvotix.Droid
+{
+    /// <summary>
+    /// Stand-in for the Facebook SDK's app-event logging on Android: events are kept in memory,
+    /// none is sent.
+    /// </summary>
+    public class FacebookService : Services.Interfaces.Events.IFacebookService
+    {
+        private readonly Activity _activity;
+        public readonly List<string> Events = new List<string>();
+
+        public FacebookService(Activity activity)
+        {
+            _activity = activity;
+        }
+
+        public void Initialize()
+        {
+        }
+
+        public void LogEvent(string eventName, Dictionary<object, object> parameters = null)
+        {
+            Events.Add(eventName);
+        }
+    }
+}

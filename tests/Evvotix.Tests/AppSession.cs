@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using AndroidHost;
+using Xunit;
+
+// The app runs on static Forms, Prism and popup state and one server port: one session at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Evvotix.Tests
+{
+    /// <summary>
+    /// The program as a user has it: started from MainActivity by the text host, driven by the
+    /// host's commands, with elements found by their text.
+    /// </summary>
+    public sealed class AppSession : IDisposable
+    {
+        public HostSession Host { get; } = new HostSession();
+        public string Screen { get; private set; }
+
+        public AppSession(params string[] args)
+        {
+            Screen = Host.Start(HostOptions.Parse(args));
+        }
+
+        public string Do(string command)
+        {
+            return Screen = Host.Execute(command);
+        }
+
+        /// <summary>Taps the first element whose text holds the given text.</summary>
+        public string Tap(string text)
+        {
+            return Do("tap " + Number(text));
+        }
+
+        public int Number(string text)
+        {
+            var element = Host.LastScreen.Elements.FirstOrDefault(e => e.Text != null && e.Text.Contains(text));
+            Assert.True(element != null, $"no element with \"{text}\" on:\n{Screen}");
+            return element.Number;
+        }
+
+        public string Page => Host.LastScreen.Text.Split('\n')[0];
+
+        public void Dispose()
+        {
+            Host.Dispose();
+        }
+    }
+}
