@@ -123,6 +123,9 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<StaticContentPage>();
             containerRegistry.RegisterForNavigation<CompitationContentPage>();
             containerRegistry.RegisterForNavigation<ForceUpdatePage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentHomeTabPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentHomeTabPage>();
+            containerRegistry.RegisterForNavigation<TeacherHomeTabPage>();
 
             // Popups opened with new, paired off the naming convention.
             ViewModelLocationProvider.Register<SideMenuPopUpPage, SideMenuViewModel>();

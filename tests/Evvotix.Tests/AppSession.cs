@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using AndroidHost;
 using Xunit;
 
@@ -20,6 +23,25 @@ namespace Evvotix.Tests
         public AppSession(params string[] args)
         {
             Screen = Host.Start(HostOptions.Parse(args));
+        }
+
+        /// <summary>
+        /// Starts as the app does for a user it remembers from an earlier log in (the seed's user
+        /// with this e-mail): the splash goes on to that user's home.
+        /// </summary>
+        public static AppSession SignedIn(string email, params string[] args)
+        {
+            var user = LmsServer.LmsStore.LoadSeed().Users.First(u => u.Email == email);
+            var dataDir = Path.Combine(Path.GetTempPath(), "evvotix-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataDir);
+            var preferences = new Dictionary<string, string>
+            {
+                ["CurrentUserSetting"] = JsonSerializer.Serialize(user),
+                ["UserIdSetting"] = user.UserId,
+                ["RoleIdSetting"] = user.UserRole.ToString()
+            };
+            File.WriteAllText(Path.Combine(dataDir, "preferences.json"), JsonSerializer.Serialize(preferences));
+            return new AppSession(args.Concat(new[] { "--data", dataDir }).ToArray());
         }
 
         public string Do(string command)

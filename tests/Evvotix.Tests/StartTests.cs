@@ -74,5 +74,16 @@ namespace Evvotix.Tests
             app.Do("back");
             Assert.True(app.Host.HasExited);
         }
+
+        [Theory]
+        [InlineData("student@demo.example", "StudentHomeTabPage")]
+        [InlineData("parent@demo.example", "ParentHomeTabPage")]
+        [InlineData("teacher@demo.example", "TeacherHomeTabPage")]
+        public void TheSplashTakesARememberedUserToTheHomeOfTheRole(string email, string home)
+        {
+            using var app = AppSession.SignedIn(email);
+
+            Assert.Contains(home, app.Page);
+        }
     }
 }

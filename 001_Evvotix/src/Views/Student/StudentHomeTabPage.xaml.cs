@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+
+namespace Evvotix.Views.Student
+{
+    /// <summary>
+    /// The role's home: its pages as tabs, with the notification and invitation badges of its
+    /// view model.
+    /// </summary>
+    public partial class StudentHomeTabPage : TabbedPage
+    {
+        public StudentHomeTabPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
