@@ -129,6 +129,10 @@ namespace Evvotix
 
             // Popups opened with new, paired off the naming convention.
             ViewModelLocationProvider.Register<SideMenuPopUpPage, SideMenuViewModel>();
+
+            // Platform: the subscription guide of an app link; the server choice (nothing leads to it).
+            containerRegistry.RegisterForNavigation<Views.AppLink.SubscriptionGuidePage>();
+            containerRegistry.RegisterForNavigation<SelectDebugReleasePage, SelectDebugReleasePageViewModel>();
         }
     }
 }

@@ -2,6 +2,8 @@ using Prism;
 using Prism.Ioc;
 using Evvotix.Services.Data;
 using Evvotix.Services.Data.TrackEvents;
+using Evvotix.Services.Interfaces;
+using Xamarin.Forms;
 
 namespace Evvotix.Droid
 {
@@ -14,6 +16,8 @@ namespace Evvotix.Droid
         {
             KochavaServicesManager.Current = new TrackEventsLogger();
             AppsFlyersServiceManager.Current = new TrackEventsLogger();
+            DependencyService.RegisterSingleton<IFirebaseAnalyticsService>(new TrackEventsLogger());
+            containerRegistry.RegisterSingleton<IBaseUrl, BaseUrl>();
         }
     }
 }

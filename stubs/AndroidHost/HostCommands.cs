@@ -1,6 +1,6 @@
 // The console host: the commands of a HostSession. Real work: each command becomes the touch, key
 // or system event it stands for (a tap on a button or gesture, typing into an entry, a row tap, the
-// back key, an answer to an alert, an app link, a push notification, the network, a picked file).
+// back key, an answer to an alert, an app link, a push notification or token, the network, a picked file).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -427,6 +427,18 @@ namespace AndroidHost
                 data[pair.Substring(0, equals)] = pair.Substring(equals + 1);
             }
             Task.Run(() => FirebasePushNotificationManager.Instance.RaiseNotificationReceived(data)).GetAwaiter().GetResult();
+        }
+
+        /// <summary>The push service refreshes the device's token (on a background thread, as Firebase does).</summary>
+        private void Token(string value)
+        {
+            if (value.Length == 0)
+            {
+                AddMessage("token takes the new token, e.g. token abc123");
+                return;
+            }
+            Task.Run(() => FirebasePushNotificationManager.Instance.RaiseTokenRefresh(value)).GetAwaiter().GetResult();
+            AddMessage("(the device's push token is now " + value + ")");
         }
 
         private void PickedFile(string path)

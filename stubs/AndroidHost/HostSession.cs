@@ -16,6 +16,7 @@ using Acr.UserDialogs;
 using Android.Content;
 using LmsServer;
 using Microsoft.AspNetCore.Builder;
+using Plugin.FirebasePushNotification;
 using Prism.Services.Dialogs;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -39,6 +40,7 @@ namespace AndroidHost
   network on|off    the device's network
   link URL          open an app link while the app runs
   push key=value …  a push notification arrives (values may be ""quoted"")
+  token VALUE       the push service gives the device a new token (a token refresh)
   file PATH         the file the next file pick returns
   wait [SECONDS]    let time pass (default 1), then show the screen
   show              show the screen
@@ -213,6 +215,9 @@ namespace AndroidHost
                     case "push":
                         Push(rest);
                         break;
+                    case "token":
+                        Token(rest);
+                        break;
                     case "file":
                         PickedFile(rest);
                         break;
@@ -311,6 +316,8 @@ namespace AndroidHost
                 server = null;
             }
             Application.ClearCurrent();
+            // The push service lives with the process: the next run starts with no subscribers and no token.
+            FirebasePushNotificationManager.Instance.Reset();
             if (started)
             {
                 Environment.SetEnvironmentVariable(DataDirVariable, previousDataDir);

@@ -123,6 +123,12 @@ namespace AndroidHost
             {
                 where.Add("busy");
             }
+            // The app's theme: the resource dictionary merged into the application's resources whose type is named *Theme.
+            var theme = application.Resources?.MergedDictionaries.LastOrDefault(d => d.GetType().Name.EndsWith("Theme", StringComparison.Ordinal));
+            if (theme != null)
+            {
+                where.Add("theme " + theme.GetType().Name);
+            }
             if (where.Count > 0)
             {
                 text.Append("  (").Append(string.Join(", ", where)).Append(')');

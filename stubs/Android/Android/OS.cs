@@ -22,6 +22,8 @@ namespace Android.OS
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.R;
+
+            public static string Release => "11";
         }
     }
 

@@ -61,6 +61,24 @@ namespace Plugin.FirebasePushNotification
             }
         }
 
+        /// <summary>
+        /// For a host that runs the app again in the same process: forgets the subscribers, the
+        /// topics and the token, as a new process starts without them.
+        /// </summary>
+        public void Reset()
+        {
+            OnTokenRefresh = null;
+            OnNotificationReceived = null;
+            OnNotificationOpened = null;
+            OnNotificationAction = null;
+            OnNotificationDeleted = null;
+            lock (topics)
+            {
+                topics.Clear();
+            }
+            Token = string.Empty;
+        }
+
         /// <summary>Sets a new device token and tells the subscribers.</summary>
         public void RaiseTokenRefresh(string token)
         {

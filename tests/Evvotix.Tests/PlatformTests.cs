@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Evvotix.Tests
+{
+    /// <summary>
+    /// Push notifications, the push token, app links and role themes, as the host delivers them.
+    /// Logging in is another issue's job: these start as a remembered user, whose splash runs the
+    /// same handlers as a log in.
+    /// </summary>
+    public class PlatformTests
+    {
+        private const string StudentEmail = "student@demo.example";
+        private const string SubscriptionLink = "https://evvotix.example/appsubscription?abc=1";
+
+        [Fact]
+        public void APushRaisesTheBadgeOfItsKindAndOneWithoutABodyChangesNothing()
+        {
+            using var app = AppSession.SignedIn(StudentEmail);
+            Assert.Contains("StudentHomeTabPage", app.Page);
+
+            app.Do("push body=\"درس جديد\" key1=Notification");
+            Assert.Contains("toolbar: الإشعارات 1", app.Screen);
+            Assert.DoesNotContain("الدعوات 1", app.Screen);
+
+            app.Do("push body=\"دعوة\" key1=Invitation");
+            Assert.Contains("toolbar: الدعوات 1", app.Screen);
+
+            app.Do("push key1=Notification");
+            app.Do("push body=\"أهلا\" key1=Other");
+            Assert.Contains("toolbar: الإشعارات 1", app.Screen);
+            Assert.Contains("toolbar: الدعوات 1", app.Screen);
+        }
+
+        [Fact]
+        public void ATokenRefreshSendsTheNewTokenToTheServerForTheUser()
+        {
+            using var app = AppSession.SignedIn(StudentEmail);
+
+            app.Do("token device-token-1");
+
+            var user = LmsServer.LmsHost.Store.Users.First(u => u.Email == StudentEmail);
+            Assert.Equal("device-token-1", user.Token);
+        }
+
+        [Fact]
+        public void AGuestsTokenRefreshChangesNoUserOnTheServer()
+        {
+            using var app = new AppSession();
+
+            app.Do("token guest-token");
+
+            Assert.DoesNotContain(LmsServer.LmsHost.Store.Users, u => u.Token == "guest-token");
+            Assert.Empty(app.Host.Errors);
+        }
+
+        [Fact]
+        public void ASubscriptionLinkAtStartTakesAGuestToTheGuide()
+        {
+            using var app = new AppSession("--link", SubscriptionLink);
+
+            Assert.Contains("SubscriptionGuidePage", app.Page);
+            Assert.Contains("دليل الاشتراك", app.Screen);
+        }
+
+        [Fact]
+        public void ASubscriptionLinkWhileRunningLeadsTheNextSplashToTheGuide()
+        {
+            string dataDir = Path.Combine(Path.GetTempPath(), "evvotix-test-" + Guid.NewGuid().ToString("N"));
+            using (var first = new AppSession("--data", dataDir))
+            {
+                first.Do("link " + SubscriptionLink);
+                Assert.Contains("LandingPage", first.Page);
+            }
+
+            try
+            {
+                using var next = new AppSession("--data", dataDir);
+                Assert.Contains("SubscriptionGuidePage", next.Page);
+            }
+            finally
+            {
+                Directory.Delete(dataDir, true);
+            }
+        }
+
+        [Fact]
+        public void ASubscriptionLinkTakesTheStudentsSplashToTheSubscriptionForm()
+        {
+            var errors = new StringWriter();
+            TextWriter before = Console.Error;
+            Console.SetError(errors);
+            try
+            {
+                using var app = AppSession.SignedIn(StudentEmail, "--link", SubscriptionLink);
+
+                // SubscribtionFormPage comes with the subscription issue; until then the route
+                // names it and the navigation reports it unregistered.
+                Assert.True(app.Page.Contains("SubscribtionFormPage") || errors.ToString().Contains("\"SubscribtionFormPage\""),
+                    app.Screen + "\n" + errors);
+            }
+            finally
+            {
+                Console.SetError(before);
+            }
+        }
+
+        [Theory]
+        [InlineData("https://other.example/appsubscription?abc=1")]
+        [InlineData("https://evvotix.example/other?abc=1")]
+        [InlineData("https://evvotix.example/appsubscription?=1")]
+        public void OtherLinksAreIgnored(string link)
+        {
+            using var app = new AppSession("--link", link);
+
+            Assert.Contains("LandingPage", app.Page);
+        }
+
+        [Theory]
+        [InlineData(StudentEmail, "theme StudentTheme")]
+        [InlineData("parent@demo.example", "theme ParentTheme")]
+        [InlineData("teacher@demo.example", "theme TeacherTheme")]
+        public void EachRoleGetsItsTheme(string email, string theme)
+        {
+            using var app = AppSession.SignedIn(email);
+
+            Assert.Contains(theme, app.Page);
+        }
+    }
+}
