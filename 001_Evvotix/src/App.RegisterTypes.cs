@@ -129,6 +129,15 @@ namespace Evvotix
 
             // Popups opened with new, paired off the naming convention.
             ViewModelLocationProvider.Register<SideMenuPopUpPage, SideMenuViewModel>();
+
+            // Account: sign in, sign up, profile form, verification, password reset.
+            containerRegistry.RegisterForNavigation<LoginFormPage, PagesViewModel.LoginFormPageViewModel>();
+            containerRegistry.RegisterForNavigation<RegisterationFormPage, PagesViewModel.RegisterFormPageViewModel>();
+            containerRegistry.RegisterForNavigation<UpdateUserProfileForm, UpdateUserProfileFormViewModel>();
+            containerRegistry.RegisterForNavigation<VerificationMessagePage, VerificationMessageViewModel>();
+            containerRegistry.RegisterForNavigation<VerificationEmailPage, VerificationEmailPageViewModel>();
+            containerRegistry.RegisterForNavigation<ForgetPasswordPage, ForgetPasswordPageViewModel>();
+            containerRegistry.RegisterForNavigation<ResetPasswordPage, ResetPasswordPageViewModel>();
         }
     }
 }

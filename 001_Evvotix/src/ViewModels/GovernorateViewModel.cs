@@ -1,3 +1,5 @@
+// The profile forms name the same list holder GovernoratesViewModel.
+global using GovernoratesViewModel = Evvotix.ViewModels.GovernorateViewModel;
 using Evvotix.Constant;
 using Evvotix.Models;
 using Evvotix.Services.Interfaces;
@@ -37,6 +39,21 @@ namespace Evvotix.ViewModels
                     OnPropertyChanged(nameof(Governorates));
 
                 }
+            }
+
+            private int governoratePostion = -1;
+            /// <summary>
+            /// The index of the chosen governorate in Governorates; -1 while none is chosen.
+            /// </summary>
+            public int GovernoratePostion
+            {
+                get => governoratePostion;
+                set => SetProperty(ref governoratePostion, value);
+            }
+
+            public void IntializeGovernorates(List<Governorate> list)
+            {
+                Governorates = list ?? new List<Governorate>();
             }
     }
     }

@@ -13,7 +13,7 @@ namespace Evvotix.Views
 			var root = new StackLayout{StyleId = "Item"};
 			var imageButton = new ImageButton();
 			root .SetValue(View.MarginProperty, new Thickness(5d));
-			root .SetValue(Layout.PaddingProperty, new Thickness(0d));
+			root .SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0d));
 			root .SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
 			root .SetValue(StackLayout.SpacingProperty, 5d);
 			imageButton .SetValue(ImageButton.AspectProperty, Aspect.AspectFit);

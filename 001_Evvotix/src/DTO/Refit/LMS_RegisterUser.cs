@@ -31,5 +31,12 @@ namespace Evvotix.DTO.Refit
         public int YOB { get; set; }
         public int gender { get; set; }
         public bool sendEmail { get; set; }
+
+        /// <summary>
+        /// Set when the same fields update an existing account (LMS_UpdateUserProfile); empty on
+        /// registration.
+        /// </summary>
+        public string userId { get; set; }
+        public int AvatarId { get; set; }
     }
 }

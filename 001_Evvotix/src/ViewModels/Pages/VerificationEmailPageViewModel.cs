@@ -109,7 +109,7 @@ namespace Evvotix.ViewModels.Pages
                 // Rebuilt on every failure so the popup's retry button points at the current
                 // attempt; each retry can push a new popup if it fails again.
                 RefreshCommand = new DelegateCommand(async () => await RefreshIntializing());
-                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, retry: true, button: "اعادة المحاولة", refreshCommand: RefreshCommand), false);
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, "اعادة المحاولة", true, confirmCommand: RefreshCommand), false);
             }
             else if (request.ErrorCode == default)
             {

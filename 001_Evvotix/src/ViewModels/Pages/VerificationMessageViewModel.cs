@@ -166,7 +166,7 @@ namespace Evvotix.ViewModels.Pages
             if (request is null)
             {
                 RefreshCommand = new DelegateCommand(async () => await RefreshIntializing());
-                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, retry: true, button: "اعادة المحاولة", refreshCommand: RefreshCommand), false);
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, "اعادة المحاولة", true, confirmCommand: RefreshCommand), false);
             }
             else if (request.ErrorCode != 0)
             {
@@ -180,7 +180,7 @@ namespace Evvotix.ViewModels.Pages
             {
                 // The success popup's button runs NavigateCommand, which leads to login only while
                 // CanNavigate is true.
-                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("تم تفعيل الحساب بنجاح, يمكنك الان تسجيل الدخول", GeneralTextType.Default, buttonText: "حسنًا", rightpopup: true, navigatecommand: NavigateCommand), false);
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("تم تفعيل الحساب بنجاح, يمكنك الان تسجيل الدخول", GeneralTextType.Default, declineCommand: NavigateCommand, okText: "حسنًا"), false);
 
             }
         }
@@ -202,7 +202,7 @@ namespace Evvotix.ViewModels.Pages
             if (request is null)
             {
                 RefreshCommand = new DelegateCommand(async () => await RefreshResend());
-                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, retry: true, button: "اعادة المحاولة", refreshCommand: RefreshCommand), false);
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, "اعادة المحاولة", true, confirmCommand: RefreshCommand), false);
             }
             else if (request.ErrorCode != default)
             {
