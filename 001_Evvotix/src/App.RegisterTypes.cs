@@ -133,6 +133,14 @@ namespace Evvotix
             // Platform: the subscription guide of an app link; the server choice (nothing leads to it).
             containerRegistry.RegisterForNavigation<Views.AppLink.SubscriptionGuidePage>();
             containerRegistry.RegisterForNavigation<SelectDebugReleasePage, SelectDebugReleasePageViewModel>();
+            // Account: sign in, sign up, profile form, verification, password reset.
+            containerRegistry.RegisterForNavigation<LoginFormPage, PagesViewModel.LoginFormPageViewModel>();
+            containerRegistry.RegisterForNavigation<RegisterationFormPage, PagesViewModel.RegisterFormPageViewModel>();
+            containerRegistry.RegisterForNavigation<UpdateUserProfileForm, UpdateUserProfileFormViewModel>();
+            containerRegistry.RegisterForNavigation<VerificationMessagePage, VerificationMessageViewModel>();
+            containerRegistry.RegisterForNavigation<VerificationEmailPage, VerificationEmailPageViewModel>();
+            containerRegistry.RegisterForNavigation<ForgetPasswordPage, ForgetPasswordPageViewModel>();
+            containerRegistry.RegisterForNavigation<ResetPasswordPage, ResetPasswordPageViewModel>();
         }
     }
 }

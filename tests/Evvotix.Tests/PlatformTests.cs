@@ -20,18 +20,27 @@ namespace Evvotix.Tests
         {
             using var app = AppSession.SignedIn(StudentEmail);
             Assert.Contains("StudentHomeTabPage", app.Page);
+            int notifications = Badge(app, "الإشعارات"), invitations = Badge(app, "الدعوات");
 
             app.Do("push body=\"درس جديد\" key1=Notification");
-            Assert.Contains("toolbar: الإشعارات 1", app.Screen);
-            Assert.DoesNotContain("الدعوات 1", app.Screen);
+            Assert.Equal(notifications + 1, Badge(app, "الإشعارات"));
+            Assert.Equal(invitations, Badge(app, "الدعوات"));
 
             app.Do("push body=\"دعوة\" key1=Invitation");
-            Assert.Contains("toolbar: الدعوات 1", app.Screen);
+            Assert.Equal(invitations + 1, Badge(app, "الدعوات"));
 
             app.Do("push key1=Notification");
             app.Do("push body=\"أهلا\" key1=Other");
-            Assert.Contains("toolbar: الإشعارات 1", app.Screen);
-            Assert.Contains("toolbar: الدعوات 1", app.Screen);
+            Assert.Equal(notifications + 1, Badge(app, "الإشعارات"));
+            Assert.Equal(invitations + 1, Badge(app, "الدعوات"));
+        }
+
+        /// <summary>The number a toolbar badge shows; none shown is 0.</summary>
+        private static int Badge(AppSession app, string name)
+        {
+            var item = app.Host.LastScreen.Elements.First(e => e.Kind == "toolbar" && e.Text.StartsWith(name));
+            var count = item.Text.Substring(name.Length).Trim();
+            return count.Length == 0 ? 0 : int.Parse(count);
         }
 
         [Fact]
