@@ -129,6 +129,17 @@ namespace Evvotix
 
             // Popups opened with new, paired off the naming convention.
             ViewModelLocationProvider.Register<SideMenuPopUpPage, SideMenuViewModel>();
+
+            // Learning: the student home (a tab), subject choice, subject index and the lesson's objects.
+            ViewModelLocationProvider.Register<Views.Student.StudentHomePageRefac, ViewModels.Student.StudentHomePageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.SubjectAddationPage, ViewModels.Parent.SubjectAddationViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.SubjectIndexPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentLOActivityPage, ViewModels.Student.StudentLOPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.InActivePortraitPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOVideoPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOExercisePage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOLandScapePage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOPortraitPage>();
         }
     }
 }

@@ -70,6 +70,10 @@ namespace AndroidHost
             {
                 return p.Overlay == q.Overlay;
             }
+            if (a is WebLink link)
+            {
+                return link.SameAs(b as WebLink);
+            }
             return ReferenceEquals(a, b);
         }
 
@@ -97,6 +101,9 @@ namespace AndroidHost
                     {
                         DialogService.TapDialogBackground();
                     }
+                    break;
+                case WebLink link:
+                    link.Follow();
                     break;
                 case ListItem item:
                     if (item.View != null && ScreenReader.IsTappable(item.View))

@@ -19,7 +19,7 @@ namespace AndroidHost
         public int Number { get; }
 
         /// <summary>label, tap, button, entry, editor, search, picker, date, time, switch, checkbox, radio,
-        /// slider, stepper, busy, web, list, group, item, refresh, tab, toolbar, background, loading.</summary>
+        /// slider, stepper, busy, web, link (of a web view's page), list, group, item, refresh, tab, toolbar, background, loading.</summary>
         public string Kind { get; }
 
         public string Text { get; }

@@ -295,6 +295,10 @@ namespace AndroidHost
                     return;
                 case WebView webView:
                     Add("web", WebText(webView.Source), webView, depth);
+                    foreach (var link in WebLink.Of(webView))
+                    {
+                        Add("link", link.Text + " (" + link.Url + ")", link, depth + 1);
+                    }
                     return;
                 case ListView listView:
                     ReadListView(listView, depth);

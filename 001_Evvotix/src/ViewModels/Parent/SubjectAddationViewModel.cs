@@ -44,7 +44,7 @@ namespace Evvotix.ViewModels.Parent
         private ICommand _laterSubjectsCommand;
         private ICommand _availableSubjectApiCommand;
         private ICommand _selectedIndexChangedCommand;
-        private ObservableCollection<StudentSubjectViewModel> availableSubjectList;
+        private ObservableCollection<StudentSubjectViewModel> availableSubjectList = new ObservableCollection<StudentSubjectViewModel>();
         private bool _ISSelectedSubjects;
         private int _studingYear;
         private SupportedYear _selectedstudingYear;

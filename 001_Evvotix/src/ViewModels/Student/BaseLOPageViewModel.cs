@@ -97,6 +97,13 @@ namespace Evvotix.ViewModels.Student
         }
         public Command<WebNavigatingEventArgs> NavigatingCommand { get; }
 
+        /// <summary>
+        /// Set by the container; tells the lesson (LOUpdatedEvent) and the subject index
+        /// (SubjectTotalEvent) the points a recorded update earned.
+        /// </summary>
+        [Unity.Dependency]
+        public Prism.Events.IEventAggregator EventAggregator { get; set; }
+
         private Action _resume;
         private Action _pause;
         public Action ResumeA
@@ -288,6 +295,7 @@ namespace Evvotix.ViewModels.Student
                 var status = await _lOActivityService.LOACTIVITYUPDATE(lOItem, code, StartActivity);
                 if (status.ErrorCode == 0)
                 {
+                    PublishPoints(lOItem);
                     return true;
                 }
             }
@@ -308,6 +316,7 @@ namespace Evvotix.ViewModels.Student
                 var status = await _lOActivityService.LOACTIVITYUPDATE(lOItem, exercise.code, StartActivity);
                 if (status.ErrorCode == 0)
                 {
+                    PublishPoints(lOItem);
                     return true;
                 }
             }
@@ -320,6 +329,22 @@ namespace Evvotix.ViewModels.Student
                 _cloudLogService.LogError(ex, properties);
             }
             return false;
+        }
+
+        /// <summary>
+        /// After a recorded update: the item's points to its lesson, and what they add since the
+        /// last report (e.g. 5 then 10 adds 5, then 5) to its subject.
+        /// </summary>
+        private void PublishPoints(LOItem lOItem)
+        {
+            if (EventAggregator == null)
+                return;
+            EventAggregator.GetEvent<Evvotix.EventAggregator.LOUpdatedEvent>().Publish(lOItem.StudentPoints);
+            if (lOItem.StudentPoints > PreviousStudentPoint)
+            {
+                EventAggregator.GetEvent<Evvotix.EventAggregator.SubjectTotalEvent>().Publish(lOItem.StudentPoints - PreviousStudentPoint);
+                PreviousStudentPoint = lOItem.StudentPoints;
+            }
         }
 
         protected int Decoding(string url)

@@ -230,5 +230,13 @@ namespace Evvotix.ViewModels.Student
             TaskMonitor.Create(GetData());
         }
 
+        /// <summary>
+        /// Each time the home shows (at start and on return), new rewards bring their popup.
+        /// </summary>
+        public override void OnAppearing()
+        {
+            TaskMonitor.Create(GetStudentRewards());
+        }
+
     }
 }

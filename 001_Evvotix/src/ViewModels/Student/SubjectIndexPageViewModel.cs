@@ -81,7 +81,7 @@ namespace Evvotix.ViewModels.Student
             navParams.Add(NavigationKeys.Lesson.ToString(), item);
             // The activity page receives both the tapped lesson and the subject it belongs to.
             navParams.Add(NavigationKeys.Subject.ToString(), CurrentSubject);
-            await NavigationService.NavigateAsync(nameof(Views.Pages.Student.StudentLOActivityPage), navParams);
+            await NavigationService.NavigateAsync(nameof(Views.Student.StudentLOActivityPage), navParams);
 
             CanNavigate = true;
         }

@@ -65,6 +65,11 @@ namespace Evvotix.Views.Student
                 // the content.
                 qmi5.SetValue(Xamarin.Forms.Grid.RowSpacingProperty, 0.0);
                 qmi5.SetValue(Xamarin.Forms.View.VerticalOptionsProperty, Xamarin.Forms.LayoutOptions.StartAndExpand);
+                // A tap on the row opens the lesson (the home's RecentLessonCommand with the row's lesson).
+                var qtap = new TapGestureRecognizer();
+                qtap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.RecentLessonCommand", source: root));
+                qtap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                qmi5.GestureRecognizers.Add(qtap);
                 // Star widths share the row in a 0.8 : 2.5 : 2 ratio. On a 530-unit-wide row the
                 // columns get 80, 250 and 200 units.
                 qml0.SetValue(Xamarin.Forms.ColumnDefinition.WidthProperty, new Xamarin.Forms.GridLengthTypeConverter().ConvertFromInvariantString("0.8*"));

@@ -21,8 +21,9 @@ namespace Evvotix.Views.Student
         /// </summary>
         object FindResource(string key)
         {
+            // The page's sizes are OnIdiom values; the callers cast to double.
             if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
+                return value is OnIdiom<double> size ? (double)size : value;
             return Application.Current.Resources[key];
         }
 

@@ -255,7 +255,7 @@ namespace Evvotix.Views.Student
             recentLessons.SetBinding(ItemsView.ItemsSourceProperty, new Binding("RecentLessonsList", BindingMode.OneWay));
 
             var recentLessonTemplate = new DataTemplate();
-            ((IDataTemplate)recentLessonTemplate).LoadTemplate = new cc
+            ((IDataTemplate)recentLessonTemplate).LoadTemplate = new DataTemplateLoader
             {
                 parentValues = new object[] { recentLessonTemplate, recentLessons, contentGrid, ParentLayout, rootGrid, this },
                 root = this
@@ -308,6 +308,16 @@ namespace Evvotix.Views.Student
                 VerticalTextAlignment = TextAlignment.Center
             };
             subjectsHeader.Children.Add(subjectsTitle);
+            // The term switch (TermsViewModel.Selection "one" or "two") and the way to choose subjects.
+            var termsLayout = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 5 };
+            RadioButtonGroup.SetGroupName(termsLayout, "StudentHomeTerms");
+            termsLayout.SetBinding(RadioButtonGroup.SelectedValueProperty, new Binding("Terms.Selection", BindingMode.TwoWay));
+            termsLayout.Children.Add(new RadioButton { Content = "ترم اول", Value = "one", FontFamily = ttfFont, TextColor = titleColor });
+            termsLayout.Children.Add(new RadioButton { Content = "ترم تاني", Value = "two", FontFamily = ttfFont, TextColor = titleColor });
+            subjectsHeader.Children.Add(termsLayout);
+            var addSubjectsButton = new Button { Style = loginButton, Text = "إضافة مادة", HorizontalOptions = LayoutOptions.End };
+            addSubjectsButton.SetBinding(Button.CommandProperty, new Binding("AddSubjectCommand"));
+            subjectsHeader.Children.Add(addSubjectsButton);
             subjectsLayout.Children.Add(subjectsHeader);
 
             flexContainer.Margin = new Thickness(8, 0, 8, 0);
@@ -321,11 +331,7 @@ namespace Evvotix.Views.Student
             flexContainer.Wrap = FlexWrap.Wrap;
 
             var subjectTemplate = new DataTemplate();
-            ((IDataTemplate)subjectTemplate).LoadTemplate = new cd
-            {
-                parentValues = new object[] { subjectTemplate, flexContainer, subjectsLayout, contentGrid, ParentLayout, rootGrid, this },
-                root = this
-            }.LoadDataTemplate;
+            ((IDataTemplate)subjectTemplate).LoadTemplate = LoadDataTemplate;
             BindableLayout.SetItemTemplate(flexContainer, subjectTemplate);
             subjectsLayout.Children.Add(flexContainer);
             contentGrid.Children.Add(subjectsLayout);
@@ -356,6 +362,9 @@ namespace Evvotix.Views.Student
                 Source = "prizes.png",
                 VerticalOptions = LayoutOptions.StartAndExpand
             };
+            var giftTap = new TapGestureRecognizer();
+            giftTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("PrizeCommand"));
+            giftImage.GestureRecognizers.Add(giftTap);
             giftLayout.Children.Add(giftImage);
             contentGrid.Children.Add(giftLayout);
 

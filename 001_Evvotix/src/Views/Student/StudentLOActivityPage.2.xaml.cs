@@ -8,13 +8,14 @@ using Xamarin.Forms.Xaml;
 namespace Evvotix.Views.Student
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\Student\\StudentLOActivityPage.xaml")]
     public partial class StudentLOActivityPage : ContentPage
     {
         public StudentLOActivityPage()
         {
 
             InitializeComponent();
+            filterList.ItemTemplate = CreateFilterItemTemplate();
+            loList.ItemTemplate = new DataTemplate(CreateLOItemView);
         }
 
         /// <summary>

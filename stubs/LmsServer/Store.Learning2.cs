@@ -1,0 +1,178 @@
+// Replacement server for the app's ASMX web service: a student's learning (the Learning area).
+// Real work: enrolments, learning-object activity and its roll-up to lessons and subjects,
+// recent lessons and rewards, kept in the store and seeded from seed/studentlearning.json.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace LmsServer
+{
+    /// <summary>A student's chosen subject.</summary>
+    public class Enrolment
+    {
+        public string UserId { get; set; }
+        public string SubjectId { get; set; }
+    }
+
+    /// <summary>
+    /// One opening of a learning object by a student. Status 1 in progress, 2 done; Progress is a
+    /// percentage; StudentPoints never passes the object's LoPoints.
+    /// </summary>
+    public class LOActivity
+    {
+        public int ActivityId { get; set; }
+        public string UserId { get; set; }
+        public int LOId { get; set; }
+        public int LessonId { get; set; }
+        public int Code { get; set; }
+        public double Progress { get; set; }
+        public double StudentPoints { get; set; }
+        public int LearningDuration { get; set; }
+        public int Status { get; set; }
+        public DateTime Started { get; set; }
+        public DateTime Updated { get; set; }
+    }
+
+    /// <summary>A reward given to a student; IsNew until LMS_GetNewRewards has shown it.</summary>
+    public class StudentReward
+    {
+        public int Id { get; set; }
+        public string UserId { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public DateTime myDate { get; set; }
+        public string Image { get; set; }
+        public bool IsNew { get; set; }
+    }
+
+    /// <summary>How far a student is in one learning object (its best activity).</summary>
+    public class LOState
+    {
+        public int Status { get; set; }
+        public double Progress { get; set; }
+        public double StudentPoints { get; set; }
+    }
+
+    public partial class LmsStore
+    {
+        public List<Enrolment> Enrolments { get; set; } = new List<Enrolment>();
+        public List<LOActivity> LOActivities { get; set; } = new List<LOActivity>();
+        public List<StudentReward> Rewards { get; set; } = new List<StudentReward>();
+
+        /// <summary>The image the rewards show (a file under /media/).</summary>
+        public string RewardImage { get; set; }
+
+        public LearningObject FindLO(int id)
+        {
+            return LearningObjects.FirstOrDefault(lo => lo.Id == id);
+        }
+
+        public Lesson FindLesson(int id)
+        {
+            return Lessons.FirstOrDefault(l => l.LessonId == id);
+        }
+
+        public IEnumerable<Subject> StudentSubjects(string userId)
+        {
+            return Enrolments.Where(e => string.Equals(e.UserId, userId, StringComparison.OrdinalIgnoreCase))
+                .Select(e => FindSubject(e.SubjectId))
+                .Where(s => s != null);
+        }
+
+        /// <summary>A premium object opens only when the subject is subscribed: the grade's subscription.</summary>
+        public bool IsSubscribed(User user, Subject subject)
+        {
+            return user != null && subject != null && user.Subscribed && user.StudingYear == subject.Grade;
+        }
+
+        public IEnumerable<Lesson> LessonsOf(Subject subject)
+        {
+            var units = Units.Where(u => u.SubjectId == subject.SubjectId).Select(u => u.UnitId).ToHashSet();
+            return Lessons.Where(l => units.Contains(l.UnitId));
+        }
+
+        public IEnumerable<LearningObject> ObjectsOf(Lesson lesson)
+        {
+            return LearningObjects.Where(lo => lo.LessonId == lesson.LessonId);
+        }
+
+        public IEnumerable<LearningObject> ObjectsOf(Subject subject)
+        {
+            return LessonsOf(subject).SelectMany(ObjectsOf);
+        }
+
+        /// <summary>The student's best activity on the object: most points, then most progress.</summary>
+        public LOState StateOf(string userId, LearningObject lo)
+        {
+            var best = LOActivities
+                .Where(a => a.LOId == lo.Id && string.Equals(a.UserId, userId, StringComparison.OrdinalIgnoreCase))
+                .OrderByDescending(a => a.StudentPoints).ThenByDescending(a => a.Progress)
+                .FirstOrDefault();
+            if (best == null)
+            {
+                return new LOState();
+            }
+            bool done = LOActivities.Any(a => a.LOId == lo.Id && a.Status == 2
+                && string.Equals(a.UserId, userId, StringComparison.OrdinalIgnoreCase));
+            return new LOState { Status = done ? 2 : 1, Progress = best.Progress, StudentPoints = best.StudentPoints };
+        }
+
+        public double PointsIn(string userId, IEnumerable<LearningObject> objects)
+        {
+            return objects.Sum(lo => StateOf(userId, lo).StudentPoints);
+        }
+
+        /// <summary>A lesson's progress in percent: the points earned of the points its objects give.</summary>
+        public double LessonProgress(string userId, Lesson lesson)
+        {
+            var objects = ObjectsOf(lesson).ToList();
+            int total = objects.Sum(lo => lo.LoPoints);
+            return total == 0 ? 0 : Math.Round(PointsIn(userId, objects) * 100 / total, 1);
+        }
+
+        /// <summary>Points that earn a reward each time the student's total passes a multiple of them.</summary>
+        public const int RewardStep = 25;
+
+        /// <summary>
+        /// Gives the rewards an update has earned: the first finished object, every RewardStep points
+        /// in all, and each lesson whose recorded objects are all finished (types 0 and 8 are only
+        /// read, never recorded). Each is given once.
+        /// </summary>
+        public void AwardRewards(string userId, Lesson lesson)
+        {
+            bool anyDone = LOActivities.Any(a => a.Status == 2 && string.Equals(a.UserId, userId, StringComparison.OrdinalIgnoreCase));
+            if (anyDone)
+            {
+                Give(userId, "أول نشاط", "أنهيت أول نشاط لك، أحسنت!");
+            }
+            double total = PointsIn(userId, LearningObjects);
+            for (int step = RewardStep; step <= total; step += RewardStep)
+            {
+                Give(userId, "جمعت " + step + " درجة", "وصل مجموع درجاتك إلى " + step);
+            }
+            if (lesson != null && ObjectsOf(lesson).Where(lo => lo.Type != 0 && lo.Type != 8).All(lo => StateOf(userId, lo).Status == 2))
+            {
+                Give(userId, "أتممت " + lesson.LessonTitle, "أنهيت كل أنشطة الدرس");
+            }
+        }
+
+        private void Give(string userId, string title, string description)
+        {
+            if (Rewards.Any(r => r.Title == title && string.Equals(r.UserId, userId, StringComparison.OrdinalIgnoreCase)))
+            {
+                return;
+            }
+            Rewards.Add(new StudentReward
+            {
+                Id = Rewards.Count == 0 ? 1 : Rewards.Max(r => r.Id) + 1,
+                UserId = userId,
+                Title = title,
+                Description = description,
+                myDate = DateTime.Now,
+                Image = RewardImage,
+                IsNew = true
+            });
+            LmsHost.Log("reward for " + userId + ": " + title);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using System.Linq;
+using LmsServer;
+using Xunit;
+
+namespace Evvotix.Tests
+{
+    /// <summary>
+    /// The student's learning (issue 7): home, subject choice, subject index, a lesson's learning
+    /// objects, their pages and the premium lock, as the demo student (grade 4) uses them.
+    /// </summary>
+    public class LearningTests
+    {
+        private const string Student = "student@demo.example";
+        private const string StudentId = "a1000000-0000-4000-8000-000000000001";
+
+        /// <summary>Taps the element of this kind (tap, item, link, button) whose text holds the text; the n-th if several.</summary>
+        private static void TapOn(AppSession app, string kind, string text, int nth = 1)
+        {
+            var element = app.Host.LastScreen.Elements
+                .Where(e => e.Number > 0 && e.Kind == kind && e.Text != null && e.Text.Contains(text))
+                .Skip(nth - 1).FirstOrDefault();
+            Assert.True(element != null, $"no {kind} with \"{text}\" on:\n{app.Screen}");
+            app.Do("tap " + element.Number);
+        }
+
+        /// <summary>The student's points in the subject, as the subject index shows them (after "\").</summary>
+        private static string IndexPoints(AppSession app)
+        {
+            var elements = app.Host.LastScreen.Elements.ToList();
+            int slash = elements.FindIndex(e => e.Kind == "label" && e.Text == "\\");
+            Assert.True(slash >= 0, app.Screen);
+            return elements[slash + 1].Text;
+        }
+
+        private static AppSession OpenLesson(string subject, string lesson, int nth = 1)
+        {
+            var app = AppSession.SignedIn(Student);
+            TapOn(app, "tap", subject + " | الفصل الدراسى الأول");
+            Assert.Contains("SubjectIndexPage", app.Page);
+            TapOn(app, "tap", lesson, nth);
+            Assert.Contains("StudentLOActivityPage", app.Page);
+            return app;
+        }
+
+        private static bool Recorded(int loId)
+        {
+            return LmsHost.Store.LOActivities.Any(a => a.UserId == StudentId && a.LOId == loId);
+        }
+
+        [Fact]
+        public void TheHomeShowsTheSubjectsOfTheTermAndTheRecentLessonsAndTheTermSwitchChangesTheList()
+        {
+            using var app = AppSession.SignedIn(Student);
+
+            Assert.Contains("StudentHomePageRefac", app.Page);
+            Assert.Contains("أحمد محمد علي", app.Screen);
+            Assert.Contains("الرياضيات | الفصل الدراسى الأول", app.Screen);
+            Assert.Contains("العلوم | الفصل الدراسى الأول", app.Screen);
+            Assert.Contains("العلوم - الوحدة 1 - الدرس 2 | 7.1%", app.Screen);
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 | 14.3%", app.Screen);
+
+            app.Tap("ترم تاني");
+            Assert.Contains("الرياضيات | الفصل الدراسى الثانى", app.Screen);
+            Assert.DoesNotContain("الفصل الدراسى الأول", app.Screen);
+
+            app.Tap("ترم اول");
+            Assert.Contains("العلوم | الفصل الدراسى الأول", app.Screen);
+            Assert.DoesNotContain("الفصل الدراسى الثانى", app.Screen);
+        }
+
+        [Fact]
+        public void AddingOneSubjectAndRemovingAnotherChangesTheHomeList()
+        {
+            using var app = AppSession.SignedIn(Student);
+
+            app.Tap("إضافة مادة");
+            Assert.Contains("SubjectAddationPage", app.Page);
+            Assert.Contains("button: تحديث (disabled)", app.Screen);
+            TapOn(app, "tap", "اللغة العربية");
+            TapOn(app, "tap", "العلوم");
+            app.Tap("تحديث");
+            Assert.Contains("تم الاضافة بنجاح", app.Screen);
+            app.Do("answer حسنا");
+
+            Assert.Contains("StudentHomePageRefac", app.Page);
+            Assert.Contains("اللغة العربية | الفصل الدراسى الأول", app.Screen);
+            Assert.Contains("الرياضيات | الفصل الدراسى الأول", app.Screen);
+            Assert.DoesNotContain("العلوم | الفصل", app.Screen);
+        }
+
+        [Fact]
+        public void TheIndexOpensALessonWhoseObjectsTheTypeFilterNarrows()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 2");
+
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 2", app.Screen);
+            Assert.Contains("CollectionView, 7 items", app.Screen);
+
+            TapOn(app, "item", "قصة");
+            Assert.Contains("CollectionView, 1 item\n", app.Screen);
+            Assert.Contains("قصة: الرياضيات 1.2", app.Screen);
+            Assert.DoesNotContain("فيديو: الرياضيات 1.2", app.Screen);
+
+            TapOn(app, "item", "الكل");
+            Assert.Contains("CollectionView, 7 items", app.Screen);
+        }
+
+        [Fact]
+        public void FinishingAVideoAndAnExerciseRecordsThemAndTheLessonSubjectAndHomeFiguresRise()
+        {
+            using var app = AppSession.SignedIn(Student);
+            TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
+            Assert.Equal("10", IndexPoints(app));
+            TapOn(app, "tap", "- الدرس 1");
+            Assert.Contains("التقدم في الدرس: 14", app.Screen);
+
+            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
+            Assert.Contains("LOVideoPage", app.Page);
+            Assert.Contains("web: <html lang=\"ar\" dir=\"rtl\"><head><meta charset=\"utf-8\"><title>فيديو: الرياضيات 1.1", app.Screen);
+            TapOn(app, "link", "انتهى الفيديو");
+            Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5002 && a.Status == 2 && a.StudentPoints == 10);
+            app.Do("back");
+            Assert.Contains("التقدم في الدرس: 29", app.Screen);
+
+            TapOn(app, "tap", "تدريب: الرياضيات 1.1");
+            Assert.Contains("LOExercisePage", app.Page);
+            TapOn(app, "link", "حللت نصف التدريب");
+            Assert.Contains("LOExercisePage", app.Page);
+            TapOn(app, "link", "أنهيت التدريب");
+            Assert.Contains("StudentLOActivityPage", app.Page);
+            Assert.Contains("التقدم في الدرس: 43", app.Screen);
+            Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5004 && a.Status == 2);
+
+            app.Do("back");
+            Assert.Equal("30", IndexPoints(app));
+            app.Do("back");
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 | 42.9%", app.Screen);
+        }
+
+        [Fact]
+        public void LandscapePortraitAndReadOnlyObjectsOpenTheirPagesAndOnlyTheReadOnlyOneRecordsNothing()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 2");
+
+            TapOn(app, "tap", "نشاط تفاعلي: الرياضيات 1.2");
+            Assert.Contains("LOLandScapePage", app.Page);
+            Assert.Contains("<title>نشاط تفاعلي: الرياضيات 1.2", app.Screen);
+            TapOn(app, "link", "أنهيت الدرس");
+            Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5901 && a.Status == 2);
+            app.Tap("close.png");
+            Assert.Contains("التقدم في الدرس: 11", app.Screen);
+
+            TapOn(app, "tap", "قصة: الرياضيات 1.2");
+            Assert.Contains("LOPortraitPage", app.Page);
+            Assert.Contains("<title>قصة: الرياضيات 1.2", app.Screen);
+            app.Tap("close.png");
+
+            TapOn(app, "tap", "ملخص: الرياضيات 1.2");
+            Assert.Contains("InActivePortraitPage", app.Page);
+            Assert.Contains("<title>ملخص: الرياضيات 1.2", app.Screen);
+            Assert.DoesNotContain("link:", app.Screen);
+            app.Tap("close.png");
+            Assert.False(Recorded(5010));
+            Assert.True(Recorded(5902));
+        }
+
+        [Fact]
+        public void APremiumObjectOfAnUnsubscribedSubjectShowsTheLockAndDoesNotOpenWhileAFreeOneOpens()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 1", nth: 2);
+            Assert.Contains("الرياضيات - الوحدة 2 - الدرس 1", app.Screen);
+
+            TapOn(app, "tap", "تدريب: الرياضيات 2.1");
+            Assert.Contains("popup LockedLOPopup", app.Screen);
+            Assert.Contains("لعرض العناصر المميزة اشترك الان", app.Screen);
+            Assert.Contains("StudentLOActivityPage", app.Page);
+            Assert.False(Recorded(5014));
+
+            app.Tap("لاحقا");
+            Assert.DoesNotContain("LockedLOPopup", app.Screen);
+            TapOn(app, "tap", "فيديو: الرياضيات 2.1");
+            Assert.Contains("LOVideoPage", app.Page);
+            Assert.True(Recorded(5012));
+        }
+
+        [Fact]
+        public void ForASubscribedStudentThePremiumObjectOpens()
+        {
+            using var app = AppSession.SignedIn(Student);
+            LmsHost.Store.FindUser(StudentId).Subscribed = true;
+            // The home reloads the subjects (now subscribed) when it shows again.
+            TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
+            app.Do("back");
+            TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
+            TapOn(app, "tap", "- الدرس 1", 2);
+
+            TapOn(app, "tap", "تدريب: الرياضيات 2.1");
+            Assert.DoesNotContain("LockedLOPopup", app.Screen);
+            Assert.Contains("LOExercisePage", app.Page);
+            Assert.True(Recorded(5014));
+        }
+
+        [Fact]
+        public void PassingAPointsStepBringsTheNewRewardPopupOnceOnTheWayHome()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 1");
+            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
+            TapOn(app, "link", "انتهى الفيديو");
+            app.Do("back");
+            app.Do("back");
+            app.Do("back");
+
+            Assert.Contains("StudentHomePageRefac", app.Page);
+            Assert.Contains("popup TransparentPopup", app.Screen);
+            Assert.Contains(LmsHost.Store.Rewards, r => r.UserId == StudentId && r.Title == "جمعت 25 درجة" && !r.IsNew);
+
+            app.Tap("tap closes the popup");
+            TapOn(app, "tap", "العلوم | الفصل الدراسى الأول");
+            app.Do("back");
+            Assert.DoesNotContain("TransparentPopup", app.Screen);
+        }
+    }
+}
