@@ -140,6 +140,7 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Student.LOExercisePage>();
             containerRegistry.RegisterForNavigation<Views.Student.LOLandScapePage>();
             containerRegistry.RegisterForNavigation<Views.Student.LOPortraitPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.QuizFormPage, ViewModels.Student.QuizFormPageViewModel>();
         }
     }
 }

@@ -45,6 +45,24 @@ namespace LmsServer
         public bool IsNew { get; set; }
     }
 
+    /// <summary>
+    /// A lesson quiz handed to a student (QuizUserId); Score is counted on submit from the questions'
+    /// CorrectChoice, whatever the app says.
+    /// </summary>
+    public class QuizAttempt
+    {
+        public int QuizUserId { get; set; }
+        public string UserId { get; set; }
+        public int LOId { get; set; }
+        public int LessonId { get; set; }
+        public List<int> QuestionIds { get; set; } = new List<int>();
+        public DateTime Started { get; set; }
+        public bool Submitted { get; set; }
+        public int Score { get; set; }
+        public int TimeSpent { get; set; }
+        public Dictionary<int, int> Answers { get; set; } = new Dictionary<int, int>();
+    }
+
     /// <summary>How far a student is in one learning object (its best activity).</summary>
     public class LOState
     {
@@ -58,6 +76,14 @@ namespace LmsServer
         public List<Enrolment> Enrolments { get; set; } = new List<Enrolment>();
         public List<LOActivity> LOActivities { get; set; } = new List<LOActivity>();
         public List<StudentReward> Rewards { get; set; } = new List<StudentReward>();
+        public List<QuizAttempt> QuizAttempts { get; set; } = new List<QuizAttempt>();
+
+        /// <summary>The user's last scored attempt at a quiz object, or null.</summary>
+        public QuizAttempt LastSubmitted(string userId, int loId)
+        {
+            return QuizAttempts.LastOrDefault(q => q.Submitted && q.LOId == loId
+                && string.Equals(q.UserId, userId, StringComparison.OrdinalIgnoreCase));
+        }
 
         /// <summary>The image the rewards show (a file under /media/).</summary>
         public string RewardImage { get; set; }

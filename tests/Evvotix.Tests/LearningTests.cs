@@ -219,5 +219,58 @@ namespace Evvotix.Tests
             app.Do("back");
             Assert.DoesNotContain("TransparentPopup", app.Screen);
         }
+    
+        [Fact]
+        public void TheLessonQuizIsScoredByTheServerAndItsResultShownWhenItIsSubmitted()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 1");
+            TapOn(app, "tap", "اختبار: الرياضيات 1.1");
+            Assert.Contains("QuizFormPage", app.Page);
+            Assert.Contains("كم يساوي 2 + 3؟", app.Screen);
+            Assert.Contains("تلميح: اجمع العددين", app.Screen);
+
+            TapOn(app, "item", "| 5");
+            app.Tap("تحقق من الإجابة");
+            app.Tap("السؤال التالي");
+            Assert.Contains("كم يساوي 3 + 4؟", app.Screen);
+            TapOn(app, "item", "| 8");
+            app.Tap("تحقق من الإجابة");
+            app.Tap("السؤال التالي");
+            TapOn(app, "item", "| 9");
+            app.Tap("تحقق من الإجابة");
+            app.Tap("إنهاء الاختبار");
+
+            Assert.Contains("StudentLOActivityPage", app.Page);
+            Assert.Contains("popup GeneralConfirmationPopup", app.Screen);
+            Assert.Contains("نتيجة الاختبار", app.Screen);
+            Assert.Contains("label: 2 / 3", app.Screen);
+            Assert.Contains(LmsHost.Store.QuizAttempts, q => q.UserId == StudentId && q.LOId == 5003 && q.Submitted && q.Score == 2);
+            // The quiz's 30 points count by the server's score: 2 of 3 right.
+            Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5003 && a.StudentPoints == 20);
+        }
+
+        [Fact]
+        public void LeavingAQuizMidwayAsksFirstAndTheExplanationOpensFromAQuestion()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 1");
+            TapOn(app, "tap", "اختبار: الرياضيات 1.1");
+
+            app.Tap("شرح الدرس");
+            Assert.Contains("InActivePortraitPage", app.Page);
+            Assert.Contains("<title>شرح: الرياضيات 1.1", app.Screen);
+            app.Do("back");
+            Assert.Contains("QuizFormPage", app.Page);
+
+            app.Do("back");
+            Assert.Contains("في حالة الخروج لا يمكنك متابعة هذا الامتحان لاحقًا", app.Screen);
+            app.Tap("بقاء");
+            Assert.Contains("QuizFormPage", app.Page);
+            Assert.DoesNotContain("GeneralConfirmationPopup", app.Screen);
+
+            app.Do("back");
+            TapOn(app, "tap", "خروج");
+            Assert.Contains("StudentLOActivityPage", app.Page);
+            Assert.DoesNotContain(LmsHost.Store.QuizAttempts, q => q.Submitted);
+        }
     }
 }

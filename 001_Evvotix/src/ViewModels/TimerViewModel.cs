@@ -72,6 +72,17 @@ namespace Evvotix.ViewModels
             this.timer = new NaiveTimer(interval);
             this.timer.Start(this.HandleTimerTick);
         }
+        /// <summary>
+        /// Goes on after StopTimer with the time that was left, e.g. 100 of 180 seconds left
+        /// counts the 80 gone as ticks already run.
+        /// </summary>
+        public void ResumeTimer()
+        {
+            int gone = (int)((maxTime.TotalSeconds - TimeLeft) / interval.TotalSeconds);
+            this.timer = new NaiveTimer(interval);
+            this.timer.Start(ticks => HandleTimerTick(ticks + gone));
+        }
+
         public void StopTimer()
         {
 

@@ -229,6 +229,14 @@ namespace LmsServer.Ops
             var lo = store.FindLO(activity.LOId);
             double progress = Math.Clamp(Number(r, "Progress"), 0, 100);
             double points = Math.Clamp(Number(r, "StudentPoints"), 0, lo.LoPoints);
+            var attempt = lo.Type == 9 ? store.LastSubmitted(userId, lo.Id) : null;
+            if (lo.Type == 9)
+            {
+                // A quiz counts what the server scored: its share of right answers of the object's points.
+                int total = attempt == null ? 0 : attempt.QuestionIds.Count;
+                progress = total == 0 ? 0 : Math.Round(attempt.Score * 100.0 / total, 1);
+                points = total == 0 ? 0 : Math.Round(lo.LoPoints * (double)attempt.Score / total, 1);
+            }
 
             activity.Code = r.Int("Code");
             activity.Progress = Math.Max(activity.Progress, progress);

@@ -305,6 +305,16 @@ namespace Evvotix.ViewModels.Student
             return false;
         }
 
+        /// <summary>
+        /// For an item that carries its own result (a quiz sets its points and progress): the code
+        /// follows the progress, 25 percent a step (e.g. 70 gives 2).
+        /// </summary>
+        public Task<bool> UpdateCurrentLOActivity(LOItem lOItem)
+        {
+            int code = lOItem.Progress >= 100 ? 4 : (int)(lOItem.Progress / 25);
+            return UpdateCurrentLOActivity(lOItem, code);
+        }
+
         public async Task<bool> UpdateCurrentLOActivity(LOItem lOItem, LOExerciseMessage exercise)
         {
             lOItem.StudentPoints = Convert.ToInt32(exercise.points);

@@ -7,13 +7,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Views.Student
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class QuizFormPage : ContentPage
     {
-        public QuizFormPage ()
-        {
-            InitializeComponent ();
-        }
 
         private Grid CreateChoiceItem ()
         {

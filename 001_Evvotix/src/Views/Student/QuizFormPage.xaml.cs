@@ -11,6 +11,8 @@ namespace Evvotix.Views.Student
         public QuizFormPage()
         {
             InitializeComponent();
+            questionList.ItemTemplate = new DataTemplate(CreateChoiceBullet);
+            choiceList.ItemTemplate = new DataTemplate(CreateChoiceItem);
         }
 
         /// <summary>
