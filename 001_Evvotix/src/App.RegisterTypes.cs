@@ -141,6 +141,11 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Student.LOLandScapePage>();
             containerRegistry.RegisterForNavigation<Views.Student.LOPortraitPage>();
             containerRegistry.RegisterForNavigation<Views.Student.QuizFormPage, ViewModels.Student.QuizFormPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.PrizesPage>();
+            containerRegistry.RegisterForNavigation<Views.Report.StudentProgressCalendarPage>();
+            containerRegistry.RegisterForNavigation<Views.Report.StudentProgressTimelinePage>();
+            containerRegistry.RegisterForNavigation<Views.Report.StudentSubjectProgressReportPage>();
+            containerRegistry.RegisterForNavigation<Views.Report.SubjectProgressPage>();
         }
     }
 }

@@ -63,6 +63,16 @@ namespace LmsServer
         public Dictionary<int, int> Answers { get; set; } = new Dictionary<int, int>();
     }
 
+    /// <summary>A student's account at the partner Joy School (Selah), made from the app.</summary>
+    public class JoyAccount
+    {
+        public string UserId { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+        public string ParentName { get; set; }
+        public DateTime Created { get; set; }
+    }
+
     /// <summary>How far a student is in one learning object (its best activity).</summary>
     public class LOState
     {
@@ -77,6 +87,7 @@ namespace LmsServer
         public List<LOActivity> LOActivities { get; set; } = new List<LOActivity>();
         public List<StudentReward> Rewards { get; set; } = new List<StudentReward>();
         public List<QuizAttempt> QuizAttempts { get; set; } = new List<QuizAttempt>();
+        public List<JoyAccount> JoyAccounts { get; set; } = new List<JoyAccount>();
 
         /// <summary>The user's last scored attempt at a quiz object, or null.</summary>
         public QuizAttempt LastSubmitted(string userId, int loId)

@@ -272,5 +272,147 @@ namespace Evvotix.Tests
             Assert.Contains("StudentLOActivityPage", app.Page);
             Assert.DoesNotContain(LmsHost.Store.QuizAttempts, q => q.Submitted);
         }
+    
+        private const string NewStudent = "new.student@demo.example";
+
+        /// <summary>Types into the entry whose placeholder (or text) holds the given text.</summary>
+        private static void TypeInto(AppSession app, string placeholder, string text)
+        {
+            var entry = app.Host.LastScreen.Elements.FirstOrDefault(e => e.Number > 0 && e.Kind == "entry" && e.Text.Contains(placeholder));
+            Assert.True(entry != null, $"no entry \"{placeholder}\" on:\n{app.Screen}");
+            app.Do("type " + entry.Number + " " + text);
+        }
+
+        private static void OpenReport(AppSession app, string menuItem)
+        {
+            app.Tap("statistics.png");
+            Assert.Contains("popup SideMenuPopUpPage", app.Screen);
+            TapOn(app, "tap", menuItem);
+            if (app.Screen.Contains("popup SideMenuPopUpPage"))
+            {
+                app.Tap("tap closes the popup");
+            }
+        }
+
+        [Fact]
+        public void AfterEarningPointsThePrizesPageShowsThemAndTheProgress()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 1");
+            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
+            TapOn(app, "link", "انتهى الفيديو");
+            app.Do("back");
+            app.Do("back");
+            app.Do("back");
+            app.Tap("tap closes the popup");
+
+            app.Tap("prizes.png");
+            Assert.Contains("PrizesPage", app.Page);
+            Assert.Contains("label: مجموع النقاط\n[14] label: 25\n", app.Screen);
+            Assert.Contains("label: 860\n", app.Screen);
+            Assert.Contains("label: الرياضيات", app.Screen);
+            Assert.Contains("label: العلوم", app.Screen);
+        }
+
+        [Fact]
+        public void TheFourReportsShowWhatTheStudentsActivitiesGive()
+        {
+            using var app = OpenLesson("الرياضيات", "- الدرس 1");
+            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
+            TapOn(app, "link", "انتهى الفيديو");
+            app.Do("back");
+            app.Do("back");
+            app.Do("back");
+            app.Tap("tap closes the popup");
+
+            OpenReport(app, "جدول الاستخدام");
+            Assert.Contains("StudentProgressCalendarPage", app.Page);
+            Assert.Contains("آخر يوم لاستخدام التطبيق", app.Screen);
+            Assert.Contains("أطول مدة 00:05:00", app.Screen);
+            Assert.Contains("CollectionView, 28 items", app.Screen);
+
+            app.Tap("الانشطة الاخيرة");
+            Assert.Contains("StudentProgressTimelinePage", app.Page);
+            Assert.Contains("CollectionView, 3 items", app.Screen);
+            Assert.Matches("item: [^\\n]*فيديو: الرياضيات 1.1 \\| الرياضيات - الوحدة 1 - الدرس 1 \\| الرياضيات", app.Screen);
+            app.Do("back");
+
+            OpenReport(app, "مستوى تقدمي في موادي");
+            Assert.Contains("StudentSubjectProgressReportPage", app.Page);
+            Assert.Contains("item: الرياضيات | ترم 1 | 7", app.Screen);
+            Assert.Contains("item: العلوم | ترم 1 | 2", app.Screen);
+            app.Do("back");
+
+            OpenReport(app, "مستوى تقدمي في دروسي");
+            Assert.Contains("SubjectProgressPage", app.Page);
+            TapOn(app, "item", "الرياضيات");
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 28.6%", app.Screen);
+            Assert.Contains("300\\20 درجة", app.Screen);
+        }
+
+        [Fact]
+        public void ForANewStudentTheReportsAreEmpty()
+        {
+            using var app = AppSession.SignedIn(NewStudent);
+
+            OpenReport(app, "جدول الاستخدام");
+            Assert.DoesNotContain("آخر يوم لاستخدام التطبيق", app.Screen);
+            Assert.DoesNotContain("أطول مدة", app.Screen);
+            app.Do("back");
+
+            OpenReport(app, "الانشطة الاخيرة");
+            Assert.Contains("لا توجد أنشطة بعد", app.Screen);
+            app.Do("back");
+
+            OpenReport(app, "مستوى تقدمي في موادي");
+            Assert.Contains("item: الرياضيات | ترم 1 | 0", app.Screen);
+            app.Do("back");
+
+            OpenReport(app, "مستوى تقدمي في دروسي");
+            TapOn(app, "item", "الرياضيات");
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 0%", app.Screen);
+            Assert.Contains("300\\0 درجة", app.Screen);
+        }
+
+        [Fact]
+        public void AJoySchoolAccountIsCheckedFieldByFieldCreatedAndThenShown()
+        {
+            using var app = AppSession.SignedIn(Student);
+
+            app.Tap("جوي سكول");
+            Assert.Contains("popup JoySchoolInputForm", app.Screen);
+            TapOn(app, "tap", "تأكيد");
+            Assert.Contains("من فضلك قم بإدخال البريد الإلكتروني", app.Screen);
+            Assert.Contains("من فضلك قم بإدخال الاسم", app.Screen);
+            Assert.Contains("من فضلك قم بإدخال كلمة المرور", app.Screen);
+            Assert.Empty(LmsHost.Store.JoyAccounts);
+
+            TypeInto(app, "البريد الإلكتروني", "mona@mail.example");
+            TypeInto(app, "الاسم بالكامل", "منى حسن");
+            TypeInto(app, "كلمة المرور", "joy-pass");
+            TapOn(app, "tap", "تأكيد");
+            Assert.DoesNotContain("JoySchoolInputForm", app.Screen);
+            Assert.Contains(LmsHost.Store.JoyAccounts, a => a.UserId == StudentId && a.Email == "mona@mail.example" && a.ParentName == "منى حسن");
+
+            app.Tap("جوي سكول");
+            Assert.Contains("entry: \"mona@mail.example\" (البريد الإلكتروني) (disabled)", app.Screen);
+            Assert.Contains("entry: \"منى حسن\" (الاسم بالكامل) (disabled)", app.Screen);
+            Assert.DoesNotContain("تأكيد", app.Screen);
+        }
+
+        [Fact]
+        public void AJoySchoolEmailThatHasAnAccountIsRefused()
+        {
+            using var app = AppSession.SignedIn(Student);
+            LmsHost.Store.JoyAccounts.Add(new JoyAccount { UserId = "someone-else", Email = "mona@mail.example", Password = "x", ParentName = "x" });
+
+            app.Tap("جوي سكول");
+            TypeInto(app, "البريد الإلكتروني", "mona@mail.example");
+            TypeInto(app, "الاسم بالكامل", "منى حسن");
+            TypeInto(app, "كلمة المرور", "joy-pass");
+            TapOn(app, "tap", "تأكيد");
+
+            Assert.Contains("the e-mail has an account", app.Screen);
+            Assert.DoesNotContain(LmsHost.Store.JoyAccounts, a => a.UserId == StudentId);
+        }
     }
 }

@@ -6,7 +6,7 @@ using Prism.Services.Dialogs;
 using Evvotix.Extensions;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Student;
-using static Evvotix.ViewModels.Student.PrizesListViewModel;
+using static Evvotix.ViewModels.PrizesListViewModel;
 using ProgressBar = Xamarin.Forms.ProgressBar;
 
 namespace Evvotix.ViewModels.Student

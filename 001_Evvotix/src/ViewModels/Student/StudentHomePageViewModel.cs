@@ -1,11 +1,14 @@
 using Acr.UserDialogs;
 using Evvotix.DTO;
+using Evvotix.DTO.JoySchool;
 using Evvotix.EventAggregator;
 using Evvotix.Helpers;
 using Evvotix.Models;
 using Evvotix.Services.Interfaces;
+using Evvotix.Services.Interfaces.JoySchool;
 using Evvotix.Services.Interfaces.Student;
 using Evvotix.Services.Interfaces.UserProfile;
+using Evvotix.ViewModels.JoySchool;
 using Evvotix.Views.PopUps;
 using Prism.Commands;
 using Prism.Events;
@@ -25,13 +28,14 @@ namespace Evvotix.ViewModels.Student
 {
     /// <summary>
     /// The student's home: the chosen subjects of the selected term, the lessons worked on last,
-    /// and the way to the subject index, the subject choice, the prizes, the reports menu, the
-    /// account and log out.
+    /// and the way to the subject index, the subject choice, the prizes, the reports menu, Joy
+    /// School, the account and log out.
     /// </summary>
     public class StudentHomePageViewModel : ViewModelBase
     {
         private readonly IStudentHomeService _studentHomeService;
         private readonly IUserProfileService _userProfileService;
+        private readonly IJoySchoolService _joySchoolService;
         private List<Subject> _allSubjects = new List<Subject>();
         private List<Recentlesson> _recentLessons = new List<Recentlesson>();
         private bool _loaded;
@@ -44,11 +48,13 @@ namespace Evvotix.ViewModels.Student
             ILoadingPageService loadingPageService,
             IStudentHomeService studentHomeService,
             IUserProfileService userProfileService,
+            IJoySchoolService joySchoolService,
             IEventAggregator ea)
             : base(navigationService, pageDialogService, userDialogs, settingsService, dialogService, loadingPageService)
         {
             _studentHomeService = studentHomeService;
             _userProfileService = userProfileService;
+            _joySchoolService = joySchoolService;
 
             Terms = new TermsViewModel(ea);
             Terms.InitializeList(OnlineTerms, CurrentTerm);
@@ -63,6 +69,9 @@ namespace Evvotix.ViewModels.Student
             SelectedSubjectCommand = new DelegateCommand<Subject>(async subject => await OpenSubject(subject)).ObservesCanExecute(() => CanNavigate);
             RecentLessonCommand = new DelegateCommand<RecentLessonsUI>(async lesson => await OpenRecentLesson(lesson)).ObservesCanExecute(() => CanNavigate);
             RefreshCommand = new DelegateCommand(async () => await RunSafe(LoadData()));
+            JoySchoolCommand = new DelegateCommand(async () => await OpenJoySchool()).ObservesCanExecute(() => CanNavigate);
+            SubscribeNavigatingCommand = new DelegateCommand<string>(async product => await CreateJoySchoolAccount(product)).ObservesCanExecute(() => CanNavigate);
+            ClosePopupCommand = new DelegateCommand(async () => await ClosePopup());
         }
 
         #region Properties
@@ -121,6 +130,30 @@ namespace Evvotix.ViewModels.Student
         public DelegateCommand LogoutCommand { get; }
         public DelegateCommand<Subject> SelectedSubjectCommand { get; }
         public DelegateCommand<RecentLessonsUI> RecentLessonCommand { get; }
+
+        private JoySchoolViewModel _joySchoolAccount = new JoySchoolViewModel();
+        /// <summary>
+        /// The Joy School account form of the JoySchoolInputForm popup.
+        /// </summary>
+        public JoySchoolViewModel JoySchoolAccount
+        {
+            get => _joySchoolAccount;
+            set => SetProperty(ref _joySchoolAccount, value);
+        }
+
+        private bool _joyAccountAvailabilty = true;
+        /// <summary>
+        /// The form can be filled in: there is no Joy School account yet.
+        /// </summary>
+        public bool JoyAccountAvailabilty
+        {
+            get => _joyAccountAvailabilty;
+            set => SetProperty(ref _joyAccountAvailabilty, value);
+        }
+
+        public DelegateCommand JoySchoolCommand { get; }
+        public DelegateCommand<string> SubscribeNavigatingCommand { get; }
+        public DelegateCommand ClosePopupCommand { get; }
 
         #endregion
 
@@ -251,6 +284,96 @@ namespace Evvotix.ViewModels.Student
             {
                 CanNavigate = true;
             }
+        }
+
+        #endregion
+
+        #region Joy School
+
+        /// <summary>
+        /// Opens the Joy School form: the account as the server keeps it (read-only), or an empty
+        /// form to create one.
+        /// </summary>
+        private async Task OpenJoySchool()
+        {
+            CanNavigate = false;
+            try
+            {
+                string userId = Currentuserprofile?.UserId;
+                var account = new JoySchoolViewModel();
+                var check = await _joySchoolService.CheckSelahJoyAccount(userId);
+                bool exists = check?.Error?.ErrorCode == 0;
+                if (exists)
+                {
+                    var stored = await _joySchoolService.GetSelahJoyAccount(userId);
+                    account.Email.Value = stored?.Email;
+                    account.ParentName.Value = stored?.ParentName;
+                    account.Password.Value = stored?.Password;
+                    account.ShowJoyConfirmButton = false;
+                }
+                JoySchoolAccount = account;
+                JoyAccountAvailabilty = !exists;
+                await PopupNavigation.Instance.PushAsync(new JoySchoolInputForm(this));
+            }
+            finally
+            {
+                CanNavigate = true;
+            }
+        }
+
+        /// <summary>
+        /// The form's confirm: every field checked first (each shows its own message), then the
+        /// account is created; without a Joy School subscription the subscription form follows for
+        /// the product named (JoySchool).
+        /// </summary>
+        private async Task CreateJoySchoolAccount(string product)
+        {
+            if (!JoySchoolAccount.IsVaild())
+                return;
+
+            CanNavigate = false;
+            try
+            {
+                string userId = Currentuserprofile?.UserId;
+                var created = await _joySchoolService.CreateSelahJoyAccount(new JoySchoolAccountDTO
+                {
+                    UserId = userId,
+                    Email = JoySchoolAccount.Email.Value,
+                    Password = JoySchoolAccount.Password.Value,
+                    ParentName = JoySchoolAccount.ParentName.Value
+                });
+                if (created == null || created.ErrorCode != 0)
+                {
+                    await DialogService.DisplayAlertAsync("جوي سكول", created?.ErrorMessage ?? "حدث خطأ .. يرجي المحاولة لاحقاً", "حسناً");
+                    return;
+                }
+
+                JoyAccountAvailabilty = false;
+                JoySchoolAccount.ShowJoyConfirmButton = false;
+                await ClosePopup();
+
+                var subscription = await _joySchoolService.CheckJoyUserSubscribtion(userId);
+                if (subscription?.Error?.ErrorCode != 0)
+                {
+                    var parameters = new NavigationParameters
+                    {
+                        { "GradeId", Currentuserprofile.StudingYear },
+                        { "UserId", userId },
+                        { "PaymentProduct", product }
+                    };
+                    await NavigationService.NavigateAsync("SubscribtionFormPage", parameters);
+                }
+            }
+            finally
+            {
+                CanNavigate = true;
+            }
+        }
+
+        private async Task ClosePopup()
+        {
+            if (PopupNavigation.Instance.PopupStack.Count > 0)
+                await PopupNavigation.Instance.PopAsync();
         }
 
         #endregion

@@ -195,7 +195,8 @@ namespace Evvotix.Views.Student
             {
                 if (root != null && root.Resources != null && root.Resources.TryGetValue(key, out var value))
                 {
-                    return value;
+                    // The page's sizes are OnIdiom values; the callers cast to double.
+                    return value is OnIdiom<double> size ? (double)size : value;
                 }
                 if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
                 {

@@ -207,6 +207,10 @@ namespace Evvotix.Views.Student
             };
             logoutButton.SetBinding(Button.CommandProperty, new Binding("LogoutCommand"));
             logoutLayout.Children.Add(logoutButton);
+            // Joy School: the home's JoySchoolCommand opens its account form.
+            var joySchoolButton = new Button { Style = loginButton, Text = "جوي سكول" };
+            joySchoolButton.SetBinding(Button.CommandProperty, new Binding("JoySchoolCommand"));
+            logoutLayout.Children.Add(joySchoolButton);
             actionsLayout.Children.Add(logoutLayout);
 
             headerGrid.Children.Add(actionsLayout);

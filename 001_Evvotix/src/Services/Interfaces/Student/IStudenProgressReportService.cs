@@ -11,7 +11,7 @@ namespace Evvotix.Services.Interfaces.Student
         /// Subject progress and rewards both return PrizesDTO, while the calendar report has its
         /// own DTO.
         /// </summary>
-        Task<PrizesDTO> GetStudentSubjectProgressReport(string UserId, CancellationToken cancellationToken);
+        Task<PrizesDTO> GetStudentSubjectProgressReport(string UserId, CancellationToken cancellationToken = default);
         Task<PrizesDTO> GetStudentRewards(string UserId, CancellationToken cancellationToken);
     }
 }
