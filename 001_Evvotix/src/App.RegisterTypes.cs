@@ -141,6 +141,22 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<VerificationEmailPage, VerificationEmailPageViewModel>();
             containerRegistry.RegisterForNavigation<ForgetPasswordPage, ForgetPasswordPageViewModel>();
             containerRegistry.RegisterForNavigation<ResetPasswordPage, ResetPasswordPageViewModel>();
+            // Learning: the student home (a tab), subject choice, subject index and the lesson's objects.
+            ViewModelLocationProvider.Register<Views.Student.StudentHomePageRefac, ViewModels.Student.StudentHomePageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.SubjectAddationPage, ViewModels.Parent.SubjectAddationViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.SubjectIndexPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentLOActivityPage, ViewModels.Student.StudentLOPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.InActivePortraitPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOVideoPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOExercisePage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOLandScapePage>();
+            containerRegistry.RegisterForNavigation<Views.Student.LOPortraitPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.QuizFormPage, ViewModels.Student.QuizFormPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.PrizesPage>();
+            containerRegistry.RegisterForNavigation<Views.Report.StudentProgressCalendarPage>();
+            containerRegistry.RegisterForNavigation<Views.Report.StudentProgressTimelinePage>();
+            containerRegistry.RegisterForNavigation<Views.Report.StudentSubjectProgressReportPage>();
+            containerRegistry.RegisterForNavigation<Views.Report.SubjectProgressPage>();
         }
     }
 }

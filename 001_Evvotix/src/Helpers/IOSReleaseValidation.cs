@@ -3,7 +3,8 @@ using Xamarin.Forms;
 namespace Evvotix.Helpers
 {
     /// <summary>
-    /// The social sign-in buttons are held back in the iOS release build; other platforms show them.
+    /// What the iOS build shows while it is under store review: there the social log in and the
+    /// premium marks are hidden; every other platform shows them.
     /// </summary>
     public static class IOSReleaseValidation
     {

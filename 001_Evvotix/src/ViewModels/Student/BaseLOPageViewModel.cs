@@ -97,6 +97,13 @@ namespace Evvotix.ViewModels.Student
         }
         public Command<WebNavigatingEventArgs> NavigatingCommand { get; }
 
+        /// <summary>
+        /// Set by the container; tells the lesson (LOUpdatedEvent) and the subject index
+        /// (SubjectTotalEvent) the points a recorded update earned.
+        /// </summary>
+        [Unity.Dependency]
+        public Prism.Events.IEventAggregator EventAggregator { get; set; }
+
         private Action _resume;
         private Action _pause;
         public Action ResumeA
@@ -288,6 +295,7 @@ namespace Evvotix.ViewModels.Student
                 var status = await _lOActivityService.LOACTIVITYUPDATE(lOItem, code, StartActivity);
                 if (status.ErrorCode == 0)
                 {
+                    PublishPoints(lOItem);
                     return true;
                 }
             }
@@ -295,6 +303,16 @@ namespace Evvotix.ViewModels.Student
             {
             }
             return false;
+        }
+
+        /// <summary>
+        /// For an item that carries its own result (a quiz sets its points and progress): the code
+        /// follows the progress, 25 percent a step (e.g. 70 gives 2).
+        /// </summary>
+        public Task<bool> UpdateCurrentLOActivity(LOItem lOItem)
+        {
+            int code = lOItem.Progress >= 100 ? 4 : (int)(lOItem.Progress / 25);
+            return UpdateCurrentLOActivity(lOItem, code);
         }
 
         public async Task<bool> UpdateCurrentLOActivity(LOItem lOItem, LOExerciseMessage exercise)
@@ -308,6 +326,7 @@ namespace Evvotix.ViewModels.Student
                 var status = await _lOActivityService.LOACTIVITYUPDATE(lOItem, exercise.code, StartActivity);
                 if (status.ErrorCode == 0)
                 {
+                    PublishPoints(lOItem);
                     return true;
                 }
             }
@@ -320,6 +339,22 @@ namespace Evvotix.ViewModels.Student
                 _cloudLogService.LogError(ex, properties);
             }
             return false;
+        }
+
+        /// <summary>
+        /// After a recorded update: the item's points to its lesson, and what they add since the
+        /// last report (e.g. 5 then 10 adds 5, then 5) to its subject.
+        /// </summary>
+        private void PublishPoints(LOItem lOItem)
+        {
+            if (EventAggregator == null)
+                return;
+            EventAggregator.GetEvent<Evvotix.EventAggregator.LOUpdatedEvent>().Publish(lOItem.StudentPoints);
+            if (lOItem.StudentPoints > PreviousStudentPoint)
+            {
+                EventAggregator.GetEvent<Evvotix.EventAggregator.SubjectTotalEvent>().Publish(lOItem.StudentPoints - PreviousStudentPoint);
+                PreviousStudentPoint = lOItem.StudentPoints;
+            }
         }
 
         protected int Decoding(string url)
