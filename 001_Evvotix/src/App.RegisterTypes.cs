@@ -133,6 +133,13 @@ namespace Evvotix
             // Platform: the subscription guide of an app link; the server choice (nothing leads to it).
             containerRegistry.RegisterForNavigation<Views.AppLink.SubscriptionGuidePage>();
             containerRegistry.RegisterForNavigation<SelectDebugReleasePage, SelectDebugReleasePageViewModel>();
+
+            // Subscription: the offers form (app link, locked object, child profile), the PIN
+            // confirmation, Fawry's page, and the older e-wallet page (nothing leads to it).
+            containerRegistry.RegisterForNavigation<Views.Subscription.SubscribtionFormPage>();
+            containerRegistry.RegisterForNavigation<Views.Subscription.ConfirmPage>();
+            containerRegistry.RegisterForNavigation<Views.Subscription.FawrySubscriptionPage>();
+            containerRegistry.RegisterForNavigation<Views.Subscription.SubscriptionPage>();
         }
     }
 }

@@ -43,6 +43,15 @@ namespace Evvotix.Validation
         }
 
         /// <summary>
+        /// The value's text, so a form can format the field itself (as the subscription form does
+        /// with the mobile number).
+        /// </summary>
+        public override string ToString()
+        {
+            return Value?.ToString() ?? string.Empty;
+        }
+
+        /// <summary>
         /// Checks every rule, not only up to the first failure, and replaces Errors with a new
         /// list so bindings on Errors always refresh.
         /// </summary>

@@ -11,6 +11,7 @@ using Evvotix.Services.Interfaces.TPayService;
 using Evvotix.Services.Interfaces.TrackEvents;
 using Evvotix.Services.Interfaces;
 using Evvotix.Views;
+using Evvotix.Views.Subscription;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -6,7 +6,11 @@ namespace Evvotix.Views.Subscription {
     
     public partial class SubscribtionFormPage {
         
-        private sealed partial class bk {
+        private sealed partial class ProductOfferTemplateLoader {
+            // The page and the elements around the list, searched by FindReference and FindResource.
+            internal SubscribtionFormPage root;
+            internal object[] parentValues;
+
             
             internal object LoadDataTemplate() {
                 StackLayout item = new StackLayout();

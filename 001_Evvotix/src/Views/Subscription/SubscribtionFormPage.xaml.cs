@@ -12,31 +12,19 @@ using Evvotix.Controls.MainTitlebar;
 
 namespace Evvotix.Views.Subscription {
     public partial class SubscribtionFormPage : ContentPage {
+        private SubscribtionFormPage subscription;
+        private ScrollView originalsubscribtion;
+        private StackLayout productOfferList;
+        private PickerInputView pickerOperators;
+
+        public SubscribtionFormPage() {
+            InitializeComponent();
+        }
+
         /// <summary>
-        /// Uses runtime XAML when a resource loader or file provider supplies it; otherwise builds
-        /// the page in code.
+        /// Builds the page in code.
         /// </summary>
         private void InitializeComponent() {
-            if (global::Xamarin.Forms.Internals.ResourceLoader.IsEnabled)
-            {
-                var resourceLoader = new global::Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery
-                {
-                    AssemblyName = typeof(SubscribtionFormPage).GetTypeInfo().Assembly.GetName(),
-                    ResourcePath = "Views/Subscription/SubscribtionFormPage.xaml"
-                };
-                resourceLoader.Instance = this;
-                if (global::Xamarin.Forms.Internals.ResourceLoader.CanProvideContentFor(resourceLoader))
-                {
-                    __InitComponentRuntime();
-                    return;
-                }
-            }
-            if (global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider != null && global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider(GetType()) != null)
-            {
-                __InitComponentRuntime();
-                return;
-            }
-
             var pageBackgroundColor = Color.FromHex("#F7F7F7");
             var primaryTextColor = Color.FromHex("#4d426d");
             var buttonBackgroundColor = Color.FromHex("#b3e3ef");
@@ -180,6 +168,10 @@ namespace Evvotix.Views.Subscription {
                 Orientation = StackOrientation.Vertical,
                 Spacing = 10d
             };
+            // The offer template finds the list by its name, as the compiled XAML registered it.
+            global::Xamarin.Forms.Internals.INameScope nameScope = new global::Xamarin.Forms.Internals.NameScope();
+            global::Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+            nameScope.RegisterName("productOfferList", productOfferList);
             productOfferList.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("ProductOfferViewModel.ProductOffers"));
             var productOfferTemplateLoader = new ProductOfferTemplateLoader { root = this };
             var productOfferTemplate = new DataTemplate(productOfferTemplateLoader.LoadDataTemplate);
@@ -235,7 +227,7 @@ namespace Evvotix.Views.Subscription {
                 VerticalOptions = LayoutOptions.CenterAndExpand
             };
             pickerOperators.SetValue(PickerInputView.TitleProperty, "اختار الشبكة");
-            pickerOperators.SetValue(Layout.PaddingProperty, new Thickness(0, 0, 0, 0));
+            pickerOperators.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0, 0, 0, 0));
             pickerOperators.DisplayMember = new Binding("Brand");
             pickerOperators.SetBinding(PickerInputView.ErrorsProperty, new Binding("ViewModel.MobileOperator.Errors", converter: firstErrorConverter));
             pickerOperators.SetValue(PickerInputView.IsRequiredProperty, true);

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Views.Subscription
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubscriptionPage : ContentPage
     {
         /// <summary>
