@@ -157,6 +157,13 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Report.StudentProgressTimelinePage>();
             containerRegistry.RegisterForNavigation<Views.Report.StudentSubjectProgressReportPage>();
             containerRegistry.RegisterForNavigation<Views.Report.SubjectProgressPage>();
+
+            // Subscription: the offers form (app link, locked object, child profile), the PIN
+            // confirmation, Fawry's page, and the older e-wallet page (nothing leads to it).
+            containerRegistry.RegisterForNavigation<Views.Subscription.SubscribtionFormPage>();
+            containerRegistry.RegisterForNavigation<Views.Subscription.ConfirmPage>();
+            containerRegistry.RegisterForNavigation<Views.Subscription.FawrySubscriptionPage>();
+            containerRegistry.RegisterForNavigation<Views.Subscription.SubscriptionPage>();
         }
     }
 }

@@ -392,6 +392,9 @@ namespace Evvotix.Tests
             TapOn(app, "tap", "تأكيد");
             Assert.DoesNotContain("JoySchoolInputForm", app.Screen);
             Assert.Contains(LmsHost.Store.JoyAccounts, a => a.UserId == StudentId && a.Email == "mona@mail.example" && a.ParentName == "منى حسن");
+            // Without a Joy School subscription the app goes on to the subscription form.
+            Assert.Contains("SubscribtionFormPage", app.Page);
+            app.Do("back");
 
             app.Tap("جوي سكول");
             Assert.Contains("entry: \"mona@mail.example\" (البريد الإلكتروني) (disabled)", app.Screen);
