@@ -129,6 +129,26 @@ namespace Evvotix
 
             // Popups opened with new, paired off the naming convention.
             ViewModelLocationProvider.Register<SideMenuPopUpPage, SideMenuViewModel>();
+
+            // Classes: the teacher's home, subjects, plan, classes and their students.
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherHomePage, TeacherHomePageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ViewSubjectsPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherAddingSubjectPage, ViewModels.Teacher.TeacherAddSubjectPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherSubjectHomePage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.SubjectPlanTablePage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ClassesPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherCreateClassesFormPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ViewClassDetailsPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherEditClassesFormPage, ViewModels.Teacher.TeacherEditClassesFormPagePageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ViewClassActivityPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ViewStudentsInsideClassPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ViewStudentDetailsInsideClassPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ViewStudentStatisticsInsideClassPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ClassStudentsPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ClassStudentDetailPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ClassStudentActivityPage>();
+            containerRegistry.RegisterForNavigation<Views.Report.StudentClassAnalyticsPage, StudentClassAnalyticsViewModel>();
+            containerRegistry.RegisterDialog<DeleteStudentClassDialog, ViewModels.PopUps.DeleteStudentFromClassDialogViewModel>();
         }
     }
 }

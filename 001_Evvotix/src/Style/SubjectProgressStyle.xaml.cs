@@ -1,4 +1,4 @@
-namespace Evvotix.Style
+namespace Evvotix.Styles
 {
     using Xamarin.Forms;
 

@@ -9,6 +9,8 @@ using Evvotix.Resources;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Notification;
 using Evvotix.Services.Interfaces.UserProfile;
+using Evvotix.Views;
+using Evvotix.Views.Teacher;
 using Sharpnado.Tasks;
 using System;
 using System.Threading.Tasks;
@@ -134,7 +136,7 @@ namespace Evvotix.ViewModels
                 CanNavigate = false;
                 // If NavigateAsync throws, CanNavigate is never set back to true and the whole
                 // menu stays disabled.
-                await NavigationService.NavigateAsync($"{nameof(AccountSettingFormPage)}");
+                await NavigationService.NavigateAsync("AccountSettingFormPage");
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
 
@@ -155,21 +157,21 @@ namespace Evvotix.ViewModels
             QuizedCommand = new DelegateCommand(async () =>
             {
                 CanNavigate = false;
-                await NavigationService.NavigateAsync($"{nameof(TeacherQuizesPage)}");
+                await NavigationService.NavigateAsync("TeacherQuizesPage");
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
 
             AssigmentsCommand = new DelegateCommand(async () =>
             {
                 CanNavigate = false;
-                await NavigationService.NavigateAsync($"{nameof(AssignmentsPage)}");
+                await NavigationService.NavigateAsync("AssignmentsPage");
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
             
             ReportsCommand = new DelegateCommand(async () =>
             {
                 CanNavigate = false;
-                await NavigationService.NavigateAsync($"{nameof(TeacherActivityReportPage)}");
+                await NavigationService.NavigateAsync("TeacherActivityReportPage");
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
 

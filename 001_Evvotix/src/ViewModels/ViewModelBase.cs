@@ -79,6 +79,12 @@ namespace Evvotix.ViewModels
             set => SetProperty(ref refreshCommand, value);
         }
 
+        private DelegateCommand backCommand;
+        /// <summary>
+        /// The title bars' back button (AppFrame's BackCommand): one page back.
+        /// </summary>
+        public DelegateCommand BackCommand => backCommand ??= new DelegateCommand(async () => await NavigationService.GoBackAsync());
+
         protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
         {
             if (EqualityComparer<T>.Default.Equals(storage, value))

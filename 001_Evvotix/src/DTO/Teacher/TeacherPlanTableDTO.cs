@@ -56,8 +56,8 @@ namespace Evvotix.DTO.Teacher
         public List<Unit> ListUnit { get; set; }
         
         /// <summary>
-        /// Stores the raw key and returns the Arabic month label; a key outside "1" to "12" gives
-        /// an empty string.
+        /// Stores the raw key and returns the Arabic month label; any other value (such as a label
+        /// already, when the page copies the plan) is returned as it is.
         /// </summary>
         public string Month 
         { 
@@ -65,7 +65,7 @@ namespace Evvotix.DTO.Teacher
             {
                 // A null month makes ContainsKey throw, so Month must be set before it is read.
                 if (Monthes.ContainsKey(month)) return Monthes[month];
-                return string.Empty;
+                return month;
             }
             set
             {

@@ -58,6 +58,7 @@ namespace Evvotix.ViewModels.Report
             if (parameters.ContainsKey("StudentForAnalytics"))
             {
                 Student = parameters.GetValue<DTO.Student>("StudentForAnalytics");
+                UserId = Student?.StudentId;
             }
 
             if (parameters.ContainsKey("StudentNumForAnalytics"))

@@ -247,7 +247,7 @@ namespace Evvotix.ViewModels.Teacher
                 CurrentClass = ClassResponse.ListTeacherClass[0];
                 var popUp = new SuccessConfirmationPopup("تم انشاء الفصل", null, null, Color.Black, "كود: ",
                     null, Color.Black, ClassResponse.ListTeacherClass.Count>0? ClassResponse.ListTeacherClass[0].ClassId.ToString(): "0", infoColor, 
-                    copyBtnCommand: CopyClipboardCommand);
+                    copyCommand: CopyClipboardCommand);
                 await PopupNavigation.Instance.PushAsync(popUp, false);
                 // Navigation back waits until the success popup is closed, so the teacher can
                 // still copy the class code before the page goes away.

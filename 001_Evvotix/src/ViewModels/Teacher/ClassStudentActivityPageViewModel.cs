@@ -5,6 +5,7 @@ using Prism.Services;
 using Prism.Services.Dialogs;
 using Evvotix.DTO;
 using Evvotix.DTO.Teacher;
+using Listactivity = Evvotix.DTO.Listactivity;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.StudyClasses;
 using Evvotix.Services.Interfaces.Teacher;

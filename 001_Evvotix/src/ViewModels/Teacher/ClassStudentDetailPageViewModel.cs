@@ -19,6 +19,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Evvotix.ViewModels.Teacher
 {
+    using Student = Evvotix.DTO.Student;
     /// <summary>
     /// One student's details within a selected class, with navigation to activity and analytics and
     /// a confirmed removal from the class.

@@ -15,6 +15,7 @@ using Evvotix.DTO.Teacher;
 
 namespace Evvotix.ViewModels.Teacher
 {
+    using Student = Evvotix.DTO.Student;
     /// <summary>
     /// Lists the students of the class chosen on the classes page and opens a student's details.
     /// </summary>

@@ -111,9 +111,9 @@ namespace Evvotix.ViewModels.Teacher
                 ShowErrorMessage = true;
                 // The popup text comes from the description attribute on the ErrorEnum member
                 // whose value is the returned code.
-                GeneralConfirmationPopup generalConfirmationPopup = new GeneralConfirmationPopup(errerMessage: ((Constant.ErrorEnum)Response.Error.ErrorCode).GetEnumDescription(),
-                                                                                                type: GeneralTextType.Error,
-                  btn1Text: "حسناً");
+                GeneralConfirmationPopup generalConfirmationPopup = new GeneralConfirmationPopup(maintext: ((Constant.ErrorEnum)Response.Error.ErrorCode).GetEnumDescription(),
+                                                                                                generalTextType: GeneralTextType.Error,
+                  okText: "حسناً");
 
                 await PopupNavigation.Instance.PushAsync(generalConfirmationPopup, false);
             }

@@ -72,11 +72,10 @@ namespace Evvotix.ViewModels.Teacher
             {
                 var _fiailurePopUp = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً",
                                                               GeneralTextType.Default,
-                                                              alterTextColor: true,
-                                                              refreshButtonText: "اعادة المحاولة",
-                                                              hasRefreshCommand: true,
-                                                              refreshButtonCommand: RefreshCommand,
-                                                              acceptButtonText: "حسناً");
+                                                              declineText: "اعادة المحاولة",
+                                                              showDeclinetext: true,
+                                                              declineCommand: RefreshCommand,
+                                                              okText: "حسناً");
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(_fiailurePopUp, animate: false);
                 return;
             }
@@ -89,11 +88,10 @@ namespace Evvotix.ViewModels.Teacher
                 CurrentClass.Description = ViewModel.ClassDescription.Value;
                 var _successPopUp = new GeneralConfirmationPopup("تم تعديل بيانات الفصل بنجاح",
                                                                  GeneralTextType.Default,
-                                                                 alterTextColor: false,
-                                                                 refreshButtonText: string.Empty,
-                                                                 hasRefreshCommand: false,
-                                                                 refreshButtonCommand: null,
-                                                                 acceptButtonText: "حسناً");
+                                                                 declineText: string.Empty,
+                                                                 showDeclinetext: false,
+                                                                 declineCommand: null,
+                                                                 okText: "حسناً");
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(_successPopUp, animate: false);
                 // Going back waits until the user closes the success popup; without this await the
                 // page would leave while the popup is still open.
@@ -105,11 +103,10 @@ namespace Evvotix.ViewModels.Teacher
             {
                 var _fiailurePopUp = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً",
                                                               GeneralTextType.Default,
-                                                              alterTextColor: true,
-                                                              refreshButtonText: "اعادة المحاولة",
-                                                              hasRefreshCommand: true,
-                                                              refreshButtonCommand: RefreshCommand,
-                                                              acceptButtonText: "حسناً");
+                                                              declineText: "اعادة المحاولة",
+                                                              showDeclinetext: true,
+                                                              declineCommand: RefreshCommand,
+                                                              okText: "حسناً");
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(_fiailurePopUp, animate: false);
             }
         }

@@ -6,6 +6,7 @@ using Rg.Plugins.Popup.Services;
 using Evvotix.Constant;
 using Evvotix.DTO;
 using Evvotix.DTO.Teacher;
+using Listactivity = Evvotix.DTO.Listactivity;
 using Evvotix.Models.Enums;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Parent;
@@ -99,7 +100,7 @@ namespace Evvotix.ViewModels.Teacher
 					// Both the retry button and the confirm command use RefreshCommand, so
 					// retrying depends on that base command reloading the list.
 					GeneralConfirmationPopup confirmation = new GeneralConfirmationPopup(result != null && result.Error != null ? ((ErrorEnum)result.Error.ErrorCode).GetEnumDescription() : "حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Error,
-						yesCommand: this.RefreshCommand, noText: "اعادة المحاولة", buttonText: "حسناً");
+						confirmCommand: this.RefreshCommand, declineText: "اعادة المحاولة", okText: "حسناً");
 					await PopupNavigation.Instance.PushAsync(confirmation, false);
 					return;
 				}

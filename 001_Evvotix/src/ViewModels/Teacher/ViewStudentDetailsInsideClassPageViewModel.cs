@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 
 namespace Evvotix.ViewModels.Teacher
 {
+    using Student = Evvotix.DTO.Student;
     /// <summary>
     /// Shows one student's activities in one class and leads to that student's statistics; needs
     /// both the class and the student passed in.

@@ -17,6 +17,7 @@ using Evvotix.DTO.Teacher;
 
 namespace Evvotix.ViewModels.Teacher
 {
+    using Student = Evvotix.DTO.Student;
     /// <summary>
     /// Lists the students subscribed to the class received from the class details page, with a
     /// retry path on failure.

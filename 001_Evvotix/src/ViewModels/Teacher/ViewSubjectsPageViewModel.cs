@@ -289,12 +289,12 @@ namespace Evvotix.ViewModels.Teacher
                 {
                     // Pushed without animation and with a single retry button; the text is shown
                     // to the user as written.
-                    var _generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, string.Empty, false, buttonText: "اعادة المحاولة", isSingleButton: true, CloseCommand: this.RefreshCommand);
+                    var _generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, string.Empty, false, okText: "اعادة المحاولة", declineCommand: this.RefreshCommand);
                     await PopupNavigation.Instance.PushAsync(_generalConfirmationPopup, false);
                 }
                 else if(result.Error.ErrorCode != 0)
                 {
-                    var _generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, string.Empty, false, buttonText: "اعادة المحاولة", isSingleButton: true, CloseCommand: this.RefreshCommand);
+                    var _generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, string.Empty, false, okText: "اعادة المحاولة", declineCommand: this.RefreshCommand);
                     await PopupNavigation.Instance.PushAsync(_generalConfirmationPopup, false);
                 }
             }

@@ -3,7 +3,7 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
-using static Evvotix.Constant.XStrings;
+using static Evvotix.Constant.XAppStrings;
 using Grid = Xamarin.Forms.Grid;
 using CollectionView = Xamarin.Forms.CollectionView;
 using ItemsLayoutOrientation = Xamarin.Forms.ItemsLayoutOrientation;
@@ -215,7 +215,7 @@ namespace Evvotix.Views.Report
 				VerticalOptions = LayoutOptions.FillAndExpand
 			};
 			Grid.SetRow(MyCollectionView, 0);
-			MyCollectionView.SetBinding(ItemsView.ItemsSourceProperty, "SubjectIndex");
+			MyCollectionView.SetBinding(ItemsView.ItemsSourceProperty, "SujectIndexTermList");
 			MyCollectionView.SetBinding(SelectableItemsView.SelectedItemProperty, "SubjectSelectedItem", BindingMode.TwoWay);
 			MyCollectionView.SetBinding(SelectableItemsView.SelectionChangedCommandProperty, "SubjectChangedCommmand");
 			MyCollectionView.SetBinding(SelectableItemsView.SelectionChangedCommandParameterProperty, new Binding("SelectedItem", source: MyCollectionView));
@@ -276,7 +276,7 @@ namespace Evvotix.Views.Report
 				VerticalOptions = LayoutOptions.Start
 			};
 			Grid.SetRow(subjectTitleLabel, 0);
-			subjectTitleLabel.SetBinding(Label.TextProperty, "CurrentSubjectIndex.SubjectTitleText");
+			subjectTitleLabel.SetBinding(Label.TextProperty, "CurrentSujectIndexTerm.SubjectTitleText");
 			subjectTitleStack.Children.Add(subjectTitleLabel);
 			contentGrid.Children.Add(subjectTitleStack);
 
@@ -299,7 +299,7 @@ namespace Evvotix.Views.Report
 			};
 
 			var unitsCollectionView = new CollectionView();
-			unitsCollectionView.SetBinding(ItemsView.ItemsSourceProperty, "CurrentSubjectIndex.ListUnit");
+			unitsCollectionView.SetBinding(ItemsView.ItemsSourceProperty, "CurrentSujectIndexTerm.ListUnit");
 			unitsCollectionView.ItemsLayout = new GridItemsLayout(ItemsLayoutOrientation.Horizontal) { HorizontalItemSpacing = 0d };
 
 			var unitTemplate = new DataTemplate();

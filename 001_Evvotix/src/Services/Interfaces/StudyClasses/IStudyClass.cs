@@ -7,7 +7,7 @@ namespace Evvotix.Services.Interfaces.StudyClasses
 {
     public interface IStudyClass
     {
-        Task<ClassStudentDTO> GetClassStudentsList(int ClassId, CancellationToken cancellationToken);
+        Task<ClassStudentDTO> GetClassStudentsList(int ClassId, CancellationToken cancellationToken = default);
         
         Task<ClassStudentDetailsDTO> GetClassStudentDetails(string StudentId, string TeacherId, int ClassId, CancellationToken cancellationToken);
 

@@ -1,0 +1,516 @@
+// Replacement server for the app's ASMX web service: the teacher's subjects, subject plans,
+// classes and their students. Real work on the store (Store.Classes.cs).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace LmsServer.Ops
+{
+    [LmsOps]
+    public static class ClassesOps
+    {
+        // ---- subjects ----
+
+        /// <summary>
+        /// The teacher's subjects, in the object shape (SubjectListDTO: SubjectList and Subjects).
+        /// </summary>
+        public static object LMS_GetTeacherSubject(LmsRequest r)
+        {
+            var store = r.Store;
+            string teacherId = r.RequireStr("TeacherId");
+            var subjects = store.TeacherSubjects
+                .Where(t => SameId(t.TeacherId, teacherId))
+                .Select(t => store.FindSubject(t.SubjectId))
+                .Where(s => s != null)
+                .OrderBy(s => s.Grade).ThenBy(s => s.Term)
+                .Select(s => SubjectRow(store, s))
+                .ToList();
+            return new { Subjects = subjects, SubjectList = subjects, Error = LmsError.Ok() };
+        }
+
+        /// <summary>The grade's subject catalogue, both terms (AvailableSubjectDTO / TermSubjectDTO).</summary>
+        public static object LMS_GetAvailableSubject(LmsRequest r)
+        {
+            var store = r.Store;
+            int grade = r.Int("grade");
+            if (store.FindGrade(grade) == null)
+            {
+                return new { ListSubject = new List<object>(), Error = LmsError.Of(10004, "grade not found") };
+            }
+            var subjects = store.Subjects.Where(s => s.Grade == grade).OrderBy(s => s.Term).Select(s => SubjectRow(store, s)).ToList();
+            return new { ListSubject = subjects, Error = LmsError.Ok() };
+        }
+
+        /// <summary>Adds and removes taught subjects (ids joined with ";"); BaseDTO.</summary>
+        public static object LMS_EditTeacherSubject(LmsRequest r)
+        {
+            var store = r.Store;
+            var teacher = Teacher(store, r.RequireStr("TeacherId"));
+            if (teacher == null)
+            {
+                return LmsError.Of(10012, "not a teacher");
+            }
+            var added = Ids(r.Str("AddedSubject"));
+            var deleted = Ids(r.Str("DeletedSubject"));
+            if (added.Concat(deleted).Any(id => store.FindSubject(id) == null))
+            {
+                return LmsError.Of(10008, "subject not found");
+            }
+            if (deleted.Any(id => store.Classes.Any(c => c.IsActive && SameId(c.TeacherId, teacher.UserId) && c.SubjectId == id)))
+            {
+                return LmsError.Of(10022, "subject has active classes");
+            }
+            store.TeacherSubjects.RemoveAll(t => SameId(t.TeacherId, teacher.UserId) && deleted.Contains(t.SubjectId));
+            AddTaughtSubjects(store, teacher.UserId, added);
+            return LmsError.Ok();
+        }
+
+        /// <summary>Adds taught subjects (ListSubject: ids joined with ";"); BaseDTO.</summary>
+        public static object LMS_AddTeacherSubject(LmsRequest r)
+        {
+            var store = r.Store;
+            var teacher = Teacher(store, r.RequireStr("TeacherId"));
+            if (teacher == null)
+            {
+                return LmsError.Of(10012, "not a teacher");
+            }
+            var added = Ids(r.Str("ListSubject"));
+            if (added.Count == 0 || added.Any(id => store.FindSubject(id) == null))
+            {
+                return LmsError.Of(10008, "subject not found");
+            }
+            AddTaughtSubjects(store, teacher.UserId, added);
+            return LmsError.Ok();
+        }
+
+        /// <summary>
+        /// The subject's units spread over the months of its term (term 1: September to January,
+        /// term 2: February to May), in unit order (TeacherPlanTableDTO). A subject without units
+        /// has no plan: 10017.
+        /// </summary>
+        public static object LMS_GetSubjectPlan(LmsRequest r)
+        {
+            var store = r.Store;
+            var subject = store.FindSubject(r.RequireStr("SubjectId"));
+            if (subject == null)
+            {
+                return new { Error = LmsError.Of(10008, "subject not found") };
+            }
+            var units = store.Units.Where(u => u.SubjectId == subject.SubjectId).OrderBy(u => u.UnitSort).ToList();
+            if (units.Count == 0)
+            {
+                return new { Error = LmsError.Of(10017, "no plan for this subject") };
+            }
+            int[] months = subject.Term == 2 ? new[] { 2, 3, 4, 5 } : new[] { 9, 10, 11, 12, 1 };
+            var plan = units
+                .Select((unit, i) => new { unit, month = months[i * months.Length / units.Count] })
+                .GroupBy(p => p.month)
+                .Select(g => new
+                {
+                    Month = g.Key.ToString(),
+                    ListUnit = g.Select(p => UnitRow(store, p.unit, null)).ToList()
+                })
+                .ToList();
+            var row = SubjectFields(store, subject);
+            row["PlanMonth"] = plan;
+            row["Error"] = LmsError.Ok();
+            return row;
+        }
+
+        // ---- classes ----
+
+        /// <summary>The teacher's active classes (TeacherClassDTO).</summary>
+        public static object LMS_GetTeacherClass(LmsRequest r)
+        {
+            var store = r.Store;
+            string teacherId = r.RequireStr("TeacherId");
+            return ClassList(store, store.Classes.Where(c => c.IsActive && SameId(c.TeacherId, teacherId)));
+        }
+
+        /// <summary>The teacher's active classes of one subject (TeacherClassDTO).</summary>
+        public static object LMS_GetTeacherSubjectClass(LmsRequest r)
+        {
+            var store = r.Store;
+            string teacherId = r.Str("TeacheId") ?? r.RequireStr("TeacherId");
+            string subjectId = r.RequireStr("SubjectId");
+            return ClassList(store, store.Classes.Where(c => c.IsActive && SameId(c.TeacherId, teacherId) && c.SubjectId == subjectId));
+        }
+
+        /// <summary>
+        /// Creates a class with a new code (its ClassId). 10031: the teacher has an active class of
+        /// that name; 10034: an inactive one.
+        /// </summary>
+        public static object LMS_TeacherClassInsert(LmsRequest r)
+        {
+            var store = r.Store;
+            var teacher = Teacher(store, r.RequireStr("TeacherId"));
+            string name = r.RequireStr("ClassName").Trim();
+            var subject = store.FindSubject(r.RequireStr("SubjectId"));
+            if (teacher == null)
+            {
+                return new { ListTeacherClass = new List<object>(), Error = LmsError.Of(10012, "not a teacher") };
+            }
+            if (subject == null)
+            {
+                return new { ListTeacherClass = new List<object>(), Error = LmsError.Of(10008, "subject not found") };
+            }
+            var sameName = store.Classes.FirstOrDefault(c => SameId(c.TeacherId, teacher.UserId) && string.Equals(c.ClassName, name, StringComparison.OrdinalIgnoreCase));
+            if (sameName != null)
+            {
+                return sameName.IsActive
+                    ? new { ListTeacherClass = new List<object>(), Error = LmsError.Of(10031, "class exists") }
+                    : new { ListTeacherClass = new List<object>(), Error = LmsError.Of(10034, "class exists, inactive") };
+            }
+            var created = new SchoolClass
+            {
+                ClassId = store.NewClassCode(),
+                TeacherId = teacher.UserId,
+                ClassName = name,
+                SubjectId = subject.SubjectId,
+                Description = r.Str("Description") ?? "",
+                IsActive = true,
+                CreationDate = DateTime.Now
+            };
+            store.Classes.Add(created);
+            LmsHost.Log("class " + created.ClassId + " created: " + created.ClassName);
+            return ClassList(store, new[] { created });
+        }
+
+        /// <summary>Renames or re-describes a class, or moves it to another subject; Error (TE).</summary>
+        public static object LMS_TeacherClasstEdit(LmsRequest r)
+        {
+            var store = r.Store;
+            var schoolClass = store.FindClass(r.Int("CLassId"));
+            if (schoolClass == null || !schoolClass.IsActive)
+            {
+                return LmsError.Of(10030, "class not found");
+            }
+            string name = r.RequireStr("ClassName").Trim();
+            string subjectId = r.Str("SubjectId");
+            if (!string.IsNullOrEmpty(subjectId) && store.FindSubject(subjectId) == null)
+            {
+                return LmsError.Of(10008, "subject not found");
+            }
+            if (store.Classes.Any(c => c != schoolClass && SameId(c.TeacherId, schoolClass.TeacherId) && string.Equals(c.ClassName, name, StringComparison.OrdinalIgnoreCase)))
+            {
+                return LmsError.Of(10031, "class exists");
+            }
+            schoolClass.ClassName = name;
+            schoolClass.Description = r.Str("Description") ?? schoolClass.Description;
+            if (!string.IsNullOrEmpty(subjectId))
+            {
+                schoolClass.SubjectId = subjectId;
+            }
+            return LmsError.Ok();
+        }
+
+        /// <summary>The teacher closes a class: it leaves the active lists; Error (TE).</summary>
+        public static object LMS_TeacherClasstDeactivate(LmsRequest r)
+        {
+            var store = r.Store;
+            var schoolClass = store.FindClass(r.Int("CLassId"));
+            if (schoolClass == null || !schoolClass.IsActive)
+            {
+                return LmsError.Of(10030, "class not found");
+            }
+            if (!SameId(schoolClass.TeacherId, r.RequireStr("TeacherId")))
+            {
+                return LmsError.Of(10012, "not the class's teacher");
+            }
+            schoolClass.IsActive = false;
+            store.ClassJoinRequests.Where(j => j.ClassId == schoolClass.ClassId && j.Status == 1).ToList().ForEach(j => j.Status = 3);
+            LmsHost.Log("class " + schoolClass.ClassId + " deactivated");
+            return LmsError.Ok();
+        }
+
+        // ---- a class's students and activities ----
+
+        /// <summary>The class members (ClassStudentDTO).</summary>
+        public static object LMS_GetTeacherClassStudent(LmsRequest r)
+        {
+            var store = r.Store;
+            var schoolClass = store.FindClass(r.Int("ClassId"));
+            if (schoolClass == null)
+            {
+                return new { Student = new List<object>(), Error = LmsError.Of(10030, "class not found") };
+            }
+            var students = store.MembersOf(schoolClass.ClassId)
+                .Select(m => new { member = m, user = store.FindUser(m.StudentId) })
+                .Where(p => p.user != null)
+                .OrderBy(p => p.member.AddDate)
+                .Select(p => new
+                {
+                    StudentId = p.user.UserId,
+                    StudentName = p.user.FullName,
+                    AvatarImg = p.user.AvatarImage,
+                    GradeName = GradeName(store, p.user.StudingYear),
+                    AddDate = p.member.AddDate
+                })
+                .ToList();
+            return new { Student = students, Error = LmsError.Ok() };
+        }
+
+        /// <summary>A student of the teacher's: the student's classes with this teacher.</summary>
+        public static object LMS_GetTeacherClassStudentDetails(LmsRequest r)
+        {
+            var store = r.Store;
+            var student = store.FindUser(r.RequireStr("StudentId"));
+            string teacherId = r.RequireStr("TeacherId");
+            if (student == null)
+            {
+                return new { ListStudentClass = new List<object>(), Error = LmsError.Of(10009, "student not found") };
+            }
+            var classes = store.Classes
+                .Where(c => c.IsActive && SameId(c.TeacherId, teacherId) && store.IsMember(c.ClassId, student.UserId))
+                .Select(c => new
+                {
+                    c.ClassId,
+                    c.ClassName,
+                    c.TeacherId,
+                    TeacherName = store.FindUser(c.TeacherId)?.FullName,
+                    SubjectName = store.FindSubject(c.SubjectId)?.SubjectName,
+                    c.Description,
+                    AvatarImage = store.FindUser(c.TeacherId)?.AvatarImage,
+                    NoOfStudent = store.MembersOf(c.ClassId).Count,
+                    c.IsActive
+                })
+                .ToList();
+            return new
+            {
+                StudentName = student.FullName,
+                GradeName = GradeName(store, student.StudingYear),
+                NoOfClasses = classes.Count,
+                CurrentClassId = r.Int("ClassId"),
+                ListStudentClass = classes,
+                Error = LmsError.Ok()
+            };
+        }
+
+        /// <summary>The teacher takes a student out of a class; Error (TE).</summary>
+        public static object LMS_DeleteTeacherClassStudent(LmsRequest r)
+        {
+            var store = r.Store;
+            var schoolClass = store.FindClass(r.Int("ClassId"));
+            if (schoolClass == null)
+            {
+                return LmsError.Of(10030, "class not found");
+            }
+            string teacherId = r.Str("TeacherId");
+            if (!string.IsNullOrEmpty(teacherId) && !SameId(schoolClass.TeacherId, teacherId))
+            {
+                return LmsError.Of(10012, "not the class's teacher");
+            }
+            return store.RemoveClassMember(schoolClass.ClassId, r.RequireStr("StudentId"))
+                ? LmsError.Ok()
+                : LmsError.Of(10033, "not a member of the class");
+        }
+
+        /// <summary>The class's activities, each with how many of its students answered (ClassStudentActivityDTO).</summary>
+        public static object LMS_GetTeacherClassActivity(LmsRequest r)
+        {
+            var store = r.Store;
+            var schoolClass = store.FindClass(r.Int("ClassId"));
+            if (schoolClass == null)
+            {
+                return new { ListActivity = new List<object>(), Error = LmsError.Of(10030, "class not found") };
+            }
+            var rows = store.ClassActivities
+                .Where(a => a.ClassIds.Contains(schoolClass.ClassId))
+                .OrderByDescending(a => a.StartDate)
+                .Select(a => ActivityRow(store, a, schoolClass.ClassId, null))
+                .ToList();
+            return new { ListActivity = rows, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// A student's activities in a class, with the student's status and degree
+        /// (ClassStudentActivityDTO); used by the student, the teacher and the parent.
+        /// </summary>
+        public static object LMS_GetStudentClassActivity(LmsRequest r)
+        {
+            var store = r.Store;
+            string studentId = r.RequireStr("StudentId");
+            var schoolClass = store.FindClass(r.Int("ClassId"));
+            if (schoolClass == null)
+            {
+                return new { ListActivity = new List<object>(), Error = LmsError.Of(10030, "class not found") };
+            }
+            var rows = store.StudentActivities
+                .Where(s => s.ClassId == schoolClass.ClassId && SameId(s.StudentId, studentId))
+                .Select(s => new { row = s, activity = store.FindClassActivity(s.ActivityId) })
+                .Where(p => p.activity != null)
+                .OrderByDescending(p => p.activity.StartDate)
+                .Select(p => ActivityRow(store, p.activity, schoolClass.ClassId, p.row))
+                .ToList();
+            return new { ListActivity = rows, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// A student's progress in one subject (SubjectProgressDTO): the subject's units and
+        /// lessons, each lesson's progress being the share of marks the student earned in the
+        /// class quizzes on it; StudentPoints and SubjectPoints are the marks earned and possible.
+        /// </summary>
+        public static object LMS_GetStudentOneSubjectProgressReport(LmsRequest r)
+        {
+            var store = r.Store;
+            var student = store.FindUser(r.RequireStr("UserId"));
+            var subject = store.FindSubject(r.RequireStr("SubjectId"));
+            if (student == null || subject == null)
+            {
+                return new { SubjectIndex = new List<object>(), Error = LmsError.Of(student == null ? 10009 : 10008, "not found") };
+            }
+            var answered = store.StudentActivities
+                .Where(s => SameId(s.StudentId, student.UserId) && s.IsQuizAnswered)
+                .Select(s => new { row = s, activity = store.FindClassActivity(s.ActivityId) })
+                .Where(p => p.activity != null && p.activity.SubjectId == subject.SubjectId)
+                .ToList();
+            var lessonProgress = answered
+                .GroupBy(p => p.activity.LessonId)
+                .ToDictionary(g => g.Key, g => 100d * g.Sum(p => p.row.StudentDegree) / Math.Max(1, g.Sum(p => p.activity.QuestionIds.Count)));
+
+            var index = SubjectFields(store, subject);
+            index["SubjectPoints"] = answered.Sum(p => p.activity.QuestionIds.Count).ToString();
+            index["StudentPoints"] = (double)answered.Sum(p => p.row.StudentDegree);
+            index["ListUnit"] = store.Units.Where(u => u.SubjectId == subject.SubjectId).OrderBy(u => u.UnitSort)
+                .Select(u => UnitRow(store, u, lessonProgress)).ToList();
+            return new { SubjectIndex = new[] { index }, Error = LmsError.Ok() };
+        }
+
+        // ---- rows in the app's shapes ----
+
+        private static object ClassList(LmsStore store, IEnumerable<SchoolClass> classes)
+        {
+            var rows = classes.OrderBy(c => c.CreationDate).Select(c => new
+            {
+                c.ClassId,
+                c.TeacherId,
+                c.ClassName,
+                SubjectName = store.FindSubject(c.SubjectId)?.SubjectName,
+                c.SubjectId,
+                c.Description,
+                StudentNo = store.MembersOf(c.ClassId).Count,
+                c.IsActive
+            }).ToList();
+            return new { ListTeacherClass = rows, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// A Listactivity row; with a student's row, that student's status, degree and answer
+        /// state, else the number of the class's students who did it.
+        /// </summary>
+        internal static object ActivityRow(LmsStore store, ClassActivity a, int classId, StudentActivity row)
+        {
+            var subject = store.FindSubject(a.SubjectId);
+            var lesson = store.Lessons.FirstOrDefault(l => l.LessonId == a.LessonId);
+            var rows = store.StudentActivities.Where(s => s.ActivityId == a.ActivityId && s.ClassId == classId).ToList();
+            int fullDegree = a.ActivityTypeId == 1 ? a.QuestionIds.Count : 0;
+            return new
+            {
+                a.ActivityId,
+                a.ActivityTypeId,
+                ActivityType = a.ActivityTypeId == 1 ? "اختبار" : "واجب",
+                ActivityName = a.Name,
+                a.Description,
+                SubjectName = subject?.SubjectName,
+                StudentCount = row == null ? rows.Count(s => s.Status == 3) + "/" + rows.Count : "",
+                Subject = a.SubjectId,
+                StudentActivityId = row?.StudentActivityId ?? 0,
+                LessonName = lesson?.LessonTitle,
+                a.LessonId,
+                a.StartDate,
+                a.EndDate,
+                ActivityStatus = row?.Status ?? 0,
+                QuizOrHomeworkId = a.ContentId,
+                a.LOId,
+                IsQuizAnswered = row?.IsQuizAnswered ?? false,
+                StudentDegree = row?.StudentDegree ?? 0,
+                ActivityDegree = fullDegree,
+                Premium = false,
+                FullDegree = a.ActivityTypeId == 1 ? (row != null && row.IsQuizAnswered ? row.StudentDegree + "/" : "") + fullDegree : ""
+            };
+        }
+
+        /// <summary>The app's Subject fields (IconBackground without its '#', SubjectPoints as text).</summary>
+        internal static Dictionary<string, object> SubjectFields(LmsStore store, Subject s)
+        {
+            var lessons = store.Lessons.Where(l => store.Units.Any(u => u.UnitId == l.UnitId && u.SubjectId == s.SubjectId)).ToList();
+            int points = store.LearningObjects.Where(o => lessons.Any(l => l.LessonId == o.LessonId)).Sum(o => o.LoPoints);
+            return new Dictionary<string, object>
+            {
+                ["SubjectId"] = s.SubjectId,
+                ["SubjectName"] = s.SubjectName,
+                ["CoverImage"] = s.CoverImage,
+                ["Term"] = s.Term,
+                ["TermName"] = store.Terms.FirstOrDefault(t => t.TermId == s.Term)?.TermName,
+                ["UnitNo"] = store.Units.Count(u => u.SubjectId == s.SubjectId),
+                ["LessonNo"] = lessons.Count,
+                ["Subscribed"] = false,
+                ["IconOfList"] = s.IconOfList,
+                ["IconOfSlider"] = s.IconOfSlider,
+                ["ColoredIcon"] = s.ColoredIcon,
+                ["IconBackground"] = (s.IconBackground ?? "").TrimStart('#'),
+                ["GradeName"] = GradeName(store, s.Grade),
+                ["SubjectPoints"] = Math.Max(points, 1).ToString(),
+                ["StudentPoints"] = 0d,
+                ["ParentGuid"] = s.ParentGuid,
+                ["TeacherGuide"] = s.TeacherGuide
+            };
+        }
+
+        internal static Dictionary<string, object> SubjectRow(LmsStore store, Subject s)
+        {
+            return SubjectFields(store, s);
+        }
+
+        private static object UnitRow(LmsStore store, Unit u, Dictionary<int, double> lessonProgress)
+        {
+            return new
+            {
+                u.UnitId,
+                u.UnitSort,
+                u.UnitType,
+                u.UnitNo,
+                u.DisplayName,
+                u.UnitTitle,
+                ListLesson = store.Lessons.Where(l => l.UnitId == u.UnitId).OrderBy(l => l.LessonSort).Select(l => new
+                {
+                    l.LessonId,
+                    l.DisplayName,
+                    l.LessonSort,
+                    l.LessonTitle,
+                    l.LessonType,
+                    Progress = lessonProgress != null && lessonProgress.TryGetValue(l.LessonId, out double p) ? Math.Round(p, 1) : 0d
+                }).ToList()
+            };
+        }
+
+        internal static string GradeName(LmsStore store, int grade)
+        {
+            return store.FindGrade(grade)?.Name ?? "";
+        }
+
+        private static User Teacher(LmsStore store, string userId)
+        {
+            var user = store.FindUser(userId);
+            return user != null && user.UserRole == 3 ? user : null;
+        }
+
+        private static void AddTaughtSubjects(LmsStore store, string teacherId, IEnumerable<string> subjectIds)
+        {
+            foreach (string id in subjectIds.Where(id => !store.TeacherSubjects.Any(t => SameId(t.TeacherId, teacherId) && t.SubjectId == id)))
+            {
+                store.TeacherSubjects.Add(new TeacherSubject { TeacherId = teacherId, SubjectId = id });
+            }
+        }
+
+        internal static List<string> Ids(string joined)
+        {
+            return (joined ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).Distinct().ToList();
+        }
+
+        internal static bool SameId(string a, string b)
+        {
+            return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}

@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using LmsServer;
+using Microsoft.AspNetCore.Builder;
+using Xunit;
+
+namespace Evvotix.Tests
+{
+    /// <summary>
+    /// The classes area: the teacher's subjects, plan, classes and their students; the student's
+    /// classes, class quizzes and assignments.
+    /// </summary>
+    public class ClassesTests
+    {
+        private const string Teacher = "teacher@demo.example";
+        private const string Student = "student@demo.example";
+        private const string StudentId = "a1000000-0000-4000-8000-000000000001";
+        private const int MathClass = 482913;
+
+        // ---- the teacher ----
+
+        [Fact]
+        public void TheTeacherAddsATaughtSubjectAndOpensItsGuideAndMonthlyPlan()
+        {
+            using var app = SignedIn(Teacher);
+            Press(app, "المواد الدراسية");
+            Assert.Contains("ViewSubjectsPage", app.Page);
+            Assert.Equal(2, Count(app, "tap: (Frame)"));
+
+            Press(app, "إضافة مواد");
+            app.Do("pick " + app.Number("اختر الصف الدراسي") + " الصف الرابع الابتدائى");
+            Press(app, "English الفصل الدراسى الأول");
+            Press(app, "تحديث");
+            Assert.Contains("تم التعديل بنجاح", app.Screen);
+            app.Do("back");
+            app.Do("back");
+            Assert.Contains("ViewSubjectsPage", app.Page);
+            Assert.Equal(3, Count(app, "tap: (Frame)"));
+
+            Press(app, "(Frame)");
+            Assert.Contains("TeacherSubjectHomePage", app.Page);
+            Assert.Contains("الرياضيات", app.Screen);
+            Press(app, "الكتاب الإلكتروني");
+            Assert.Contains("StaticContentPage", app.Page);
+            Assert.Contains("teachers.html", app.Screen);
+            app.Do("back");
+            Press(app, "جدول المناهج الزمني");
+            Assert.Contains("SubjectPlanTablePage", app.Page);
+            Assert.Contains("شهر سبتمبر", app.Screen);
+            Assert.Contains("الوحدة 1", app.Screen);
+            Assert.Contains("الوحدة 2", app.Screen);
+        }
+
+        [Fact]
+        public void ASubjectWithoutUnitsHasNoPlan()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            store.TeacherSubjects.Add(new TeacherSubject { TeacherId = UserId(Teacher), SubjectId = "ARB_4_1" });
+
+            using var app = SignedIn(Teacher);
+            Press(app, "المواد الدراسية");
+            app.Do("tap " + app.Host.LastScreen.Elements.Last(e => e.Text == "(Frame)").Number);
+            Assert.Contains("اللغة العربية", app.Screen);
+            Press(app, "جدول المناهج الزمني");
+            Assert.Contains("المنهج الدراسي غير متاح الان", app.Screen);
+            Assert.DoesNotContain("شهر", app.Screen);
+        }
+
+        [Fact]
+        public void ACreatedClassShowsItsCodeAndIsListedWithIt()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+
+            using var app = SignedIn(Teacher);
+            Press(app, "الفصول الدراسية");
+            Press(app, "إضافة فصل");
+            app.Do("type " + app.Number("(اسم الفصل)") + " رياضيات رابعة ب");
+            app.Do("type " + app.Number("(تفاصيل الفصل)") + " فصل المساء");
+            app.Do("pick " + app.Number("اختر المادة الدراسية") + " 1");
+            Press(app, "انشاء فصل");
+            Assert.Contains("تم انشاء الفصل", app.Screen);
+
+            var created = store.Classes.Single(c => c.ClassName == "رياضيات رابعة ب");
+            Assert.Equal("MATH_4_1", created.SubjectId);
+            Assert.InRange(created.ClassId, 100000, 999999);
+            Assert.Contains("label: " + created.ClassId, app.Screen);
+
+            Press(app, "(remove.png)");
+            Assert.Contains("ClassesPage", app.Page);
+            Assert.Contains("رياضيات رابعة ب | كود الفصل | " + created.ClassId + " | عدد الطلاب | 0", app.Screen);
+
+            // The same name again is refused.
+            Press(app, "إضافة فصل");
+            app.Do("type " + app.Number("(اسم الفصل)") + " رياضيات رابعة ب");
+            app.Do("type " + app.Number("(تفاصيل الفصل)") + " مرة أخرى");
+            app.Do("pick " + app.Number("اختر المادة الدراسية") + " 2");
+            Press(app, "انشاء فصل");
+            Assert.Contains("عفوا ... الفصل موجود بالفعل", app.Screen);
+            Assert.Single(store.Classes, c => c.ClassName == "رياضيات رابعة ب");
+        }
+
+        [Fact]
+        public void TheTeacherRenamesAClassThenDeactivatesItAndItLeavesTheList()
+        {
+            using var app = SignedIn(Teacher);
+            Press(app, "الفصول الدراسية");
+            Press(app, "علوم رابعة أ");
+            Assert.Contains("ViewClassDetailsPage", app.Page);
+            Press(app, "تعديل بيانات الفصل");
+            app.Do("type " + app.Number("(اسم الفصل)") + " علوم رابعة ج");
+            Press(app, "تعديل");
+            Assert.Contains("تم تعديل بيانات الفصل بنجاح", app.Screen);
+            Press(app, "حسناً");
+            Assert.Contains("ViewClassDetailsPage", app.Page);
+            Assert.Contains("علوم رابعة ج", app.Screen);
+
+            Press(app, "حذف");
+            Assert.Contains("تم حذف الفصل", app.Screen);
+            Press(app, "حسناً");
+            Assert.Contains("ClassesPage", app.Page);
+            Assert.DoesNotContain("علوم رابعة", app.Screen);
+            Assert.Contains("رياضيات رابعة أ", app.Screen);
+        }
+
+        [Fact]
+        public void AClassStudentsActivitiesStatisticsAndAnalyticsOpenFromTheClassDetails()
+        {
+            using var app = SignedIn(Teacher);
+            Press(app, "الفصول الدراسية");
+            Press(app, "رياضيات رابعة أ");
+            Press(app, "تفاصيل الإختبارات والواجبات");
+            Assert.Contains("ViewClassActivityPage", app.Page);
+            Assert.Contains("اختبار الدرس الأول", app.Screen);
+            Assert.Contains("واجب تمارين الجمع", app.Screen);
+            app.Do("back");
+
+            Press(app, "عرض الطلاب المشتركين");
+            Assert.Contains("ViewStudentsInsideClassPage", app.Page);
+            Press(app, "أحمد محمد علي");
+            Assert.Contains("ViewStudentDetailsInsideClassPage", app.Page);
+            Assert.Contains("لم يتم حل الواجب", app.Screen);
+            Press(app, "مستوي التقدم في المادة");
+            Assert.Contains("ViewStudentStatisticsInsideClassPage", app.Page);
+            Assert.Contains("مستوي تقدمي في الرياضيات", app.Screen);
+            Assert.Contains("الوحدة 2", app.Screen);
+        }
+
+        [Fact]
+        public void TheTeacherRemovesAStudentOnlyAfterConfirming()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+
+            using var app = SignedIn(Teacher);
+            Press(app, "الفصول الدراسية");
+            Press(app, "(Frame)");
+            Assert.Contains("ClassStudentsPage", app.Page);
+            Press(app, "أحمد محمد علي");
+            Assert.Contains("ClassStudentDetailPage", app.Page);
+            Assert.Contains("عدد الفصول المشترك بها : 1", app.Screen);
+
+            Press(app, "رياضيات رابعة أ");
+            Assert.Contains("ClassStudentActivityPage", app.Page);
+            Assert.Contains("اختبار الدرس الأول", app.Screen);
+            app.Do("back");
+
+            Press(app, "تقارير المواد");
+            Assert.Contains("StudentClassAnalyticsPage", app.Page);
+            Assert.Contains("الصف الرابع الابتدائى", app.Screen);
+            app.Do("back");
+
+            Press(app, "حذف الطالب");
+            Assert.Contains("هل تريد حذف الطالب / الطالبة  أحمد محمد علي", app.Screen);
+            Press(app, "إلغاء");
+            Assert.True(store.IsMember(MathClass, StudentId));
+
+            Press(app, "حذف الطالب");
+            Press(app, "نعم");
+            Assert.Contains("ClassStudentsPage", app.Page);
+            Assert.Contains("لا يوجد طلاب مشتركين في هذا الفصل", app.Screen);
+            Assert.False(store.IsMember(MathClass, StudentId));
+            Assert.DoesNotContain(store.StudentActivities, s => s.StudentId == StudentId && s.ClassId == MathClass);
+        }
+
+        [Fact]
+        public void ClassFormsWithAMissingFieldShowTheirChecksAndSendNothing()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            int classes = store.Classes.Count;
+
+            using var app = SignedIn(Teacher);
+            Press(app, "الفصول الدراسية");
+            Press(app, "إضافة فصل");
+            app.Do("type " + app.Number("(تفاصيل الفصل)") + " بدون اسم");
+            Press(app, "انشاء فصل");
+            Assert.Contains("من فضلك قم بإدخال اسم الفصل", app.Screen);
+            Assert.Contains("من فضلك قم باحد الاختيارات", app.Screen);
+            Assert.DoesNotContain("من فضلك قم بإدخال التفاصيل", app.Screen);
+            Assert.Equal(classes, store.Classes.Count);
+
+            // A name and details, but no subject.
+            app.Do("type " + app.Number("(اسم الفصل)") + " فصل بلا مادة");
+            Press(app, "انشاء فصل");
+            Assert.Contains("من فضلك قم باحد الاختيارات", app.Screen);
+            Assert.Contains("TeacherCreateClassesFormPage", app.Page);
+            Assert.Equal(classes, store.Classes.Count);
+        }
+
+        // ---- helpers ----
+
+        /// <summary>
+        /// Starts as the seed's user with this e-mail, remembered as the app's log in leaves it
+        /// (SettingsService.InsertOrUpdateUserSetting): the user and its id, role, grade and name.
+        /// </summary>
+        internal static AppSession SignedIn(string email)
+        {
+            var user = LmsStore.LoadSeed().Users.First(u => u.Email == email);
+            var dataDir = Path.Combine(Path.GetTempPath(), "evvotix-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataDir);
+            var preferences = new Dictionary<string, string>
+            {
+                ["CurrentUserSetting"] = JsonSerializer.Serialize(user),
+                ["UserIdSetting"] = user.UserId,
+                ["RoleIdSetting"] = user.UserRole.ToString(),
+                ["YearIdSetting"] = user.StudingYear.ToString(),
+                ["YearNameSetting"] = user.GradeName,
+                ["UserNameSetting"] = user.FullName,
+                ["ActiveUserNameTitleSetting"] = user.FullName,
+                ["AvatarUrlSetting"] = user.AvatarImage
+            };
+            if (user.UserRole == 1)
+            {
+                preferences["ActiveKidIdSetting"] = user.UserId;
+            }
+            File.WriteAllText(Path.Combine(dataDir, "preferences.json"), JsonSerializer.Serialize(preferences));
+            return new AppSession("--data", dataDir);
+        }
+
+        /// <summary>
+        /// A server the test holds (the sessions find it answering and use it), so the test can
+        /// read its store and keep it from one session to the next.
+        /// </summary>
+        internal static HeldServer StartServer()
+        {
+            LmsHost.Quiet = true;
+            return new HeldServer(LmsHost.Start(LmsHost.UrlFromArgs(Array.Empty<string>())));
+        }
+
+        internal sealed class HeldServer : IDisposable
+        {
+            private readonly WebApplication app;
+
+            public HeldServer(WebApplication app)
+            {
+                this.app = app;
+                Store = LmsHost.StoreOf(app);
+            }
+
+            public LmsStore Store { get; }
+
+            public void Dispose()
+            {
+                app.StopAsync().Wait(TimeSpan.FromSeconds(5));
+                ((IDisposable)app).Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Taps the tappable element (tap or button) whose text is the given text, else the first
+        /// one whose text holds it, else the list item (a row that is tapped as a whole).
+        /// </summary>
+        internal static string Press(AppSession app, string text)
+        {
+            var usable = app.Host.LastScreen.Elements.Where(e => (e.Kind == "tap" || e.Kind == "button") && e.Text != null).ToList();
+            var element = usable.FirstOrDefault(e => e.Text == text) ?? usable.FirstOrDefault(e => e.Text.Contains(text))
+                ?? app.Host.LastScreen.Elements.FirstOrDefault(e => e.Kind == "item" && e.Text != null && e.Text.Contains(text));
+            Assert.True(element != null, $"nothing to tap with \"{text}\" on:\n{app.Screen}");
+            return app.Do("tap " + element.Number);
+        }
+
+        internal static string UserId(string email)
+        {
+            return LmsStore.LoadSeed().Users.First(u => u.Email == email).UserId;
+        }
+
+        internal static int Count(AppSession app, string text)
+        {
+            return app.Screen.Split('\n').Count(line => line.Contains(text));
+        }
+    }
+}
