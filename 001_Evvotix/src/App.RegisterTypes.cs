@@ -149,6 +149,15 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Teacher.ClassStudentActivityPage>();
             containerRegistry.RegisterForNavigation<Views.Report.StudentClassAnalyticsPage, StudentClassAnalyticsViewModel>();
             containerRegistry.RegisterDialog<DeleteStudentClassDialog, ViewModels.PopUps.DeleteStudentFromClassDialogViewModel>();
+
+            // Classes: the student's classes, class activities and quizzes, assignments.
+            containerRegistry.RegisterForNavigation<Views.Student.StudentClassesPage>();
+            containerRegistry.RegisterForNavigation<Views.TabTemplates.ClassSearchTabPage, ViewModels.Student.ClassSearchTabPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentClassActivityPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentActivityDetailPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentActivityQuizFormPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentAssignmentDetailPage, ViewModels.Student.Assignment.StudentAssignmentDetailPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentAssignmentReplyPage, ViewModels.Student.Assignment.StudentAssignmentReplyPageViewModel>();
         }
     }
 }

@@ -212,6 +212,189 @@ namespace Evvotix.Tests
             Assert.Equal(classes, store.Classes.Count);
         }
 
+        [Fact]
+        public void AStudentJoinsANewClassWithItsCodeAndShowsInItsStudents()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            int code;
+            using (var teacher = SignedIn(Teacher))
+            {
+                Press(teacher, "الفصول الدراسية");
+                Press(teacher, "إضافة فصل");
+                teacher.Do("type " + teacher.Number("(اسم الفصل)") + " علوم رابعة ب");
+                teacher.Do("type " + teacher.Number("(تفاصيل الفصل)") + " فصل الأحد");
+                teacher.Do("pick " + teacher.Number("اختر المادة الدراسية") + " 2");
+                Press(teacher, "انشاء فصل");
+                code = store.Classes.Single(c => c.ClassName == "علوم رابعة ب").ClassId;
+                Assert.Contains("label: " + code, teacher.Screen);
+            }
+
+            using (var student = SignedIn(Student))
+            {
+                SearchByCode(student, code.ToString());
+                Assert.Contains("فصل علوم رابعة ب | الكود " + code + " | اشترك", student.Screen);
+                Press(student, "(SubmitButtonView)");
+                Assert.Contains("تم إرسال طلب الإنضمام للفصل بنجاح", student.Screen);
+            }
+
+            // The teacher accepts the request (the invitations page, which answers it this way).
+            var request = store.PendingClassJoinRequestsFor(UserId(Teacher)).Single();
+            Assert.True(store.AnswerClassJoinRequest(request.RequestId, true));
+
+            using var app = SignedIn(Teacher);
+            Press(app, "الفصول الدراسية");
+            Assert.Contains("علوم رابعة ب | كود الفصل | " + code + " | عدد الطلاب | 1", app.Screen);
+            app.Do("tap " + app.Host.LastScreen.Elements.Last(e => e.Text == "(Frame)").Number);
+            Assert.Contains("ClassStudentsPage", app.Page);
+            Assert.Contains("أحمد محمد علي", app.Screen);
+        }
+
+        // ---- the student ----
+
+        [Fact]
+        public void TheStudentFindsClassesByCodeAndTeacherAsksToJoinIsAcceptedAndLeaves()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+
+            using var app = SignedIn(Student);
+            Assert.Contains("StudentClassesPage", app.Page);
+            Assert.Contains("رياضيات رابعة أ", app.Screen);
+            Assert.DoesNotContain("علوم رابعة أ", app.Screen);
+
+            SearchByCode(app, "999999");
+            Assert.Contains("لا يوجد فصل دراسي بهذا الكود", app.Screen);
+            app.Do("answer حسنًا");
+
+            app.Do("type " + Entry(app) + " 517264");
+            Press(app, "(search.png)");
+            Press(app, "(SubmitButtonView)");
+            Assert.Contains("تم إرسال طلب الإنضمام للفصل بنجاح", app.Screen);
+            app.Do("answer حسنًا");
+            Assert.Contains("الكود 517264 | في إنتظار الموافقة", app.Screen);
+
+            Press(app, "إسم/رقم");
+            app.Do("type " + Entry(app) + " خالد");
+            Press(app, "(search.png)");
+            Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | إلغاء الاشتراك", app.Screen);
+            Assert.Contains("فصل علوم رابعة أ | الكود 517264 | في إنتظار الموافقة", app.Screen);
+
+            // The teacher accepts; the class is then listed.
+            var request = store.ClassJoinRequests.Single(j => j.ClassId == 517264 && j.StudentId == StudentId);
+            Assert.True(store.AnswerClassJoinRequest(request.RequestId, true));
+            app.Do("back");
+            Assert.Contains("StudentClassesPage", app.Page);
+            Assert.Contains("علوم رابعة أ", app.Screen);
+
+            // Leave the math class, after confirming.
+            Press(app, "اشترك في فصل جديد");
+            Press(app, "إسم/رقم");
+            app.Do("type " + Entry(app) + " 01200000003");
+            Press(app, "(search.png)");
+            Press(app, "(SubmitButtonView)");
+            Assert.Contains("هل تريد مغادرة هذا الفصل ؟", app.Screen);
+            app.Do("answer حسنًا");
+            Assert.Contains("تم إلغاء الإشتراك بنجاح", app.Screen);
+            app.Do("answer حسنًا");
+            Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | اشترك", app.Screen);
+            Assert.False(store.IsMember(MathClass, StudentId));
+            app.Do("back");
+            Assert.DoesNotContain("رياضيات رابعة أ", app.Screen);
+            Assert.Contains("علوم رابعة أ", app.Screen);
+        }
+
+        [Fact]
+        public void AClassQuizIsOpenedAnsweredAndScoredByTheServer()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            var row = store.FindStudentActivity(60001);
+
+            using var app = SignedIn(Student);
+            Press(app, "رياضيات رابعة أ");
+            Assert.Contains("StudentClassActivityPage", app.Page);
+            Assert.Contains("اختبار الدرس الأول | لم يتم الرد", app.Screen);
+            Press(app, "اختبار الدرس الأول");
+            Assert.Contains("StudentActivityDetailPage", app.Page);
+            Assert.Equal(2, row.Status);
+
+            Press(app, "ابدأ الاختبار");
+            Assert.Contains("StudentActivityQuizFormPage", app.Page);
+            Answer(app, "كم يساوي 2 + 3؟", "5");
+            Press(app, "السؤال التالي");
+            Answer(app, "كم يساوي 3 + 4؟", "12");
+            Press(app, "السؤال التالي");
+            Answer(app, "كم يساوي 4 + 5؟", "9");
+            Press(app, "إنهاء الاختبار");
+
+            // The server scored the answers itself.
+            Assert.True(row.IsQuizAnswered);
+            Assert.Equal(2, row.StudentDegree);
+            Assert.Equal(3, row.Status);
+
+            // The score popup; without the lesson-activity operations (another area's) the app
+            // reports that the lesson activity was not recorded, and its button leaves.
+            if (app.Screen.Contains("اعادة التسجيل"))
+            {
+                Press(app, "اعادة التسجيل");
+            }
+            else
+            {
+                Assert.Contains("2 / 3", app.Screen);
+                Press(app, "خروج");
+            }
+            Assert.Contains("StudentActivityDetailPage", app.Page);
+            Assert.Contains("تم إجابة هذا الاختبار", app.Screen);
+            app.Do("back");
+            Assert.Contains("اختبار الدرس الأول | تم الرد", app.Screen);
+        }
+
+        [Fact]
+        public void AnAssignmentReplyNeedsItsCommentAndFileAndIsStoredAndServedBack()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            string file = Path.Combine(Path.GetTempPath(), "evvotix-reply-" + Guid.NewGuid().ToString("N") + ".png");
+            File.WriteAllBytes(file, new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 1, 2, 3 });
+
+            using var app = SignedIn(Student);
+            Press(app, "رياضيات رابعة أ");
+            Press(app, "واجب تمارين الجمع");
+            Assert.Contains("StudentAssignmentDetailPage", app.Page);
+            Assert.Contains("حل تمارين الصفحة المرفقة وأرسل صورة الحل", app.Screen);
+            Assert.Contains("exercise.html", app.Screen);
+
+            Press(app, "إرسال الحل");
+            Assert.Contains("StudentAssignmentReplyPage", app.Page);
+            Press(app, "إرسال");
+            Assert.Contains("من فضلك قم بإدخال تعليق مع الواجب", app.Screen);
+            Assert.Contains("من فضلك قم بإرفاق ملف الواجب", app.Screen);
+            Assert.Null(store.FindStudentActivity(60002).ReplyDate);
+
+            app.Do("type " + app.Number("(تعليقك على الواجب)") + " حللت التمارين كلها");
+            app.Do("file " + file);
+            Press(app, "إرفاق ملف");
+            Assert.Contains(Path.GetFileName(file), app.Screen);
+            Press(app, "إرسال");
+            Assert.Contains("تم إرسال حل الواجب بنجاح", app.Screen);
+            Press(app, "حسناً");
+            Assert.Contains("StudentClassActivityPage", app.Page);
+            Assert.Contains("واجب تمارين الجمع | تم الرد", app.Screen);
+
+            var row = store.FindStudentActivity(60002);
+            Assert.Equal("حللت التمارين كلها", row.ReplyComment);
+            Assert.Equal(3, row.Status);
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                Assert.Equal(File.ReadAllBytes(file), http.GetByteArrayAsync(row.ReplyAttachment).Result);
+            }
+
+            Press(app, "واجب تمارين الجمع");
+            Assert.Contains("تم إرسال الحل", app.Screen);
+            Assert.DoesNotContain("إرسال الحل", app.Screen.Replace("تم إرسال الحل", ""));
+        }
+
         // ---- helpers ----
 
         /// <summary>
@@ -282,6 +465,29 @@ namespace Evvotix.Tests
                 ?? app.Host.LastScreen.Elements.FirstOrDefault(e => e.Kind == "item" && e.Text != null && e.Text.Contains(text));
             Assert.True(element != null, $"nothing to tap with \"{text}\" on:\n{app.Screen}");
             return app.Do("tap " + element.Number);
+        }
+
+        /// <summary>From the student's classes tab to the class search by code, and searches.</summary>
+        internal static void SearchByCode(AppSession app, string code)
+        {
+            Press(app, "اشترك في فصل جديد");
+            Press(app, "كود الفصل");
+            app.Do("type " + Entry(app) + " " + code);
+            Press(app, "(search.png)");
+        }
+
+        /// <summary>On the quiz page: picks the choice of the question, then checks the answer.</summary>
+        internal static void Answer(AppSession app, string question, string choice)
+        {
+            Assert.Contains(question, app.Screen);
+            Press(app, "| " + choice);
+            Press(app, "تحقق من الإجابة");
+        }
+
+        /// <summary>The number of the first text entry on the screen.</summary>
+        internal static int Entry(AppSession app)
+        {
+            return app.Host.LastScreen.Elements.First(e => e.Kind == "entry").Number;
         }
 
         internal static string UserId(string email)

@@ -72,6 +72,16 @@ namespace Evvotix.ViewModels
             this.timer = new NaiveTimer(interval);
             this.timer.Start(this.HandleTimerTick);
         }
+        /// <summary>
+        /// Starts the ticks again after StopTimer, from the time left; the end handler stays the
+        /// one StartTimer was given.
+        /// </summary>
+        public void ResumeTimer()
+        {
+            maxTime = TimeSpan.FromSeconds(TimeLeft);
+            this.timer = new NaiveTimer(interval);
+            this.timer.Start(this.HandleTimerTick);
+        }
         public void StopTimer()
         {
 

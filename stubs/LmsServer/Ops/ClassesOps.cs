@@ -376,6 +376,394 @@ namespace LmsServer.Ops
             return new { SubjectIndex = new[] { index }, Error = LmsError.Ok() };
         }
 
+        // ---- the student's classes ----
+
+        /// <summary>The student's active classes (ClassDto.ListStudentClass).</summary>
+        public static object LMS_GetStudentClass(LmsRequest r)
+        {
+            var store = r.Store;
+            string studentId = r.RequireStr("StudentId");
+            var classes = store.Classes
+                .Where(c => c.IsActive && store.IsMember(c.ClassId, studentId))
+                .Select(c => new
+                {
+                    c.ClassId,
+                    c.ClassName,
+                    c.TeacherId,
+                    TeacherName = store.FindUser(c.TeacherId)?.FullName,
+                    c.Description,
+                    c.IsActive,
+                    AvatarImage = store.FindUser(c.TeacherId)?.AvatarImage
+                })
+                .ToList();
+            return new { ListStudentClass = classes, Error = LmsError.Ok() };
+        }
+
+        /// <summary>The class with this code, with the student's state in it (StudentClassDto).</summary>
+        public static object LMS_SearchClass(LmsRequest r)
+        {
+            var store = r.Store;
+            var schoolClass = store.FindClass(r.Int("ClassId"));
+            if (schoolClass == null || !schoolClass.IsActive)
+            {
+                return new { Class = new List<object>(), Error = LmsError.Of(10030, NoClassWithCode) };
+            }
+            return SearchResult(store, new[] { schoolClass }, r.Str("UserId"), 10030, NoClassWithCode);
+        }
+
+        /// <summary>The active classes of teachers whose name holds the text or whose mobile is it.</summary>
+        public static object LMS_SearchClassByTeacher(LmsRequest r)
+        {
+            var store = r.Store;
+            string text = r.RequireStr("TecherNameOrMobile").Trim();
+            var teachers = store.Users
+                .Where(u => u.UserRole == 3 && ((u.FullName ?? "").Contains(text, StringComparison.OrdinalIgnoreCase) || u.MobileNumber == text))
+                .Select(u => u.UserId)
+                .ToList();
+            return SearchResult(store, store.Classes.Where(c => c.IsActive && teachers.Any(t => SameId(t, c.TeacherId))), r.Str("UserId"), 10042, "لا يوجد فصول دراسية لهذا المدرس");
+        }
+
+        /// <summary>The active classes of a subject.</summary>
+        public static object LMS_SearchClassBySubject(LmsRequest r)
+        {
+            var store = r.Store;
+            string subjectId = r.RequireStr("Subject");
+            return SearchResult(store, store.Classes.Where(c => c.IsActive && c.SubjectId == subjectId), r.Str("UserId"), 10033, "لا يوجد فصول دراسية لهذه المادة");
+        }
+
+        /// <summary>
+        /// The grade's subjects to search classes by, and the subjects of the student's classes
+        /// (SearchClassSubjectsDTO, which has no Error).
+        /// </summary>
+        public static object LMS_GetSearchSubject(LmsRequest r)
+        {
+            var store = r.Store;
+            int grade = r.Int("grade");
+            string userId = r.Str("UserId");
+            var gradeSubjects = store.Subjects.Where(s => s.Grade == grade).OrderBy(s => s.Term).Select(s => new
+            {
+                s.SubjectId,
+                s.SubjectName,
+                SubjectFullName = s.SubjectName + " " + store.Terms.FirstOrDefault(t => t.TermId == s.Term)?.TermName + " " + GradeName(store, s.Grade),
+                s.IconOfList,
+                s.IconOfSlider,
+                IconBackground = (s.IconBackground ?? "").TrimStart('#'),
+                GradeName = GradeName(store, s.Grade),
+                StudentPoints = 0f,
+                SubjectPoints = 0,
+                s.Term,
+                TermName = store.Terms.FirstOrDefault(t => t.TermId == s.Term)?.TermName,
+                Subscribed = false,
+                s.TeacherGuide
+            }).ToList();
+            var studentSubjects = store.Classes
+                .Where(c => c.IsActive && !string.IsNullOrEmpty(userId) && store.IsMember(c.ClassId, userId))
+                .Select(c => c.SubjectId).Distinct().ToList();
+            return new { StudentSubjects = studentSubjects, GradeSubjects = gradeSubjects };
+        }
+
+        /// <summary>
+        /// The student asks to join a class: a pending request the class's teacher answers.
+        /// 10003 already a member, 10016 a request is pending (ClassDto.Error).
+        /// </summary>
+        public static object LMS_StudentClassInvitation(LmsRequest r)
+        {
+            var store = r.Store;
+            var student = store.FindUser(r.RequireStr("StudentId"));
+            var schoolClass = store.FindClass(r.Int("ClassId"));
+            if (student == null || student.UserRole != 1)
+            {
+                return new { Error = LmsError.Of(10012, "not a student") };
+            }
+            if (schoolClass == null || !schoolClass.IsActive)
+            {
+                return new { Error = LmsError.Of(10030, "class not found") };
+            }
+            if (store.IsMember(schoolClass.ClassId, student.UserId))
+            {
+                return new { Error = LmsError.Of(10003, "already a member") };
+            }
+            if (store.ClassJoinRequests.Any(j => j.ClassId == schoolClass.ClassId && SameId(j.StudentId, student.UserId) && j.Status == 1))
+            {
+                return new { Error = LmsError.Of(10016, "request already sent") };
+            }
+            store.ClassJoinRequests.Add(new ClassJoinRequest
+            {
+                RequestId = store.ClassJoinRequests.Select(j => j.RequestId).DefaultIfEmpty(0).Max() + 1,
+                ClassId = schoolClass.ClassId,
+                StudentId = student.UserId,
+                Status = 1,
+                RequestDate = DateTime.Now
+            });
+            LmsHost.Log("join request: " + student.FullName + " -> class " + schoolClass.ClassId);
+            return new { Error = LmsError.Ok() };
+        }
+
+        /// <summary>The student leaves a class; Error (TE).</summary>
+        public static object LMS_StudentClassExit(LmsRequest r)
+        {
+            var store = r.Store;
+            return store.RemoveClassMember(r.Int("ClassId"), r.RequireStr("StudentId"))
+                ? LmsError.Ok()
+                : LmsError.Of(10033, "not a member of the class");
+        }
+
+        /// <summary>
+        /// A student's activity row moves on (2 opened, 3 done); it never goes back; Error (TE).
+        /// </summary>
+        public static object LMS_UpdateStudentActivityStatus(LmsRequest r)
+        {
+            var store = r.Store;
+            var row = store.FindStudentActivity(r.Int("StudentActivityId"));
+            int status = r.Int("Status");
+            if (row == null)
+            {
+                return LmsError.Of(10017, "activity not found");
+            }
+            if (status < 1 || status > 3)
+            {
+                return LmsError.Of(10002, "bad status");
+            }
+            row.Status = Math.Max(row.Status, status);
+            return LmsError.Ok();
+        }
+
+        // ---- class quizzes ----
+
+        /// <summary>
+        /// Opens a class quiz for the student as a new attempt (QuizVM; Duration in seconds).
+        /// QuizId 0: no such quiz for this student, or it is answered or over.
+        /// </summary>
+        public static object LMS_OpenStudentClassQuiz(LmsRequest r)
+        {
+            var store = r.Store;
+            string studentId = r.RequireStr("StudentId");
+            int quizId = r.Int("QuizId");
+            var activity = store.ClassActivities.FirstOrDefault(a => a.ActivityTypeId == 1 && a.ContentId == quizId);
+            var row = activity == null ? null : store.StudentActivities.FirstOrDefault(s => s.ActivityId == activity.ActivityId && SameId(s.StudentId, studentId));
+            if (activity == null || row == null)
+            {
+                return new { QuizId = 0, Error = LmsError.Of(10007, "quiz not found") };
+            }
+            if (row.IsQuizAnswered || activity.EndDate < DateTime.Now)
+            {
+                return new { QuizId = 0, Error = LmsError.Of(10017, "quiz answered or over") };
+            }
+            var attempt = new ClassQuizAttempt
+            {
+                QuizUserId = store.ClassQuizAttempts.Select(a => a.QuizUserId).DefaultIfEmpty(70000).Max() + 1,
+                ActivityId = activity.ActivityId,
+                StudentId = studentId,
+                StudentActivityId = row.StudentActivityId,
+                OpenDate = DateTime.Now
+            };
+            store.ClassQuizAttempts.Add(attempt);
+            row.Status = Math.Max(row.Status, 2);
+            var lesson = store.Lessons.FirstOrDefault(l => l.LessonId == activity.LessonId);
+            return new
+            {
+                QuizId = activity.ContentId,
+                attempt.QuizUserId,
+                activity.SubjectId,
+                UnitId = lesson?.UnitId ?? 0,
+                activity.LessonId,
+                Duration = activity.Duration,
+                QuizDegree = activity.QuestionIds.Count,
+                StudentDegree = 0,
+                ListQuestion = activity.QuestionIds
+                    .Select(id => store.Questions.FirstOrDefault(q => q.QuestionId == id))
+                    .Where(q => q != null)
+                    .Select(q => new
+                    {
+                        q.QuestionId,
+                        q.QuestionType,
+                        q.QuestionText,
+                        ImageExtension = "",
+                        q.CorrectChoice,
+                        UserChoice = 0,
+                        q.Hint,
+                        q.ListChoice
+                    })
+                    .ToList(),
+                Error = LmsError.Ok()
+            };
+        }
+
+        /// <summary>
+        /// A submitted quiz (GetQuizAnswer: the app's QuizAnswer as JSON). With a StudentActivityId
+        /// it is a class quiz: the server scores the answers against the correct choices itself and
+        /// records the degree on the student's activity row; Error (TE).
+        /// </summary>
+        public static object LMS_SubmitQuizAnswer(LmsRequest r)
+        {
+            var store = r.Store;
+            string userId = r.RequireStr("UserId");
+            int studentActivityId = r.Int("StudentActivityId");
+            SubmittedQuiz answer;
+            try
+            {
+                answer = System.Text.Json.JsonSerializer.Deserialize<SubmittedQuiz>(r.RequireStr("GetQuizAnswer"),
+                    new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+            }
+            catch (System.Text.Json.JsonException)
+            {
+                throw new LmsBadParameterException("GetQuizAnswer");
+            }
+            var attempt = store.ClassQuizAttempts.FirstOrDefault(a => a.QuizUserId == answer.QuizUserId);
+            if (studentActivityId <= 0 || attempt == null || attempt.StudentActivityId != studentActivityId)
+            {
+                return LmsError.Of(10007, "quiz not found");
+            }
+            var answers = (answer.ListQuestionsAnswer ?? new List<QuizAnswer>()).ToList();
+            if (!store.SubmitClassQuiz(answer.QuizUserId, userId, answers, answer.TimeSpent))
+            {
+                return LmsError.Of(10003, "quiz already submitted");
+            }
+            LmsHost.Log("class quiz " + attempt.ActivityId + " scored " + attempt.Degree + " for " + userId);
+            return LmsError.Ok();
+        }
+
+        /// <summary>The app's QuizAnswer as the submit sends it.</summary>
+        private sealed class SubmittedQuiz
+        {
+            public int QuizUserId { get; set; }
+            public List<QuizAnswer> ListQuestionsAnswer { get; set; }
+            public int TimeSpent { get; set; }
+            public int QuizDegree { get; set; }
+        }
+
+        // ---- assignments ----
+
+        /// <summary>
+        /// An assignment with the student's reply (StudentAssignmentDetailsDTO); for the student,
+        /// and for the teacher reading a student's reply.
+        /// </summary>
+        public static object LMS_GetStudentClassAssignmentDetails(LmsRequest r)
+        {
+            var store = r.Store;
+            string studentId = r.RequireStr("StudentId");
+            int assignmentId = r.Int("AssignmentId");
+            int activityId = r.Int("ActivityId");
+            var activity = store.ClassActivities.FirstOrDefault(a => a.ActivityTypeId == 2 && (a.ContentId == assignmentId || a.ActivityId == activityId));
+            if (activity == null)
+            {
+                return new { Error = LmsError.Of(10017, "assignment not found") };
+            }
+            var row = store.StudentActivities.FirstOrDefault(s => s.ActivityId == activity.ActivityId && SameId(s.StudentId, studentId));
+            return new
+            {
+                AssignmentId = activity.ContentId,
+                AssTitle = activity.Name,
+                AssDescription = activity.Description,
+                AssAttachment = activity.Attachment,
+                ReplyAttachment = row?.ReplyAttachment,
+                ReplyComment = row?.ReplyComment,
+                AttachmentExtension = activity.AttachmentExtension,
+                Error = LmsError.Ok()
+            };
+        }
+
+        /// <summary>
+        /// The student's reply: the comment and the file (base64, stored under /media/ and kept by
+        /// its URL); the row becomes done (GlobalError, whose message the app shows).
+        /// </summary>
+        public static object LMS_StudentAssignmentReply(LmsRequest r)
+        {
+            var store = r.Store;
+            string studentId = r.RequireStr("StudentId");
+            var row = store.FindStudentActivity(r.Int("StudentActivityId"));
+            var activity = row == null ? null : store.FindClassActivity(row.ActivityId);
+            if (row == null || activity == null || activity.ActivityTypeId != 2 || !ClassesSame(row.StudentId, studentId))
+            {
+                return Global(10017, "assignment not found");
+            }
+            string comment = r.Str("Comment")?.Trim();
+            string file = r.Str("Attachement");
+            string extension = (r.Str("AttachmentType") ?? "").Trim().TrimStart('.').ToLowerInvariant();
+            if (string.IsNullOrEmpty(comment) && string.IsNullOrEmpty(file))
+            {
+                return Global(10002, "write a comment or attach a file");
+            }
+            if (!string.IsNullOrEmpty(file))
+            {
+                byte[] bytes;
+                try
+                {
+                    bytes = Convert.FromBase64String(file);
+                }
+                catch (FormatException)
+                {
+                    return Global(10002, "the attachment is not base64");
+                }
+                if (extension.Length == 0 || !extension.All(char.IsLetterOrDigit))
+                {
+                    return Global(10002, "bad attachment type");
+                }
+                string name = "reply-" + row.StudentActivityId + "-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "." + extension;
+                string folder = System.IO.Path.Combine(AppContext.BaseDirectory, "media");
+                System.IO.Directory.CreateDirectory(folder);
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(folder, name), bytes);
+                row.ReplyAttachment = LmsHost.UrlFromArgs(Array.Empty<string>()).TrimEnd('/') + "/media/" + name;
+                row.ReplyExtension = extension;
+                LmsHost.Log("assignment reply stored: " + name + " (" + bytes.Length + " bytes)");
+            }
+            row.ReplyComment = comment;
+            row.ReplyDate = DateTime.Now;
+            row.Status = 3;
+            row.IsQuizAnswered = true;
+            return Global(0, "تم إرسال حل الواجب بنجاح");
+        }
+
+        private static object Global(int code, string message)
+        {
+            return new { ErrorCode = code, ErrorMessage = message, Description = "", Comment = "" };
+        }
+
+        private static bool ClassesSame(string a, string b)
+        {
+            return SameId(a, b);
+        }
+
+        /// <summary>
+        /// Classes as the search shows them (ClassSearch), each with the student's state: 0 new,
+        /// 1 request pending, 2 member, 3 request rejected. No class: the given error code.
+        /// </summary>
+        private static object SearchResult(LmsStore store, IEnumerable<SchoolClass> classes, string userId, int noneCode, string noneMessage)
+        {
+            var rows = classes.Select(c =>
+            {
+                int status = 0;
+                var request = store.ClassJoinRequests.LastOrDefault(j => j.ClassId == c.ClassId && SameId(j.StudentId, userId));
+                if (!string.IsNullOrEmpty(userId) && store.IsMember(c.ClassId, userId))
+                {
+                    status = 2;
+                }
+                else if (request != null && request.Status != 2)
+                {
+                    status = request.Status;
+                }
+                var teacher = store.FindUser(c.TeacherId);
+                return new
+                {
+                    c.ClassId,
+                    c.ClassName,
+                    c.TeacherId,
+                    TeacherName = teacher?.FullName,
+                    c.Description,
+                    AvatarImg = teacher?.AvatarImage,
+                    Status = new { StatusId = status, StatusName = StatusNames[status] }
+                };
+            }).ToList();
+            return rows.Count == 0
+                ? new { Class = rows, Error = LmsError.Of(noneCode, noneMessage) }
+                : new { Class = rows, Error = LmsError.Ok() };
+        }
+
+        private static readonly string[] StatusNames = { "New", "Append", "Joined", "Rejected" };
+
+        // The search shows the server's message when nothing is found.
+        private const string NoClassWithCode = "لا يوجد فصل دراسي بهذا الكود";
+
         // ---- rows in the app's shapes ----
 
         private static object ClassList(LmsStore store, IEnumerable<SchoolClass> classes)

@@ -297,6 +297,23 @@ namespace Evvotix.ViewModels.Student
             return false;
         }
 
+        /// <summary>
+        /// Sends the item as a quiz left it: its points, progress and status are already set, and
+        /// its status goes as the code.
+        /// </summary>
+        public async Task<bool> UpdateCurrentLOActivity(LOItem lOItem)
+        {
+            try
+            {
+                var status = await _lOActivityService.LOACTIVITYUPDATE(lOItem, lOItem.Status, StartActivity);
+                return status.ErrorCode == 0;
+            }
+            catch (Exception)
+            {
+            }
+            return false;
+        }
+
         public async Task<bool> UpdateCurrentLOActivity(LOItem lOItem, LOExerciseMessage exercise)
         {
             lOItem.StudentPoints = Convert.ToInt32(exercise.points);

@@ -421,8 +421,8 @@ namespace Evvotix.ViewModels.Student
                 {
                     string turnOffNetworkErrorMessage = " حدث خطا في تسجيل نتيجة الاختبار .. حاول مرة اخري";
                     GeneralConfirmationPopup networkConfirmationPopup = new GeneralConfirmationPopup(turnOffNetworkErrorMessage
-                    , GeneralTextType.Default, string.Empty, false, " اعادة التسجيل", true, cancelCommand: (ICommand)this.ExistAfterWarningCommand
-                    , confirmBtnText: "حسناً");
+                    , GeneralTextType.Default, string.Empty, false, " اعادة التسجيل", true, declineCommand: (ICommand)this.ExistAfterWarningCommand
+                    , okText: "حسناً");
                     await PopupNavigation.Instance.PushAsync((PopupPage)networkConfirmationPopup, false);
                     this.CanNavigate = true;
                 }
@@ -443,17 +443,18 @@ namespace Evvotix.ViewModels.Student
                     {
                         string notice = " حدث خطا في تسجيل نتيجة الاختبار .. حاول مرة اخري";
                         var errorUpdatingLOModelPopUp = new GeneralConfirmationPopup(notice, GeneralTextType.Default
-                     , string.Empty, false, " اعادة التسجيل", true, cancelCommand: this.ExistAfterWarningCommand
-                     , confirmBtnText: "حسناً");
+                     , string.Empty, false, " اعادة التسجيل", true, declineCommand: this.ExistAfterWarningCommand
+                     , okText: "حسناً");
                         await PopupNavigation.Instance.PushAsync((PopupPage)errorUpdatingLOModelPopUp, false);
                         this.CanNavigate = true;
                     }
                     else
                     {
-                        // Leave the page only after the lesson activity update succeeded.
+                        // Once the lesson activity update succeeded, the score popup shows; its
+                        // exit leaves the page.
                         if (this.IsLOActivityUpdated)
                         {
-                            await this.NavigationService.GoBackAsync();
+                            await this.ShowQuizResultPopup();
                         }
                         this.CanNavigate = true;
 
@@ -469,7 +470,7 @@ namespace Evvotix.ViewModels.Student
             try
             {
                 // Shows the score as "degree / total", for example "7 / 10".
-                GeneralConfirmationPopup confirmationPopup = new GeneralConfirmationPopup("نتيجة الاختبار", GeneralTextType.Default, "اختبار جديد", true, "خروج", true, confirmCommand: (ICommand)this.RequestNewQuizCommand, cancelCommand: (ICommand)this.ExistQuizCommand, subText: string.Format("{0} / {1}", (object)this.QuizAnswer.QuizDegree, (object)this.Quiz.ListQuestion.Count), highlightColor: new Color?(Color.OrangeRed), confirmBtnText: "حسناً");
+                GeneralConfirmationPopup confirmationPopup = new GeneralConfirmationPopup("نتيجة الاختبار", GeneralTextType.Default, "اختبار جديد", true, "خروج", true, confirmCommand: (ICommand)this.RequestNewQuizCommand, declineCommand: (ICommand)this.ExistQuizCommand, secondtext: string.Format("{0} / {1}", (object)this.QuizAnswer.QuizDegree, (object)this.Quiz.ListQuestion.Count), secondtextcolor: new Color?(Color.OrangeRed), okText: "حسناً");
                 await PopupNavigation.Instance.PushAsync((PopupPage)confirmationPopup, false);
             }
             catch { }
@@ -652,7 +653,7 @@ namespace Evvotix.ViewModels.Student
             // The timer is paused while the warning is shown; choosing to stay resumes it.
             this.TimerViewModel.StopTimer();
             GeneralConfirmationPopup confirmationPopup = new GeneralConfirmationPopup(" في حالة الخروج لا يمكنك متابعة هذا الامتحان لاحقًا !"
-                , GeneralTextType.Default, "بقاء", true, "خروج", true, confirmCommand: StayAfterWarningCommand, cancelCommand: ExistAfterWarningCommand, confirmBtnText: "حسناً");
+                , GeneralTextType.Default, "بقاء", true, "خروج", true, confirmCommand: StayAfterWarningCommand, declineCommand: ExistAfterWarningCommand, okText: "حسناً");
             await PopupNavigation.Instance.PushAsync((PopupPage)confirmationPopup, false);
         }
         private bool CanLeaveQuiz()

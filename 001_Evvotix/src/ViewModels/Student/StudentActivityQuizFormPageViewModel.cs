@@ -12,8 +12,6 @@ using Evvotix.Views.PopUps;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using AnswerModel = Evvotix.Models.Answer;
-using QuizModel = Evvotix.Models.QuizHW;
 
 namespace Evvotix.ViewModels.Student
 {

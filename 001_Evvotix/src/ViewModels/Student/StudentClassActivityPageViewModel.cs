@@ -285,7 +285,7 @@ namespace Evvotix.ViewModels.Student
             if (parameters.ContainsKey("IsAnswered") && parameters.ContainsKey("ActvityId"))
             {
                 int activity = parameters.GetValue<int>("ActvityId");
-                var currentActivity = ViewModel.Where(a => a.QuizOrHomeworkId == activity).FirstOrDefault();
+                var currentActivity = ViewModel.Where(a => a.StudentActivityId == activity).FirstOrDefault();
                 currentActivity.IsQuizAnswered = true;
                 currentActivity.ActivityStatus = 3;
             }

@@ -10,6 +10,7 @@ using Evvotix.Models;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Student;
 using Evvotix.Views.Student;
+using Evvotix.Views.TabTemplates;
 using Xamarin.Forms;
 
 namespace Evvotix.ViewModels.Student

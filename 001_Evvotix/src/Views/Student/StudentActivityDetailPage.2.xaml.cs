@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Views.Student
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StudentActivityDetailPage : ContentPage
     {
         public StudentActivityDetailPage()
@@ -11,15 +10,13 @@ namespace Evvotix.Views.Student
             // classesList is only assigned by InitializeComponent, so the item template must be
             // set after this call.
             InitializeComponent();
-            // The factory runs once per item, so each class gets its own Frame and Label.
-            BindableLayout.SetItemTemplate(classesList, new DataTemplate(CreateClassTemplate));
         }
 
         /// <summary>
         /// Bindings here resolve against each item's BindingContext, so every item needs ClassName
         /// and IsSelected properties.
         /// </summary>
-        private static object CreateClassTemplate()
+        private static object LoadClassTemplate()
         {
             var className = new Label();
             className.SetBinding(Label.TextProperty, "ClassName");

@@ -8,7 +8,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
-using static Evvotix.Controls.MainTitlebar.MainTitlebarNavBar;
 
 namespace Evvotix.Views.Student
 {
@@ -18,6 +17,8 @@ namespace Evvotix.Views.Student
         public StudentActivityQuizFormPage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(choiceList, CreateChoiceItemTemplate());
+            BindableLayout.SetItemTemplate(bulletList, new DataTemplate(LoadDataTemplate));
         }
 
         private DataTemplate CreateChoiceItemTemplate()

@@ -138,7 +138,7 @@ namespace Evvotix.Views.TabTemplates {
             templatethree = CreateTemplateLayout("إدخل كود الفصل لإرسال طلب الإنضمام", CreateSearchRow(classCodeEntry, "SearchForClassCommand"));
             classesLayout.Children.Add(templatethree);
 
-            var templateLoader = new bj { root = this };
+            var templateLoader = new ClassItemTemplate { root = this };
             var classResultTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
             var classesShow = new CollectionView {
                 Margin = new Thickness(10),

@@ -13,6 +13,6 @@ namespace Evvotix.Services.Interfaces.StudyClasses
 
         Task<Error> DeleteClassStudent(int ClassId, string StudentId, CancellationToken cancellationToken);
 
-        Task<Error> ExitClassStudent(int ClassId, string StudentId, CancellationToken cancellationToken);
+        Task<Error> ExitClassStudent(int ClassId, string StudentId, CancellationToken cancellationToken = default);
     }
 }

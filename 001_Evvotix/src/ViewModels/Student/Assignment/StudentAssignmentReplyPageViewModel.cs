@@ -152,20 +152,25 @@ namespace Evvotix.ViewModels.Student.Assignment
         /// </summary>
         private async Task SendAssignmentBack()
         {
+            // The comment and the chosen file are checked first, each in the field whose message
+            // asks for it (see StudentAssignmentViewModel); nothing is sent while one is missing.
+            StudentAssignmentDetails.ReplyAssDescription.Value = FileName;
+            if (!StudentAssignmentDetails.IsValid())
+                return;
             try
             {
                 // The token source is never cancelled, so the request runs to completion or fails
                 // on its own.
                 var cts = new System.Threading.CancellationTokenSource();
                 GlobalError Res = await _studentAssignmentService.StudentAssignmentReply(StudentActivity.StudentActivityId, CurrentUser.UserId,
-                    StudentAssignmentDetails.AssDescription, StudentAssignmentDetails.AssAttachment, StudentAssignmentDetails.AttachmentExtension, cts.Token);
+                    StudentAssignmentDetails.ReplyAssAttachment.Value, StudentAssignmentDetails.AssAttachment, StudentAssignmentDetails.AttachmentExtension, cts.Token);
 
                 // Only ErrorCode 0 counts as success; any other code leaves the page open with no
                 // message, and exceptions are swallowed here.
                 if (Res.ErrorCode == 0)
                 {
                     UserDialogs.Instance.HideLoading();
-                    var popupPage = new GeneralConfirmationPopup(Res.ErrorMessage, GeneralTextType.AlertTextType, ButtonText: "حسناً");
+                    var popupPage = new GeneralConfirmationPopup(Res.ErrorMessage, GeneralTextType.AlertTextType, okText: "حسناً");
                     await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(popupPage, false);
                     await popupPage.PopupClosedTask;
                     // The previous page receives IsAnswered and ActvityId so it can mark this

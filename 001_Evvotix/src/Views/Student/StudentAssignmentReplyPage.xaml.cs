@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Evvotix.Views.Student
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class StudentAssignmentReplyPage : ContentPage
+    {
+        public StudentAssignmentReplyPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
