@@ -59,6 +59,10 @@ namespace LmsServer.Ops
         /// </summary>
         public static object LMS_SubmitQuizAnswer(LmsRequest r)
         {
+            if (r.Int("StudentActivityId") > 0)
+            {
+                return ClassesOps.SubmitClassQuiz(r);
+            }
             var store = r.Store;
             string userId = r.RequireStr("UserId");
             string json = r.Str("GetQuizAnswer") ?? r.Str("QuizAnswer");
@@ -103,10 +107,6 @@ namespace LmsServer.Ops
                 attempt.Answers.TryGetValue(qid, out int choice) && store.Questions.First(q => q.QuestionId == qid).CorrectChoice == choice);
             attempt.TimeSpent = answer.TryGetProperty("TimeSpent", out var spent) && spent.ValueKind == JsonValueKind.Number ? spent.GetInt32() : 0;
             attempt.Submitted = true;
-            if (r.Int("StudentActivityId") > 0)
-            {
-                LmsHost.Log("quiz " + quizUserId + " answers a class activity " + r.Str("StudentActivityId") + " (not kept here)");
-            }
             LmsHost.Log("quiz " + quizUserId + " of " + userId + ": " + attempt.Score + " / " + attempt.QuestionIds.Count);
             return LmsError.Ok();
         }
