@@ -158,6 +158,16 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Student.StudentActivityQuizFormPage>();
             containerRegistry.RegisterForNavigation<Views.Student.StudentAssignmentDetailPage, ViewModels.Student.Assignment.StudentAssignmentDetailPageViewModel>();
             containerRegistry.RegisterForNavigation<Views.Student.StudentAssignmentReplyPage, ViewModels.Student.Assignment.StudentAssignmentReplyPageViewModel>();
+
+            // Classes: the teacher's quizzes, assignments, their results and the monthly report.
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherQuizesPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherQuizCreatePage, ViewModels.Teacher.TeacherCreateQuizFormViewModel>();
+            containerRegistry.RegisterDialog<NewClassesDialog, ViewModels.PopUps.ClassesDialogViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.AssignmentsPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.CreateAssignmentPage, ViewModels.Teacher.CreateAssignmentFormPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherQuizResultPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.ShowQuizActivtyDetailsPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.TeacherActivityReportPage>();
         }
     }
 }

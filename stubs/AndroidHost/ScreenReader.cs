@@ -296,6 +296,9 @@ namespace AndroidHost
                 case WebView webView:
                     Add("web", WebText(webView.Source), webView, depth);
                     return;
+                case Microcharts.Forms.ChartView chartView:
+                    Add("chart", ChartText(chartView.Chart), chartView, depth);
+                    return;
                 case ListView listView:
                     ReadListView(listView, depth);
                     return;
@@ -774,6 +777,13 @@ namespace AndroidHost
                 result.Append(' ').Append(i + 1).Append(") ").Append(OneLine(items[i]));
             }
             return result.ToString();
+        }
+
+        /// <summary>A chart's entries as "label value" pairs (the Microcharts stand-in draws nothing).</summary>
+        private static string ChartText(Microcharts.Chart chart)
+        {
+            var entries = chart?.Entries.Select(e => OneLine(e.Label) + " " + (e.ValueLabel ?? e.Value.ToString(CultureInfo.InvariantCulture))).ToList();
+            return entries == null || entries.Count == 0 ? "(no entries)" : string.Join(", ", entries);
         }
 
         private static string WebText(WebViewSource source)

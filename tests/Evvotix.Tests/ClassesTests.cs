@@ -395,6 +395,153 @@ namespace Evvotix.Tests
             Assert.DoesNotContain("إرسال الحل", app.Screen.Replace("تم إرسال الحل", ""));
         }
 
+        // ---- the teacher's quizzes, assignments and report ----
+
+        [Fact]
+        public void ATeachersQuizIsTakenByAStudentOfTheClassAndItsResultsShowTheScoreAndAnswers()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            using (var teacher = SignedIn(Teacher))
+            {
+                Press(teacher, "الإختبارات");
+                Press(teacher, "إنشاء اختبار");
+                teacher.Do("type " + teacher.Number("(العنوان)") + " اختبار الجمع");
+                teacher.Do("type " + teacher.Number("(تفاصيل)") + " ثلاثة أسئلة");
+                teacher.Do("pick " + teacher.Number("اختر المواد") + " 1");
+                teacher.Do("pick " + teacher.Number("اختر الدرس") + " 1");
+                Press(teacher, "اختر الفصول المشاركة");
+                Press(teacher, "رياضيات رابعة أ");
+                Press(teacher, "اغلاق");
+                Press(teacher, "إنشاء الاختبار");
+                Assert.Contains("تم انشاء الاختبار", teacher.Screen);
+                Press(teacher, "حسناً");
+                Assert.Contains("TeacherQuizesPage", teacher.Page);
+                Assert.Contains("اختبار الجمع", teacher.Screen);
+            }
+            var quiz = store.ClassActivities.Single(a => a.Name == "اختبار الجمع");
+            Assert.Equal(new[] { 9001, 9002, 9003 }, quiz.QuestionIds);
+            var row = store.StudentActivities.Single(s => s.ActivityId == quiz.ActivityId);
+            Assert.Equal(StudentId, row.StudentId);
+
+            using (var student = SignedIn(Student))
+            {
+                Press(student, "رياضيات رابعة أ");
+                Press(student, "اختبار الجمع");
+                Press(student, "ابدأ الاختبار");
+                Answer(student, "كم يساوي 2 + 3؟", "5");
+                Press(student, "السؤال التالي");
+                Answer(student, "كم يساوي 3 + 4؟", "7");
+                Press(student, "السؤال التالي");
+                Answer(student, "كم يساوي 4 + 5؟", "20");
+                Press(student, "إنهاء الاختبار");
+            }
+            Assert.Equal(2, row.StudentDegree);
+
+            using var app = SignedIn(Teacher);
+            Press(app, "الإختبارات");
+            Press(app, "اختبار الجمع");
+            Assert.Contains("TeacherQuizResultPage", app.Page);
+            Assert.Contains("أحمد محمد علي | نتيجة الاختبار : | 2 / 3", app.Screen);
+            Press(app, "تقرير");
+            Assert.Contains("ShowQuizActivtyDetailsPage", app.Page);
+            Assert.Contains("كم يساوي 2 + 3؟", app.Screen);
+        }
+
+        [Fact]
+        public void AnAssignmentWithAnAttachmentIsRepliedToAndTheTeacherSeesTheReplyAndTheMonthlyCounts()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            string file = Path.Combine(Path.GetTempPath(), "evvotix-task-" + Guid.NewGuid().ToString("N") + ".pdf");
+            File.WriteAllBytes(file, new byte[] { 37, 80, 68, 70, 45, 49, 46, 52 });
+
+            using (var teacher = SignedIn(Teacher))
+            {
+                Press(teacher, "الواجبات الدراسية");
+                Press(teacher, "إنشاء واجب دراسي");
+                teacher.Do("type " + teacher.Number("(العنوان)") + " واجب الطرح");
+                teacher.Do("type " + teacher.Number("(تفاصيل)") + " حل الورقة المرفقة");
+                teacher.Do("pick " + teacher.Number("اختر المواد") + " 1");
+                Press(teacher, "اختر الفصول المشاركة");
+                Press(teacher, "رياضيات رابعة أ");
+                Press(teacher, "اغلاق");
+                teacher.Do("file " + file);
+                Press(teacher, "اختر الملف المرفق");
+                Press(teacher, "إنشاء واجب");
+                Assert.Contains("تم إرسال واجب دراسي", teacher.Screen);
+            }
+            var task = store.ClassActivities.Single(a => a.Name == "واجب الطرح");
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                Assert.Equal(File.ReadAllBytes(file), http.GetByteArrayAsync(task.Attachment).Result);
+            }
+
+            using (var student = SignedIn(Student))
+            {
+                Press(student, "رياضيات رابعة أ");
+                Press(student, "واجب الطرح");
+                Assert.Contains("حل الورقة المرفقة", student.Screen);
+                Press(student, "إرسال الحل");
+                student.Do("type " + student.Number("(تعليقك على الواجب)") + " الحل في الصورة");
+                student.Do("file " + file);
+                Press(student, "إرفاق ملف");
+                Press(student, "إرسال");
+                Assert.Contains("تم إرسال حل الواجب بنجاح", student.Screen);
+            }
+
+            using var app = SignedIn(Teacher);
+            Press(app, "الواجبات الدراسية");
+            Press(app, "واجب الطرح");
+            Assert.Contains("TeacherQuizResultPage", app.Page);
+            Assert.Contains("أحمد محمد علي | تم الرد", app.Screen);
+            Press(app, "عرض");
+            Assert.Contains("StudentAssignmentDetailPage", app.Page);
+            Assert.Contains("رد الطالب: http", app.Screen);
+            Assert.DoesNotContain("button: إرسال الحل", app.Screen);
+            app.Do("back");
+            app.Do("back");
+            app.Do("back");
+
+            Press(app, "التقارير والمراجعات");
+            Press(app, "الواجبات");
+            string month = ArabicMonth(DateTime.Now) + " " + DateTime.Now.Year;
+            Assert.Contains("chart: أكتوبر 2026 1, " + month + " 1", app.Screen);
+            Press(app, "الاختبارات");
+            Assert.Contains("chart: أكتوبر 2026 1", app.Screen);
+        }
+
+        [Fact]
+        public void QuizAndAssignmentFormsWithNoClassShowTheirCheckAndSendNothing()
+        {
+            using var server = StartServer();
+            var store = server.Store;
+            int activities = store.ClassActivities.Count;
+
+            using var app = SignedIn(Teacher);
+            Press(app, "الإختبارات");
+            Press(app, "إنشاء اختبار");
+            app.Do("type " + app.Number("(العنوان)") + " اختبار بلا فصل");
+            app.Do("type " + app.Number("(تفاصيل)") + " وصف");
+            app.Do("pick " + app.Number("اختر المواد") + " 1");
+            app.Do("pick " + app.Number("اختر الدرس") + " 2");
+            Press(app, "إنشاء الاختبار");
+            Assert.Contains("من فضلك قم بإضافة فصل على الأقل", app.Screen);
+            Assert.Contains("TeacherQuizCreatePage", app.Page);
+            app.Do("back");
+            app.Do("back");
+
+            Press(app, "الواجبات الدراسية");
+            Press(app, "إنشاء واجب دراسي");
+            app.Do("type " + app.Number("(العنوان)") + " واجب بلا فصل");
+            app.Do("type " + app.Number("(تفاصيل)") + " وصف");
+            app.Do("pick " + app.Number("اختر المواد") + " 1");
+            Press(app, "إنشاء واجب");
+            Assert.Contains("من فضلك قم بإضافة فصل على الأقل", app.Screen);
+            Assert.Contains("CreateAssignmentPage", app.Page);
+            Assert.Equal(activities, store.ClassActivities.Count);
+        }
+
         // ---- helpers ----
 
         /// <summary>
@@ -488,6 +635,12 @@ namespace Evvotix.Tests
         internal static int Entry(AppSession app)
         {
             return app.Host.LastScreen.Elements.First(e => e.Kind == "entry").Number;
+        }
+
+        internal static string ArabicMonth(DateTime date)
+        {
+            string[] names = { "يناير", "فبراير", "مارس", "إبريل", "مايو", "يونيو", "يوليو", "أغسطس", "سبتمبر", "أكتوبر", "نوفمبر", "ديسمبر" };
+            return names[date.Month - 1];
         }
 
         internal static string UserId(string email)

@@ -157,21 +157,21 @@ namespace Evvotix.ViewModels
             QuizedCommand = new DelegateCommand(async () =>
             {
                 CanNavigate = false;
-                await NavigationService.NavigateAsync("TeacherQuizesPage");
+                await NavigationService.NavigateAsync($"{nameof(TeacherQuizesPage)}");
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
 
             AssigmentsCommand = new DelegateCommand(async () =>
             {
                 CanNavigate = false;
-                await NavigationService.NavigateAsync("AssignmentsPage");
+                await NavigationService.NavigateAsync($"{nameof(AssignmentsPage)}");
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
             
             ReportsCommand = new DelegateCommand(async () =>
             {
                 CanNavigate = false;
-                await NavigationService.NavigateAsync("TeacherActivityReportPage");
+                await NavigationService.NavigateAsync($"{nameof(TeacherActivityReportPage)}");
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
 

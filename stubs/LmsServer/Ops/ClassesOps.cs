@@ -686,26 +686,13 @@ namespace LmsServer.Ops
             }
             if (!string.IsNullOrEmpty(file))
             {
-                byte[] bytes;
-                try
+                string url = StoreUpload("reply-" + row.StudentActivityId, file, extension, out var error);
+                if (url == null)
                 {
-                    bytes = Convert.FromBase64String(file);
+                    return Global(error.ErrorCode, error.ErrorMessage);
                 }
-                catch (FormatException)
-                {
-                    return Global(10002, "the attachment is not base64");
-                }
-                if (extension.Length == 0 || !extension.All(char.IsLetterOrDigit))
-                {
-                    return Global(10002, "bad attachment type");
-                }
-                string name = "reply-" + row.StudentActivityId + "-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "." + extension;
-                string folder = System.IO.Path.Combine(AppContext.BaseDirectory, "media");
-                System.IO.Directory.CreateDirectory(folder);
-                System.IO.File.WriteAllBytes(System.IO.Path.Combine(folder, name), bytes);
-                row.ReplyAttachment = LmsHost.UrlFromArgs(Array.Empty<string>()).TrimEnd('/') + "/media/" + name;
+                row.ReplyAttachment = url;
                 row.ReplyExtension = extension;
-                LmsHost.Log("assignment reply stored: " + name + " (" + bytes.Length + " bytes)");
             }
             row.ReplyComment = comment;
             row.ReplyDate = DateTime.Now;
@@ -764,6 +751,337 @@ namespace LmsServer.Ops
         // The search shows the server's message when nothing is found.
         private const string NoClassWithCode = "لا يوجد فصل دراسي بهذا الكود";
 
+        // ---- the teacher's quizzes and assignments ----
+
+        /// <summary>The teacher's quizzes, newest first (QuizActivityDTO).</summary>
+        public static object LMS_GetTeacherQuizList(LmsRequest r)
+        {
+            var store = r.Store;
+            string teacherId = r.RequireStr("TeacherId");
+            var quizzes = store.ClassActivities
+                .Where(a => a.ActivityTypeId == 1 && SameId(a.TeacherId, teacherId))
+                .OrderByDescending(a => a.CreationDate)
+                .Select(a => new
+                {
+                    a.ActivityId,
+                    QuiztDate = a.StartDate,
+                    a.Name,
+                    a.Description,
+                    QuizId = a.ContentId,
+                    NoOfStudents = store.StudentActivities.Count(s => s.ActivityId == a.ActivityId),
+                    IsQuiz = true,
+                    IsAssigment = false
+                })
+                .ToList();
+            return new { ListQuiz = quizzes, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// The subject's lessons that have a quiz (their quiz learning object and questions);
+        /// none: 10032 (QuizLessonDTO).
+        /// </summary>
+        public static object LMS_GetTeacherQuizSubjectLesson(LmsRequest r)
+        {
+            var store = r.Store;
+            string subjectId = r.RequireStr("SubjectId");
+            var lessons = store.Units.Where(u => u.SubjectId == subjectId).OrderBy(u => u.UnitSort)
+                .SelectMany(u => store.Lessons.Where(l => l.UnitId == u.UnitId).OrderBy(l => l.LessonSort))
+                .Select(l => new { lesson = l, quiz = store.LearningObjects.FirstOrDefault(o => o.LessonId == l.LessonId && o.Type == 9) })
+                .Where(p => p.quiz != null && store.Questions.Any(q => q.LessonId == p.lesson.LessonId))
+                .Select(p => new
+                {
+                    LOId = p.quiz.Id,
+                    p.lesson.LessonType,
+                    itemName = p.lesson.LessonTitle,
+                    p.lesson.LessonId,
+                    p.lesson.UnitId
+                })
+                .ToList();
+            return lessons.Count == 0
+                ? new { ListLesson = lessons, Error = LmsError.Of(10032, "no quizzes in this subject") }
+                : new { ListLesson = lessons, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// A quiz for classes (SendTo: class ids joined with ";"): the questions of the quiz
+        /// learning object's lesson, one mark each; every student of the classes gets a row of it
+        /// (QuizVM's QuizId and Error).
+        /// </summary>
+        public static object LMS_TeacherQuizCreate(LmsRequest r)
+        {
+            var store = r.Store;
+            var teacher = Teacher(store, r.RequireStr("TeacheId"));
+            var quizObject = store.LearningObjects.FirstOrDefault(o => o.Id == r.Int("LOId") && o.Type == 9);
+            var questions = quizObject == null ? new List<int>() : store.Questions.Where(q => q.LessonId == quizObject.LessonId).Select(q => q.QuestionId).ToList();
+            var error = CheckNewActivity(store, r, teacher, out var classIds, out var start, out var end);
+            if (error == null && questions.Count == 0)
+            {
+                error = LmsError.Of(10032, "no quiz for this lesson");
+            }
+            if (error != null)
+            {
+                return new { QuizId = 0, Error = error };
+            }
+            var activity = store.AddClassActivity(new ClassActivity
+            {
+                ActivityTypeId = 1,
+                TeacherId = teacher.UserId,
+                Name = r.RequireStr("QuizTitle").Trim(),
+                Description = r.Str("QuizDescription") ?? "",
+                SubjectId = store.SubjectOfLesson(quizObject.LessonId)?.SubjectId,
+                LessonId = quizObject.LessonId,
+                LOId = quizObject.Id,
+                QuestionIds = questions,
+                Duration = 120 * questions.Count,
+                ClassIds = classIds,
+                StartDate = start,
+                EndDate = end
+            });
+            LmsHost.Log("quiz " + activity.ActivityId + " created for classes " + string.Join(";", classIds));
+            return new { QuizId = activity.ContentId, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// Each student's result of a quiz or an assignment (QuizResultDTO). QuizStatus: 0 not
+        /// opened, 2 opened, 3 done.
+        /// </summary>
+        public static object LMS_GetTeacherActivityResult(LmsRequest r)
+        {
+            var store = r.Store;
+            var activity = store.FindClassActivity(r.Int("ActivityId"));
+            if (activity == null)
+            {
+                return new { ListStudentResult = new List<object>(), Error = LmsError.Of(10017, "activity not found") };
+            }
+            var results = store.StudentActivities
+                .Where(s => s.ActivityId == activity.ActivityId)
+                .Select(s => new { row = s, user = store.FindUser(s.StudentId), schoolClass = store.FindClass(s.ClassId) })
+                .Where(p => p.user != null)
+                .Select(p => new
+                {
+                    StudentId = p.user.UserId,
+                    StudentName = p.user.FullName,
+                    p.user.AvatarImage,
+                    p.row.ClassId,
+                    p.schoolClass?.ClassName,
+                    p.row.StudentDegree,
+                    QuizDegree = activity.QuestionIds.Count,
+                    p.row.QuizUserId,
+                    QuizStatus = p.row.Status == 1 ? 0 : p.row.Status,
+                    FullDegree = p.row.IsQuizAnswered && activity.ActivityTypeId == 1 ? p.row.StudentDegree + " / " + activity.QuestionIds.Count : "",
+                    AssignmentId = activity.ActivityTypeId == 2 ? activity.ContentId : 0,
+                    ReplyDate = p.row.ReplyDate ?? activity.StartDate
+                })
+                .ToList();
+            return new { ListStudentResult = results, Error = LmsError.Ok() };
+        }
+
+        /// <summary>A student's submitted class quiz, with the student's choices (QuizVM).</summary>
+        public static object LMS_GetStudentQuizResultDetails(LmsRequest r)
+        {
+            var store = r.Store;
+            var attempt = store.ClassQuizAttempts.FirstOrDefault(a => a.QuizUserId == r.Int("QuizUserId") && a.ActivityId == r.Int("ActivityId"));
+            var activity = attempt == null ? null : store.FindClassActivity(attempt.ActivityId);
+            if (attempt == null || activity == null || !attempt.Submitted)
+            {
+                return new { QuizId = 0, Error = LmsError.Of(10007, "quiz not found") };
+            }
+            return new
+            {
+                QuizId = activity.ContentId,
+                attempt.QuizUserId,
+                activity.SubjectId,
+                activity.LessonId,
+                Duration = activity.Duration,
+                QuizDegree = activity.QuestionIds.Count,
+                StudentDegree = attempt.Degree,
+                ListQuestion = activity.QuestionIds
+                    .Select(id => store.Questions.FirstOrDefault(q => q.QuestionId == id))
+                    .Where(q => q != null)
+                    .Select(q => new
+                    {
+                        q.QuestionId,
+                        q.QuestionType,
+                        q.QuestionText,
+                        ImageExtension = "",
+                        q.CorrectChoice,
+                        UserChoice = attempt.Answers.FirstOrDefault(a => a.QuestionId == q.QuestionId)?.UserChoice ?? 0,
+                        q.Hint,
+                        q.ListChoice
+                    })
+                    .ToList(),
+                Error = LmsError.Ok()
+            };
+        }
+
+        /// <summary>The teacher's assignments, newest first (AssignmentDTO).</summary>
+        public static object LMS_GetTeacherAssList(LmsRequest r)
+        {
+            var store = r.Store;
+            string teacherId = r.RequireStr("TeacherId");
+            var assignments = store.ClassActivities
+                .Where(a => a.ActivityTypeId == 2 && SameId(a.TeacherId, teacherId))
+                .OrderByDescending(a => a.CreationDate)
+                .Select(a => new
+                {
+                    a.ActivityId,
+                    AssDate = a.StartDate,
+                    a.Name,
+                    a.Description,
+                    AssId = a.ContentId,
+                    NoOfStudents = store.StudentActivities.Count(s => s.ActivityId == a.ActivityId)
+                })
+                .ToList();
+            return new { ListAss = assignments, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// An assignment for classes with its attachment (base64, stored under /media/); every
+        /// student of the classes gets a row of it (AssignmentActivityDTO).
+        /// </summary>
+        public static object LMS_TeacherAssignmentCreate(LmsRequest r)
+        {
+            var store = r.Store;
+            var teacher = Teacher(store, r.RequireStr("TeacheId"));
+            var error = CheckNewActivity(store, r, teacher, out var classIds, out var start, out var end);
+            string subjectId = r.Str("SubjectId");
+            if (error == null && !string.IsNullOrEmpty(subjectId) && store.FindSubject(subjectId) == null)
+            {
+                error = LmsError.Of(10008, "subject not found");
+            }
+            string attachment = null;
+            string extension = (r.Str("AttachmentType") ?? "").Trim().TrimStart('.').ToLowerInvariant();
+            if (error == null && !string.IsNullOrEmpty(r.Str("Attachement")))
+            {
+                attachment = StoreUpload("assignment", r.Str("Attachement"), extension, out error);
+            }
+            if (error != null)
+            {
+                return new { Error = Global(error.ErrorCode, error.ErrorMessage) };
+            }
+            var activity = store.AddClassActivity(new ClassActivity
+            {
+                ActivityTypeId = 2,
+                TeacherId = teacher.UserId,
+                Name = r.RequireStr("AssTitle").Trim(),
+                Description = r.Str("AssDescription") ?? "",
+                SubjectId = string.IsNullOrEmpty(subjectId) ? store.FindClass(classIds[0])?.SubjectId : subjectId,
+                Attachment = attachment,
+                AttachmentExtension = attachment == null ? null : extension,
+                ClassIds = classIds,
+                StartDate = start,
+                EndDate = end
+            });
+            LmsHost.Log("assignment " + activity.ActivityId + " created for classes " + string.Join(";", classIds));
+            return new
+            {
+                StudentActivity = new
+                {
+                    activity.ActivityId,
+                    Owner = teacher.UserId,
+                    ActivityType = "واجب",
+                    activity.StartDate,
+                    activity.EndDate,
+                    activity.LOId,
+                    activity.Name,
+                    activity.Description,
+                    QuizOrHomeworkId = activity.ContentId,
+                    activity.ActivityTypeId,
+                    LMSClassStudentActivities = new object[0]
+                },
+                Error = Global(0, "تم إرسال الواجب")
+            };
+        }
+
+        /// <summary>
+        /// How many quizzes (ActivityTypeId 1) or assignments (2) the teacher made in each month,
+        /// oldest first (TeacherReportDTO).
+        /// </summary>
+        public static object LMS_GetTeacherMonthlyActivity(LmsRequest r)
+        {
+            var store = r.Store;
+            string teacherId = r.RequireStr("TeacherId");
+            int type = r.Int("ActivityTypeId");
+            var months = store.ClassActivities
+                .Where(a => a.ActivityTypeId == type && SameId(a.TeacherId, teacherId))
+                .GroupBy(a => new { a.CreationDate.Year, a.CreationDate.Month })
+                .OrderBy(g => g.Key.Year).ThenBy(g => g.Key.Month)
+                .Select(g => new { Month = MonthNames[g.Key.Month - 1] + " " + g.Key.Year, NumberOfAssignments = g.Count() })
+                .ToList();
+            return new { ListActivity = months, Error = LmsError.Ok() };
+        }
+
+        private static readonly string[] MonthNames =
+        {
+            "يناير", "فبراير", "مارس", "إبريل", "مايو", "يونيو", "يوليو", "أغسطس", "سبتمبر", "أكتوبر", "نوفمبر", "ديسمبر"
+        };
+
+        /// <summary>
+        /// The checks of a new quiz or assignment: a teacher, classes of the teacher's (SendTo), and
+        /// dates (MM/dd/yyyy, or dd/MM/yyyy) with the end not before the start. Null when all hold.
+        /// </summary>
+        private static LmsError CheckNewActivity(LmsStore store, LmsRequest r, User teacher, out List<int> classIds, out DateTime start, out DateTime end)
+        {
+            classIds = Ids(r.Str("SendTo")).Select(id => int.TryParse(id, out int n) ? n : -1).ToList();
+            start = end = default;
+            if (teacher == null)
+            {
+                return LmsError.Of(10012, "not a teacher");
+            }
+            if (classIds.Count == 0)
+            {
+                return LmsError.Of(10033, "no class chosen");
+            }
+            var owned = classIds.Select(store.FindClass).ToList();
+            if (owned.Any(c => c == null || !c.IsActive || !SameId(c.TeacherId, teacher.UserId)))
+            {
+                return LmsError.Of(10030, "class not found");
+            }
+            string[] formats = { "MM/dd/yyyy", "M/d/yyyy", "dd/MM/yyyy" };
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            if (!DateTime.TryParseExact(r.RequireStr("StartDate"), formats, culture, System.Globalization.DateTimeStyles.None, out start)
+                || !DateTime.TryParseExact(r.RequireStr("EndDate"), formats, culture, System.Globalization.DateTimeStyles.None, out end))
+            {
+                return LmsError.Of(10002, "bad date");
+            }
+            end = end.Date.AddDays(1).AddSeconds(-1);
+            if (end < start)
+            {
+                return LmsError.Of(10002, "the end is before the start");
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Stores an uploaded file (base64) under the media folder the server serves and returns
+        /// its URL; null with the error when it is not base64 or has no usable type.
+        /// </summary>
+        private static string StoreUpload(string prefix, string base64, string extension, out LmsError error)
+        {
+            error = null;
+            byte[] bytes;
+            try
+            {
+                bytes = Convert.FromBase64String(base64);
+            }
+            catch (FormatException)
+            {
+                error = LmsError.Of(10002, "the attachment is not base64");
+                return null;
+            }
+            if (extension.Length == 0 || !extension.All(char.IsLetterOrDigit))
+            {
+                error = LmsError.Of(10002, "bad attachment type");
+                return null;
+            }
+            string name = prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 12) + "." + extension;
+            string folder = System.IO.Path.Combine(AppContext.BaseDirectory, "media");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(folder, name), bytes);
+            LmsHost.Log("stored upload " + name + " (" + bytes.Length + " bytes)");
+            return LmsHost.UrlFromArgs(Array.Empty<string>()).TrimEnd('/') + "/media/" + name;
+        }
+
         // ---- rows in the app's shapes ----
 
         private static object ClassList(LmsStore store, IEnumerable<SchoolClass> classes)
@@ -814,7 +1132,7 @@ namespace LmsServer.Ops
                 StudentDegree = row?.StudentDegree ?? 0,
                 ActivityDegree = fullDegree,
                 Premium = false,
-                FullDegree = a.ActivityTypeId == 1 ? (row != null && row.IsQuizAnswered ? row.StudentDegree + "/" : "") + fullDegree : ""
+                FullDegree = a.ActivityTypeId != 1 ? "" : row == null ? fullDegree.ToString() : row.IsQuizAnswered ? row.StudentDegree + " / " + fullDegree : "-"
             };
         }
 

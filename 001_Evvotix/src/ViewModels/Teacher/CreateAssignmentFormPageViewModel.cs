@@ -374,9 +374,9 @@ namespace Evvotix.ViewModels.Teacher
             if (response == null || response.Error == null)
             {
                 var errorPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً",
-                    validationButtonTitle: "اعادة المحاولة",
-                    dismissButtonTitle: "حسناً",
-                    validationCommand: RefreshCommand);
+                    confirmText: "اعادة المحاولة", showConfirmtext: true,
+                    okText: "حسناً",
+                    confirmCommand: RefreshCommand);
                 await PopupNavigation.Instance.PushAsync(errorPopup, false);
             }
             else
@@ -386,7 +386,7 @@ namespace Evvotix.ViewModels.Teacher
                     TrackTeacherCreatAssignment();
                     KochavaServicesManager.Current.LogEvent("Create_Assignment");
                     var popup = new GeneralConfirmationPopup("تم إرسال واجب دراسي",
-                        dismissButtonTitle: "حسناً");
+                        okText: "حسناً");
                     await PopupNavigation.Instance.PushAsync(popup, false);
                     // Waits for the user to close the confirmation before leaving the page, so the
                     // popup is not left above the previous page.

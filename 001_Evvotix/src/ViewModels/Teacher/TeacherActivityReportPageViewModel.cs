@@ -9,6 +9,7 @@ using Prism.Navigation;
 using Prism.Services;
 using Evvotix.DTO;
 using Evvotix.DTO.Teacher;
+using Listactivity = Evvotix.DTO.Teacher.Listactivity;
 using Evvotix.Models;
 using Evvotix.Services.Interfaces;
 using Evvotix.Services.Interfaces.Teacher;

@@ -191,7 +191,7 @@ namespace Evvotix.ViewModels.Teacher
                           false,
                           string.Empty,
                           false
-                          , refreshCommand: RefreshCommand
+                          , confirmCommand: RefreshCommand
                           );
                     await PopupNavigation.Instance.PushAsync(error, false);
                 }

@@ -116,13 +116,13 @@ namespace Evvotix.ViewModels.Teacher
 
             // The server is sent the selected lesson's LOId, not its LessonId; if no lesson
             // matches, this falls back to the default of the LOId type.
-            var obj = await _teacherQuizService.TeacherCreateQuiz(title: ViewModel.Title,
-                                                        description: ViewModel.Description,
-                                                        lessonId: ViewModel.LessonList.Where(l => l.LessonId == ViewModel.LessonId).Select(s => s.LOId).FirstOrDefault(),
-                                                        classesId: string.Join(";", ViewModel.ClassesId),
-                                                        startDate: ViewModel.StartDate.ToString("dd/MM/yyyy"),
-                                                        endDate: ViewModel.EndDate.ToString("dd/MM/yyyy"),
-                                                        test: "app",
+            var obj = await _teacherQuizService.TeacherCreateQuiz(QuizTitle: ViewModel.Title,
+                                                        QuizDescription: ViewModel.Description,
+                                                        LOId: ViewModel.LessonList.Where(l => l.LessonId == ViewModel.LessonId).Select(s => s.LOId).FirstOrDefault(),
+                                                        SendTo: string.Join(";", ViewModel.ClassesId),
+                                                        StartDate: ViewModel.StartDate.ToString("dd/MM/yyyy"),
+                                                        EndDate: ViewModel.EndDate.ToString("dd/MM/yyyy"),
+                                                        RequestType: "app",
                                                         cancellationToken: cancellationToken);
             var error = obj.Error;
 
@@ -327,7 +327,7 @@ namespace Evvotix.ViewModels.Teacher
 
         private async Task CallClassesApiCall()
         {
-            TeacherClassDTO objAPI = await _teacherServices.GetTeacherSubjectClassesList(subjectId: CurrentSubject.SubjectId);
+            TeacherClassDTO objAPI = await _teacherServices.GetTeacherSubjectClassesList(SubjectId: CurrentSubject.SubjectId);
             if (objAPI.Error.ErrorCode == 0)
             {
                 // An empty result keeps the cleared list that CloseDialogLessonCallback has just

@@ -17,23 +17,6 @@ namespace Evvotix.Views.Teacher
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
-            if (Xamarin.Forms.Internals.ResourceLoader.IsEnabled) {
-                Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery resourceLoadingQuery = new Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery();
-                resourceLoadingQuery.AssemblyName = typeof(ShowQuizActivtyDetailsPage).GetTypeInfo().Assembly.GetName();
-                resourceLoadingQuery.ResourcePath = "Views/Teacher/ShowQuizActivtyDetailsPage.xaml";
-                resourceLoadingQuery.Instance = this;
-                if (Xamarin.Forms.Internals.ResourceLoader.CanProvideContentFor(resourceLoadingQuery)) {
-                    __InitComponentRuntime();
-                    return;
-                }
-            }
-            if (Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider != null)  {
-                if (Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider(GetType()) != null)  {
-                    __InitComponentRuntime();
-                    return;
-                }
-            }
-
             var parentLayout = new Grid();
             var choiceLayout = new FlexLayout();
 
@@ -307,12 +290,7 @@ namespace Evvotix.Views.Teacher
             choiceList.SetBinding(VisualElement.FlowDirectionProperty, "CurrentLOItem.LOFlowDirection");
             choiceList.HeightRequest = 150d;
             choiceList.JustifyContent = FlexJustify.Start;
-            var choiceTemplate = new DataTemplate();
-            var choiceTemplateLoader = new ChoiceItemTemplate();
-            choiceTemplateLoader.parentValues = new object[] { choiceTemplate, choiceList, choicesGrid, answerLayout, rootLayout, this };
-            choiceTemplateLoader.root = this;
-            ((IDataTemplate)choiceTemplate).LoadTemplate = choiceTemplateLoader.LoadDataTemplate;
-            BindableLayout.SetItemTemplate(choiceList, choiceTemplate);
+            BindableLayout.SetItemTemplate(choiceList, CreateChoiceItemTemplate());
             choiceList.Triggers.Add(new DataTrigger(typeof(FlexLayout))
             {
                 Binding = new Binding("CurrentLOItem.LOFlowDirection"),

@@ -100,7 +100,7 @@ namespace Evvotix.Views.Teacher
             contentLayout.Children.Add(headerLayout);
 
             picker.Margin = new Thickness(0, 20, 20, 0);
-            picker.SetValue(Layout.PaddingProperty, new Thickness(0, 0, 0, 0));
+            picker.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0, 0, 0, 0));
             picker.DisplayMember = new Binding("ClassName");
             picker.NewHeight = (double)FindStaticResource("picker_heightsize");
             picker.NewWidth = (double)FindStaticResource("picker_widthsize");

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Views.Teacher
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TeacherQuizResultPage : ContentPage
     {
         private const string PageReferenceName = "TeacherQuizResult";
@@ -14,11 +13,6 @@ namespace Evvotix.Views.Teacher
         private const string QuizCommandPath = "BindingContext.OnSelectedQuizCommand";
         private const string AssignmentCommandPath = "BindingContext.OnSelectedAssigmentCommand";
         private const string NotAnsweredText = "لم يتم الرد";
-
-        public TeacherQuizResultPage()
-        {
-            InitializeComponent();
-        }
 
         private DataTemplate CreateStudentResultTemplate()
         {

@@ -14,12 +14,12 @@ namespace Evvotix.Services.Interfaces.Teacher
 
         Task<SubjectListDTO> GetSubjectsListAlternative(CancellationToken cancellationToken);
 
-        Task<SubjectListDTO> GetTeacherSubjectsList(CancellationToken cancellationToken);
+        Task<SubjectListDTO> GetTeacherSubjectsList(CancellationToken cancellationToken = default);
 
 
-        Task<TeacherClassDTO> GetTeacherClassesList(CancellationToken cancellationToken);
+        Task<TeacherClassDTO> GetTeacherClassesList(CancellationToken cancellationToken = default);
 
-        Task<TeacherClassDTO> GetTeacherSubjectClassesList(string SubjectId, CancellationToken cancellationToken);
+        Task<TeacherClassDTO> GetTeacherSubjectClassesList(string SubjectId, CancellationToken cancellationToken = default);
 
         Task<ClassStudentActivityDTO> GetStudentClassActivity(string StudentId, int ClassId, CancellationToken cancellationToken);
 
