@@ -117,6 +117,10 @@ namespace LmsServer.Ops
         /// </summary>
         public static object LMS_GetStudentQuizResultDetails(LmsRequest r)
         {
+            if (r.Int("ActivityId") > 0)
+            {
+                return ClassesOps.ClassQuizResultDetails(r);
+            }
             var store = r.Store;
             var attempt = store.QuizAttempts.FirstOrDefault(q => q.QuizUserId == r.Int("QuizUserId"));
             if (attempt == null || !attempt.Submitted)
