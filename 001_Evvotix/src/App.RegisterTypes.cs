@@ -138,6 +138,15 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<VerificationEmailPage, VerificationEmailPageViewModel>();
             containerRegistry.RegisterForNavigation<ForgetPasswordPage, ForgetPasswordPageViewModel>();
             containerRegistry.RegisterForNavigation<ResetPasswordPage, ResetPasswordPageViewModel>();
+
+            // Account: settings and its dialogs, Ask Evvotix. The student's log out goes to
+            // "/LoginPage", the route of the old log-in page: it shows the log-in form.
+            containerRegistry.RegisterForNavigation<LoginFormPage, PagesViewModel.LoginFormPageViewModel>("LoginPage");
+            containerRegistry.RegisterForNavigation<AccountSettingFormPage, AccountSettingFormPageViewModel>();
+            containerRegistry.RegisterDialog<PasswordDialogView, ViewModels.PopUps.PasswordDialogViewModel>();
+            containerRegistry.RegisterDialog<EmailDialogView, ViewModels.PopUps.EmailDialogViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.AskEvvotixForm, ViewModels.Parent.AskEvvotixFormViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.AskEvvotixTeacher, ViewModels.Teacher.AskEvvotixTeacher>();
         }
     }
 }

@@ -228,6 +228,11 @@ namespace AndroidHost
                         AddMessage("element " + element.Number + " is read-only");
                         return;
                     }
+                    // Two quotes type nothing: the field is emptied, as a user clears it.
+                    if (value == "\"\"")
+                    {
+                        value = string.Empty;
+                    }
                     if (input.MaxLength >= 0 && value.Length > input.MaxLength)
                     {
                         value = value.Substring(0, input.MaxLength);

@@ -31,7 +31,7 @@ namespace AndroidHost
 @"commands:
   tap N             tap element N (button, tappable view, list item, tab, toolbar item, switch, checkbox,
                     popup or dialog background; on a search box: its search key)
-  type N text       type text into entry/editor/search N (also a date yyyy-MM-dd, a time HH:mm, a number)
+  type N text       type text into entry/editor/search N (also a date yyyy-MM-dd, a time HH:mm, a number; "" empties it)
   pick N option     choose an option of picker N, by its number as shown or by its text
   select N          select list item N (as a tap on the row: selection, ItemTapped)
   back              the back key (an open alert is closed with its cancel)

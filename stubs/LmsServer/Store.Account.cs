@@ -207,6 +207,16 @@ namespace LmsServer
         /// </summary>
         partial void JoinClass(string studentId, string classId, ref bool joined);
 
+        /// <summary>The classes area names the class of a join request here.</summary>
+        partial void NameClass(string classId, ref string name);
+
+        public string ClassName(string classId)
+        {
+            string name = classId;
+            NameClass(classId, ref name);
+            return name;
+        }
+
         public bool AddClassMember(string studentId, string classId)
         {
             bool joined = false;

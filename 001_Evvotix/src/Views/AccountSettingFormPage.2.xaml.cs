@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AccountSettingFormPage : ContentPage
     {
         private sealed class AvatarItemTemplate

@@ -373,5 +373,268 @@ namespace LmsServer.Ops
                 Error = LmsError.Ok()
             };
         }
+
+        // ------------------------------------------------------------------ account settings
+
+        public static object LMS_GetUserProfile(LmsRequest r)
+        {
+            User user = RequireUser(r);
+            return user == null ? Fail(10002, UnknownUser) : Profile(user);
+        }
+
+        /// <summary>Both passwords come as hashes; 10006 when the current one is wrong.</summary>
+        public static object LMS_ChangePassword(LmsRequest r)
+        {
+            User user = RequireUser(r);
+            if (user == null)
+            {
+                return Fail(10002, UnknownUser);
+            }
+            if (user.PasswordHash != r.Str("OldPassword"))
+            {
+                return Fail(10006, "كلمة المرور الحالية غير صحيحة");
+            }
+            user.PasswordHash = r.RequireStr("NewPassword");
+            LmsHost.Log("password changed: " + user.UserId);
+            return Fail(0, "تم تغيير كلمة المرور بنجاح");
+        }
+
+        /// <summary>
+        /// A new e-mail or mobile, with the password hash. It must be free; it is unconfirmed
+        /// until its link or code is used.
+        /// </summary>
+        public static object LMS_ChangeEmailOrMobileNumber(LmsRequest r)
+        {
+            User user = RequireUser(r);
+            string email = r.Str("NewEmail")?.Trim();
+            string mobile = r.Str("NewMobileNumber")?.Trim();
+            if (user == null || (string.IsNullOrEmpty(email) && string.IsNullOrEmpty(mobile)))
+            {
+                return Fail(10002, "معلمة مفقودة أو غير صالحة");
+            }
+            if (user.PasswordHash != r.Str("Password"))
+            {
+                return Fail(10006, "كلمة المرور غير صحيحة");
+            }
+            if (!string.IsNullOrEmpty(email))
+            {
+                User owner = r.Store.FindUserByEmail(email);
+                if (owner != null && owner != user)
+                {
+                    return Fail(10015, "البريد الإلكتروني موجود من قبل");
+                }
+                user.Email = email;
+                user.EmailConfirmed = false;
+                r.Store.SendCode(user, "email");
+            }
+            if (!string.IsNullOrEmpty(mobile))
+            {
+                User owner = r.Store.FindUserByMobile(mobile);
+                if (owner != null && owner != user)
+                {
+                    return Fail(10021, "تم التسجيل بهذا الرقم من قبل");
+                }
+                user.MobileNumber = mobile;
+                user.MobileNumberConfirmed = false;
+                r.Store.SendCode(user, "sms");
+            }
+            LmsHost.Log("e-mail or mobile changed: " + user.UserId);
+            return Fail(0, "تم التعديل بنجاح");
+        }
+
+        // GlobalError: {Description, Comment, ErrorCode, ErrorMessage}.
+        private static object Linked(int code, string message) => new { Description = "", Comment = "", ErrorCode = code, ErrorMessage = message };
+
+        private static object Link(LmsRequest r, string key, Func<User, string> get, Action<User, string> set, int takenCode, string taken)
+        {
+            User user = RequireUser(r);
+            string id = r.RequireStr(key);
+            if (user == null)
+            {
+                return Linked(10002, UnknownUser);
+            }
+            if (r.Store.Users.Any(u => u != user && get(u) == id))
+            {
+                return Linked(takenCode, taken);
+            }
+            set(user, id);
+            LmsHost.Log($"{key} linked to {user.UserId}");
+            return Linked(0, "");
+        }
+
+        private static object Unlink(LmsRequest r, Func<User, string> get, Action<User, string> set, string none)
+        {
+            User user = RequireUser(r);
+            if (user == null)
+            {
+                return Linked(10002, UnknownUser);
+            }
+            if (string.IsNullOrEmpty(get(user)))
+            {
+                return Linked(10017, none);
+            }
+            set(user, "");
+            return Linked(0, "");
+        }
+
+        public static object LMS_AddUserFacebook(LmsRequest r) =>
+            Link(r, "FacebookId", u => u.FacebookId, (u, id) => u.FacebookId = id, 10018, "تم تسجيل بيانات الفيس بوك من قبل");
+
+        public static object LMS_AddUserGoogle(LmsRequest r) =>
+            Link(r, "GoogleId", u => u.GoogleId, (u, id) => u.GoogleId = id, 10019, "تم تسجيل بيانات الجوجل من قبل");
+
+        public static object LMS_AddUserMicrosoft(LmsRequest r) =>
+            Link(r, "OfficeId", u => u.OfficeId, (u, id) => u.OfficeId = id, 10051, "تم تسجيل بيانات أوفيس من قبل");
+
+        public static object LMS_RemoveUserFacebook(LmsRequest r) =>
+            Unlink(r, u => u.FacebookId, (u, id) => u.FacebookId = id, "لا يوجد حساب فيس بوك مرتبط");
+
+        public static object LMS_RemoveUsergoogle(LmsRequest r) =>
+            Unlink(r, u => u.GoogleId, (u, id) => u.GoogleId = id, "لا يوجد حساب جوجل مرتبط");
+
+        public static object LMS_RemoveUserMicrosoft(LmsRequest r) =>
+            Unlink(r, u => u.OfficeId, (u, id) => u.OfficeId = id, "لا يوجد حساب أوفيس مرتبط");
+
+        /// <summary>Forgets the device's push token (the app then forgets the user itself).</summary>
+        public static object LMS_LogoutUser(LmsRequest r)
+        {
+            User user = RequireUser(r);
+            if (user == null)
+            {
+                return Fail(10002, UnknownUser);
+            }
+            user.Token = null;
+            LmsHost.Log("logged out: " + user.UserId);
+            return Ok();
+        }
+
+        /// <summary>An "Ask Evvotix" question; kept in the store and shown in the server log.</summary>
+        public static object LMS_SelahContact(LmsRequest r)
+        {
+            User user = RequireUser(r);
+            string message = r.Str("Message")?.Trim();
+            if (user == null || string.IsNullOrEmpty(message))
+            {
+                return Fail(10002, "معلمة مفقودة أو غير صالحة");
+            }
+            var question = new SupportMessage
+            {
+                UserId = user.UserId,
+                Title = r.Str("Title"),
+                Grade = r.Str("Grade"),
+                Subject = r.Str("Subject"),
+                Message = message,
+                StudentName = r.Str("StudentName"),
+                Sent = DateTime.Now
+            };
+            r.Store.SupportMessages.Add(question);
+            LmsHost.Log($"support question from {user.FullName} ({user.UserId}), subject {question.Subject}, title \"{question.Title}\": {message}");
+            return Ok();
+        }
+
+        // ------------------------------------------------------------------ notifications, invitations
+
+        /// <summary>The user's notifications, newest first; reading them marks them seen.</summary>
+        public static object LMS_GetNotificationList(LmsRequest r)
+        {
+            string userId = r.RequireStr("UserId");
+            var mine = r.Store.Notifications.Where(n => n.Notifier == userId).OrderByDescending(n => n.CreationDate).ToList();
+            // Copied as they are now: the reply shows them new, the store keeps them seen.
+            var list = mine.Select(n => new
+            {
+                Notification = new
+                {
+                    n.AvatarImage, n.UserType, n.Id, n.Actor, n.Notifier, n.NotificationTitle,
+                    n.NotificationType, n.NotificationBody, n.IsNew, n.Seen, n.CreationDate
+                },
+                n.AvatarImage
+            }).ToList();
+            foreach (Notification notification in mine)
+            {
+                notification.Seen = true;
+                notification.IsNew = false;
+            }
+            return new { ListNotification = list, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// The invitations waiting for the user: a parent asking to follow (Name is the parent)
+        /// or a student asking to join a class (Name is the student, Description the class).
+        /// </summary>
+        public static object LMS_GetInvitationList(LmsRequest r)
+        {
+            LmsStore store = r.Store;
+            string userId = r.RequireStr("UserId");
+            var list = store.Invitations.Where(i => i.ReciverId == userId && i.Status == 0).Select(i =>
+            {
+                User sender = store.FindUser(i.SenderId);
+                User reciver = store.FindUser(i.ReciverId);
+                return new
+                {
+                    i.InvitationId,
+                    i.SenderId,
+                    SenderName = sender?.FullName,
+                    i.ReciverId,
+                    ReciverName = reciver?.FullName,
+                    Name = sender?.FullName,
+                    Description = i.Type == 1 ? "يريد متابعة حسابك كولي أمر" : "يطلب الانضمام إلى الفصل " + store.ClassName(i.ClassId),
+                    i.Status,
+                    AvatarImage = sender?.AvatarImage
+                };
+            }).ToList();
+            return new { ListInvitation = list, Error = LmsError.Ok() };
+        }
+
+        /// <summary>
+        /// Action 1 accepts (the parent then follows the student, or the student joins the
+        /// class), 0 rejects; the sender is told either way.
+        /// </summary>
+        public static object LMS_ActionOnInvitation(LmsRequest r)
+        {
+            LmsStore store = r.Store;
+            string userId = r.RequireStr("userId");
+            int invitationId = r.Int("invitationId");
+            int action = r.Int("Action");
+            Invitation invitation = store.Invitations.FirstOrDefault(i => i.InvitationId == invitationId && i.ReciverId == userId);
+            if (invitation == null || invitation.Status != 0)
+            {
+                return Fail(10017, "الدعوة غير متاحة");
+            }
+            if (action != 0 && action != 1)
+            {
+                return Fail(10002, "معلمة مفقودة أو غير صالحة");
+            }
+            User reciver = store.FindUser(userId);
+            User sender = store.FindUser(invitation.SenderId);
+            if (action == 1)
+            {
+                if (invitation.Type == 1)
+                {
+                    if (!store.IsParentOf(invitation.SenderId, userId))
+                    {
+                        store.ParentKids.Add(new ParentKid { ParentId = invitation.SenderId, KidId = userId });
+                    }
+                }
+                else if (invitation.Type == 2)
+                {
+                    if (!store.AddClassMember(invitation.SenderId, invitation.ClassId))
+                    {
+                        return Fail(10030, "الفصل غير موجود");
+                    }
+                }
+                else
+                {
+                    return Fail(10020, "This invitation Type is not existed");
+                }
+            }
+            invitation.Status = action == 1 ? 1 : 2;
+            LmsHost.Log($"invitation {invitation.InvitationId} {(action == 1 ? "accepted" : "rejected")} by {userId}");
+            if (sender != null)
+            {
+                string verb = action == 1 ? "قبل" : "رفض";
+                store.Notify(sender, reciver, "الدعوات", $"{reciver?.FullName} {verb} دعوتك", 2);
+            }
+            return Ok();
+        }
     }
 }

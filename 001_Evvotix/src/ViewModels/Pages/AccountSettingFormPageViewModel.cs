@@ -732,7 +732,7 @@ namespace Evvotix.ViewModels.Pages
 
                     if (result.ErrorCode == 10018)
                     {
-                        var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Default, "", false, string.Empty, false, null, null, confirmButtonText: "حسناً");
+                        var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Default, "", false, string.Empty, false, null, null, okText: "حسناً");
                         await PopupNavigation.Instance.PushAsync(generalConfirmationPopup, false);
                     }
 
@@ -795,7 +795,7 @@ namespace Evvotix.ViewModels.Pages
 
                     if (result.ErrorCode == 10019)
                     {
-                        var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Default, "", false, string.Empty, false, null, null, confirmButtonText: "حسناً");
+                        var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Default, "", false, string.Empty, false, null, null, okText: "حسناً");
                         await PopupNavigation.Instance.PushAsync(generalConfirmationPopup, false);
                     }
 
@@ -874,7 +874,7 @@ namespace Evvotix.ViewModels.Pages
 
                     if (result.ErrorCode == 10051)
                     {
-                        var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Default, "", false, string.Empty, false, null, null, confirmButtonText: "حسناً");
+                        var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Default, "", false, string.Empty, false, null, null, okText: "حسناً");
                         await PopupNavigation.Instance.PushAsync(generalConfirmationPopup, false);
                     }
 
@@ -1059,7 +1059,7 @@ namespace Evvotix.ViewModels.Pages
                 {
                     await RefreshIntializing();
                 });
-                var generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, "", false, "اعادة المحاولة", true, null, RefreshCommand, confirmButtonText: "حسناً");
+                var generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, "", false, "اعادة المحاولة", true, null, RefreshCommand, okText: "حسناً");
                 await PopupNavigation.Instance.PushAsync(generalConfirmationPopup, false);
 
             }
@@ -1264,11 +1264,11 @@ namespace Evvotix.ViewModels.Pages
 
                 if (result.ErrorCode == 0)
                 {
-                    new BaseNavigationHandler(new SettingForLoggedUserHandler(new TrackUpdatedUserEventHandler(eventTracker: eventTracker),SettingsService,_prefernceSetting)).handleNagigate(result.UserProfile);
+                    new BaseNavigationHandler(new SettingForLoggedUserHandler(new TrackUpdatedUserEventHandler(null, eventTracker: eventTracker),SettingsService,_prefernceSetting)).handleNagigate(result.UserProfile);
 
 
 
-                    var generalConfirmationPopup = new GeneralConfirmationPopup("تم التعديل بنجاح", GeneralTextType.Default, "", false, string.Empty, false, null, null, confirmButtonText: "حسناً");
+                    var generalConfirmationPopup = new GeneralConfirmationPopup("تم التعديل بنجاح", GeneralTextType.Default, "", false, string.Empty, false, null, null, okText: "حسناً");
                     await PopupNavigation.Instance.PushAsync(generalConfirmationPopup,false);
 
                 }
@@ -1277,7 +1277,7 @@ namespace Evvotix.ViewModels.Pages
                     ValidationError = new ValidationErrorViewModel(result.ErrorCode, result.ErrorMessage, true);
                  
 
-                    var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Error, "", false, string.Empty, false, null, null, confirmButtonText: "حسناً");
+                    var generalConfirmationPopup = new GeneralConfirmationPopup(((ErrorEnum)result.ErrorCode).GetEnumDescription(), GeneralTextType.Error, "", false, string.Empty, false, null, null, okText: "حسناً");
                     await PopupNavigation.Instance.PushAsync(generalConfirmationPopup, false);
 
                 }

@@ -210,8 +210,8 @@ namespace Evvotix.ViewModels.Parent
             {
                 //unExpectingError
                 var popup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً"
-                    , GeneralTextType.Default, string.Empty, reTryButtonIsVisible: false,
-                     okButtonText: "اعادة المحاولة", okButtonIsVisible: true, okButtonCommand: RefreshCommand);
+                    , GeneralTextType.Default, string.Empty, showConfirmtext: false,
+                     declineText: "اعادة المحاولة", showDeclinetext: true, declineCommand: RefreshCommand);
                 // Returns right after showing the popup, so SubjectList keeps its previous
                 // contents on failure.
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(popup, false);
@@ -258,7 +258,7 @@ namespace Evvotix.ViewModels.Parent
                 //Popup
                 var popup = new GeneralConfirmationPopup($"شكرا .... تم الارسال"
                         , GeneralTextType.Default, string.Empty
-                        , okButtonCommand: NavigatebackCommand);
+                        , declineCommand: NavigatebackCommand);
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(popup, false);
                 return;
             }

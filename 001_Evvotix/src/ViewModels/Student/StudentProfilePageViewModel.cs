@@ -9,7 +9,7 @@ using Evvotix.Services.Interfaces.UserProfile;
 using System;
 using System.Threading;
 using System.Xml.Serialization;
-using static Evvotix.Helpers.Enums;
+using static Evvotix.Enums;
 
 namespace Evvotix.ViewModels.Student
 {
@@ -53,6 +53,7 @@ namespace Evvotix.ViewModels.Student
             // and no message is shown.
             if (res.ErrorCode == 0)
             {
+                SettingsService.RemoveUserSetting();
                 await DialogService.DisplayAlertAsync("", "تم تسجيل الخروج بنجاح", "حسنًا");
                 // The leading slash makes this an absolute navigation that replaces the whole
                 // stack, so the back button cannot return to the signed-in pages.

@@ -198,7 +198,7 @@ namespace Evvotix.ViewModels.Teacher
         private async Task GetSubjects()
         {
             var data = await _teacherServices.
-                GetTeacherSubjectsList();
+                GetTeacherSubjectsList(default);
             if (data.Error != null && data.Error.ErrorCode == (int)ResponseOperation.Success)
             {
 
@@ -212,21 +212,21 @@ namespace Evvotix.ViewModels.Teacher
             {
 
                 await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup(
-message: "حدث خطأ .. يرجي المحاولة لاحقاً",
-               generaltextType: GeneralTextType.Default,
-rightButtonText: "اعادة المحاولة",
-rightButtonIsVisbile: true,
-rightButtonCommand: RefreshCommand,
-                 closeButtonText: "حسناً"), false);
+maintext: "حدث خطأ .. يرجي المحاولة لاحقاً",
+               generalTextType: GeneralTextType.Default,
+confirmText: "اعادة المحاولة",
+showConfirmtext: true,
+confirmCommand: RefreshCommand,
+                 okText: "حسناً"), false);
             }
             else if (data.Error.ErrorCode != 0)
             {
-                await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup(message: "حدث خطأ .. يرجي المحاولة لاحقاً",
-                                   generaltextType: GeneralTextType.Default,
-                                  rightButtonText: "اعادة المحاولة",
-                                 rightButtonIsVisbile: true,
-                                 rightButtonCommand: RefreshCommand,
-                                 closeButtonText: "حسناً"), false);
+                await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup(maintext: "حدث خطأ .. يرجي المحاولة لاحقاً",
+                                   generalTextType: GeneralTextType.Default,
+                                  confirmText: "اعادة المحاولة",
+                                 showConfirmtext: true,
+                                 confirmCommand: RefreshCommand,
+                                 okText: "حسناً"), false);
             }
         }
 
@@ -266,25 +266,25 @@ rightButtonCommand: RefreshCommand,
                 // NavigatebackCommand is attached to it but cannot be reached while it stays
                 // hidden.
                 await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup(
-message: "شكرا .... تم الارسال",
-                generaltextType: GeneralTextType.Default,
+maintext: "شكرا .... تم الارسال",
+                generalTextType: GeneralTextType.Default,
 
-                              rightButtonText: "",
-rightButtonIsVisbile: false,
-rightButtonCommand: NavigatebackCommand,
-                  closeButtonText: "حسناً"), false);
+                              confirmText: "",
+showConfirmtext: false,
+confirmCommand: NavigatebackCommand,
+                  okText: "حسناً"), false);
 
             }
             // A null Error or any non-zero code shows the retry popup. Its button reruns
             // SubmitFormCommand, so the form is validated again before a resend.
             if (error == null || error.ErrorCode != 0)
             {
-                await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup(message: "حدث خطأ .. يرجي المحاولة لاحقاً",
-                                    generaltextType: GeneralTextType.Default,
-                                   rightButtonText: "اعادة المحاولة",
-                                  rightButtonIsVisbile: true,
-                                   rightButtonCommand: SubmitFormCommand,
-                                  closeButtonText: "حسناً"), false);
+                await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup(maintext: "حدث خطأ .. يرجي المحاولة لاحقاً",
+                                    generalTextType: GeneralTextType.Default,
+                                   confirmText: "اعادة المحاولة",
+                                  showConfirmtext: true,
+                                   confirmCommand: SubmitFormCommand,
+                                  okText: "حسناً"), false);
             }
         }
         #endregion
