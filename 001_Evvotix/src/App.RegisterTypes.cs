@@ -147,6 +147,10 @@ namespace Evvotix
             containerRegistry.RegisterDialog<EmailDialogView, ViewModels.PopUps.EmailDialogViewModel>();
             containerRegistry.RegisterForNavigation<Views.Parent.AskEvvotixForm, ViewModels.Parent.AskEvvotixFormViewModel>();
             containerRegistry.RegisterForNavigation<Views.Teacher.AskEvvotixTeacher, ViewModels.Teacher.AskEvvotixTeacher>();
+            // The homes' tabs.
+            containerRegistry.RegisterForNavigation<NotificationPage>();
+            containerRegistry.RegisterForNavigation<InvitationsPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentProfilePage>();
         }
     }
 }

@@ -138,6 +138,10 @@ namespace Evvotix.Tests
             using var app = new AppSession();
             OpenRegistration(app, "طالب");
 
+            app.Tap("أوافق على شروط الاستخدام");
+            Assert.Contains("web: http://127.0.0.1:5080/media/rules.html", app.Screen);
+            app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "background").Number);
+
             FillRegistration(app, "new.student@demo.example", "طالب جديد", confirm: "Secret124");
             Press(app, "تسجيل");
 
