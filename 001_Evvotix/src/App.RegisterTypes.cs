@@ -202,6 +202,19 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Teacher.TeacherQuizResultPage>();
             containerRegistry.RegisterForNavigation<Views.Teacher.ShowQuizActivtyDetailsPage>();
             containerRegistry.RegisterForNavigation<Views.Teacher.TeacherActivityReportPage>();
+
+            // Account: settings and its dialogs, Ask Evvotix. The student's log out goes to
+            // "/LoginPage", the route of the old log-in page: it shows the log-in form.
+            containerRegistry.RegisterForNavigation<LoginFormPage, PagesViewModel.LoginFormPageViewModel>("LoginPage");
+            containerRegistry.RegisterForNavigation<AccountSettingFormPage, AccountSettingFormPageViewModel>();
+            containerRegistry.RegisterDialog<PasswordDialogView, ViewModels.PopUps.PasswordDialogViewModel>();
+            containerRegistry.RegisterDialog<EmailDialogView, ViewModels.PopUps.EmailDialogViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.AskEvvotixForm, ViewModels.Parent.AskEvvotixFormViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.AskEvvotixTeacher, ViewModels.Teacher.AskEvvotixTeacher>();
+            // The homes' tabs.
+            containerRegistry.RegisterForNavigation<NotificationPage>();
+            containerRegistry.RegisterForNavigation<InvitationsPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentProfilePage>();
         }
     }
 }
