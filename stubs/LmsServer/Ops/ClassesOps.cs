@@ -482,6 +482,8 @@ namespace LmsServer.Ops
                 Status = 1,
                 RequestDate = DateTime.Now
             });
+            // The teacher answers it among the invitations.
+            store.AddInvitation(2, student.UserId, schoolClass.TeacherId, schoolClass.ClassId.ToString());
             LmsHost.Log("join request: " + student.FullName + " -> class " + schoolClass.ClassId);
             return new { Error = LmsError.Ok() };
         }
