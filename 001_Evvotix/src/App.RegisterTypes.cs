@@ -215,6 +215,9 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<NotificationPage>();
             containerRegistry.RegisterForNavigation<InvitationsPage>();
             containerRegistry.RegisterForNavigation<Views.Student.StudentProfilePage>();
+
+            // Parent: the home with the children, adding a child, the child profile and its pages.
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentHomePage, ViewModels.Parent.PartentMainViewModel>();
         }
     }
 }
