@@ -218,6 +218,10 @@ namespace Evvotix
 
             // Parent: the home with the children, adding a child, the child profile and its pages.
             containerRegistry.RegisterForNavigation<Views.Parent.ParentHomePage, ViewModels.Parent.PartentMainViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ChildProfilePage, ViewModels.Parent.ChildProfilePageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentSubjectsHomePage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ViewTeacherPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ViewClassesPage>();
         }
     }
 }

@@ -37,5 +37,37 @@ namespace Evvotix.Tests
             Assert.DoesNotContain(StudentName, app.Screen);
             Assert.DoesNotContain(LmsHost.Store.ParentKids, p => p.ParentId == ParentId);
         }
+
+        /// <summary>Opens the demo student's profile from the parent home.</summary>
+        private static AppSession ChildProfile()
+        {
+            var app = AppSession.SignedIn(ParentEmail);
+            app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "tap" && e.Text == "(Frame)").Number);
+            Assert.Contains("ChildProfilePage", app.Page);
+            return app;
+        }
+
+        [Fact]
+        public void TheChildProfileShowsTheTermsSubjectsAndSubscriptionAndSwitchesIntoTheChild()
+        {
+            using var app = ChildProfile();
+            Assert.Contains("item: الرياضيات", app.Screen);
+            Assert.Contains("item: العلوم", app.Screen);
+            Assert.Contains("خالد عبد الله محمود", app.Screen);
+            Assert.Contains("اشترك الان", app.Screen);
+            app.Tap("ابدا المذاكرة");
+            Assert.Contains("StudentHomePageRefac", app.Page);
+            Assert.Contains("أحمد محمد علي", app.Screen);
+        }
+
+        [Fact]
+        public void TheSecondTermShowsOnlyItsSubjectsAndSubscribeOpensTheForm()
+        {
+            using var app = ChildProfile();
+            app.Do("pick " + app.Host.LastScreen.Elements.First(e => e.Kind == "picker").Number + " الفصل الدراسى الثانى");
+            Assert.DoesNotContain("item: العلوم", app.Screen);
+            app.Tap("اشترك الان");
+            Assert.Contains("SubscribtionFormPage", app.Page);
+        }
     }
 }

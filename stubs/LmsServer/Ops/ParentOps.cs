@@ -45,5 +45,87 @@ namespace LmsServer.Ops
             LmsHost.Log($"parent {parentId} removed child {kidId}");
             return Fail(0, "");
         }
+
+        /// <summary>The child's subjects of the term (LearningOps' subject rows), for reuse here.</summary>
+        private static List<Dictionary<string, object>> SubjectsOf(LmsRequest r, string studentId)
+        {
+            var args = new Dictionary<string, string> { ["StudentId"] = studentId };
+            var request = new LmsRequest { Op = "LMS_GetStudentSubject", Args = args, Store = r.Store };
+            return ((IEnumerable<Dictionary<string, object>>)LearningOps.LMS_GetStudentSubject(request)).ToList();
+        }
+
+        private static object ClassJson(LmsStore store, SchoolClass c)
+        {
+            var teacher = store.FindUser(c.TeacherId);
+            return new
+            {
+                c.ClassId,
+                c.ClassName,
+                c.Description,
+                c.TeacherId,
+                TeacherName = teacher?.FullName,
+                SubjectName = store.FindSubject(c.SubjectId)?.SubjectName,
+                c.IsActive,
+                AvatarImg = teacher?.AvatarImage,
+                AvatarImage = teacher?.AvatarImage
+            };
+        }
+
+        /// <summary>
+        /// ChildProfileDTO: the child's subjects of the term (with progress and subscription), the
+        /// teachers of the child's classes and the classes.
+        /// </summary>
+        public static object LMS_GetStudentHomeData(LmsRequest r)
+        {
+            var store = r.Store;
+            string studentId = r.RequireStr("StudentId");
+            int term = r.Int("Term");
+            if (store.FindUser(studentId) == null)
+            {
+                return new { Error = LmsError.Of(10003, "الطالب غير موجود") };
+            }
+            var subjects = SubjectsOf(r, studentId).Where(s => term == 0 || (int)s["Term"] == term).ToList();
+            var classes = store.Classes.Where(c => c.IsActive && store.IsMember(c.ClassId, studentId)).ToList();
+            var teachers = classes
+                .GroupBy(c => c.TeacherId)
+                .Select(g => new
+                {
+                    TeacherId = g.Key,
+                    TeacherName = store.FindUser(g.Key)?.FullName,
+                    AvatarImg = store.FindUser(g.Key)?.AvatarImage,
+                    SubjectName = string.Join("، ", g.Select(c => store.FindSubject(c.SubjectId)?.SubjectName).Distinct())
+                })
+                .ToList();
+            return new
+            {
+                Error = LmsError.Ok(),
+                SubjectList = subjects,
+                TeacherList = teachers,
+                ClassList = classes.Select(c => ClassJson(store, c)).ToList()
+            };
+        }
+
+        /// <summary>
+        /// TeacherProfileViewModel: the teacher's classes that the child is in, and their subjects.
+        /// </summary>
+        public static object LMS_GetStudentTeacherData(LmsRequest r)
+        {
+            var store = r.Store;
+            string studentId = r.RequireStr("StudentId");
+            string teacherId = r.RequireStr("TeacherId");
+            var classes = store.Classes
+                .Where(c => c.IsActive && c.TeacherId == teacherId && store.IsMember(c.ClassId, studentId))
+                .ToList();
+            var subjectIds = classes.Select(c => c.SubjectId).Distinct().ToList();
+            var child = store.FindUser(studentId);
+            var subjects = subjectIds.Select(store.FindSubject).Where(s => s != null)
+                .Select(s => LearningOps.SubjectJson(store, child, s)).ToList();
+            return new
+            {
+                SubjectList = subjects,
+                ClassNo = classes.Count,
+                ClassList = classes.Select(c => ClassJson(store, c)).ToList()
+            };
+        }
     }
 }

@@ -1,6 +1,7 @@
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
+using Prism.Services.Dialogs;
 using Acr.UserDialogs;
 using System;
 using System.Collections.Generic;
@@ -285,8 +286,8 @@ namespace Evvotix.ViewModels.Parent
         /// <summary>
         /// TEACHER LIST PROPERTY
         /// </summary>
-        private List<Teacher> teacherList;
-        public List<Teacher> TeacherList
+        private List<Models.Teacher> teacherList;
+        public List<Models.Teacher> TeacherList
         {
             get => teacherList;
             set
@@ -495,7 +496,7 @@ namespace Evvotix.ViewModels.Parent
             parameters.Add("GradeId", Child.StudingYear);
             parameters.Add("UserId", Child.UserId);
             parameters.Add("PaymentProduct", "EvvoTix");
-            await NavigationService.NavigateAsync(nameof(Evvotix.Views.Parent.SubscribtionFormPage), parameters);
+            await NavigationService.NavigateAsync(nameof(Evvotix.Views.Subscription.SubscribtionFormPage), parameters);
             CanNavigate = true;
         }
 
@@ -524,7 +525,7 @@ namespace Evvotix.ViewModels.Parent
         private async Task TeacherNavigatingHandler(object obj)
         {
             CanNavigate = false;
-            var teacher = obj as Teacher;
+            var teacher = obj as Models.Teacher;
             NavigationParameters parameters = new NavigationParameters();
             parameters.Add("Teacher", teacher);
             // The teacher page also needs the child's id and grade, because the teacher alone does
@@ -543,7 +544,7 @@ namespace Evvotix.ViewModels.Parent
             parameters.Add("Class", classLive);
             // The class page receives only the Class item. Unlike the teacher page, no student id
             // or grade is sent.
-            await NavigationService.NavigateAsync(nameof(Evvotix.Views.Shared.List.ViewClassesPage), parameters);
+            await NavigationService.NavigateAsync(nameof(Evvotix.Views.Parent.ViewClassesPage), parameters);
             CanNavigate = true;
         }
         //Handle User Selecting term to filter By that Term

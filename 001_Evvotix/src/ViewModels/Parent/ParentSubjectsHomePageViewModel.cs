@@ -78,7 +78,7 @@ namespace Evvotix.ViewModels.Parent
 
                     var popUp = new GeneralConfirmationPopup(
                                        "لا يوجد محتوي الان",
-                                       Evvotix.Models.Enums.GeneralTextType.Default, YesBtnText: string.Empty, YesBtnVisibility: false, NoBtnText: "غلق");
+                                       Evvotix.Models.Enums.GeneralTextType.Default, confirmText: string.Empty, showConfirmtext: false, declineText: "غلق", showDeclinetext: true);
                     await PopupNavigation.Instance.PushAsync(popUp, false);
 
                 }

@@ -67,8 +67,8 @@ namespace Evvotix.ViewModels.Parent
             }
         }
 
-        private Teacher teacher;
-        public Teacher Teacher
+        private Models.Teacher teacher;
+        public Models.Teacher Teacher
         {
             get => teacher;
             set
@@ -108,7 +108,7 @@ namespace Evvotix.ViewModels.Parent
                 string StudentId = parameters.GetValue<string>("StudentId");
                 // Teacher is set before the request so the page can show it while the profile
                 // loads, and its TeacherId is used for the call.
-                Teacher = parameters.GetValue<Teacher>("Teacher");
+                Teacher = parameters.GetValue<Models.Teacher>("Teacher");
                 int Grade = parameters.GetValue<int>("Grade");
 
                 // Started without awaiting so navigation isn't blocked; RunSafe wraps the request
