@@ -222,6 +222,8 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Parent.ParentSubjectsHomePage>();
             containerRegistry.RegisterForNavigation<Views.Parent.ViewTeacherPage>();
             containerRegistry.RegisterForNavigation<Views.Parent.ViewClassesPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentAddingStudentPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentSendInvitationPage>();
         }
     }
 }

@@ -69,5 +69,63 @@ namespace Evvotix.Tests
             app.Tap("اشترك الان");
             Assert.Contains("SubscribtionFormPage", app.Page);
         }
+
+        /// <summary>From the parent home to the invitation form, searching for this address.</summary>
+        private static void Search(AppSession app, string emailOrMobile)
+        {
+            if (!app.Page.Contains("ParentSendInvitationPage"))
+            {
+                app.Tap("إضافة: ابن - طالب");
+                app.Tap("لديه حساب");
+            }
+            AccountTests.Type(app, "البريد الإلكتروني / رقم المحمول", emailOrMobile);
+            app.Tap("(search)");
+        }
+
+        [Fact]
+        public void AWrongAddressShowsTheServersAnswer()
+        {
+            using var app = AppSession.SignedIn(ParentEmail);
+            Search(app, "nobody@demo.example");
+            Assert.Contains("لا يوجد طالب بهذا البريد الإلكتروني أو رقم الموبايل", app.Screen);
+            Assert.DoesNotContain("إرسال دعوة", app.Screen);
+            Search(app, "parent@demo.example");
+            Assert.Contains("هذا الحساب ليس حساب طالب", app.Screen);
+        }
+
+        [Fact]
+        public void TheParentInvitesAStudentByMobileWhoAcceptsAndIsListed()
+        {
+            using var app = AppSession.SignedIn(ParentEmail);
+            Search(app, "01000000005");
+            Assert.Contains("سارة محمود", app.Screen);
+            app.Tap("إرسال دعوة");
+            Assert.Contains("سيتم اضافته الي قائمة ابنائك فور موافقته", app.Screen);
+            app.Do("answer حسنا");
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.DoesNotContain("سارة محمود", app.Screen);
+
+            // A second invitation while the first is pending: the server's answer.
+            Search(app, "student2@demo.example");
+            app.Tap("إرسال دعوة");
+            Assert.Contains("تم ارسال طلب اضافة لهذا الطالب من قبل", app.Screen);
+            app.Do("back");
+            app.Do("back");
+
+            app.Tap("خروج");
+            AccountTests.LogIn(app, "student2@demo.example", "Demo1234");
+            app.Tap("الدعوات");
+            Assert.Contains("منى حسن إبراهيم", app.Screen);
+            var elements = app.Host.LastScreen.Elements.ToList();
+            app.Do("tap " + elements[elements.FindIndex(e => e.Number > 0 && e.Text == "موافق") - 1].Number);
+            Assert.True(LmsHost.Store.IsParentOf(ParentId, "a1000000-0000-4000-8000-000000000005"));
+
+            app.Tap("الرئيسية");
+            app.Tap("خروج");
+            AccountTests.LogIn(app, ParentEmail, "Demo1234");
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.Contains("سارة محمود", app.Screen);
+            Assert.Contains(StudentName, app.Screen);
+        }
     }
 }

@@ -46,6 +46,94 @@ namespace LmsServer.Ops
             return Fail(0, "");
         }
 
+        /// <summary>The user as the app's UserProfileDTO (camel-case names) reads it.</summary>
+        private static object ProfileDto(User u) => new
+        {
+            fullName = u.FullName,
+            userId = u.UserId,
+            email = u.Email,
+            studingYear = u.StudingYear,
+            gradeName = u.GradeName,
+            userRole = u.UserRole,
+            mobileNumber = u.MobileNumber,
+            country = u.Country,
+            governorate = u.Governorate,
+            YOB = u.YOB,
+            gender = u.Gender,
+            emailConfirmed = u.EmailConfirmed,
+            avatarId = u.AvatarId,
+            avatarImage = u.AvatarImage
+        };
+
+        /// <summary>UserDTO: the student with this e-mail or mobile number.</summary>
+        public static object LMS_SearchUser(LmsRequest r)
+        {
+            string key = r.Str("EmailOrMobile")?.Trim();
+            if (string.IsNullOrEmpty(key))
+            {
+                return Fail(10002, "معلمة مفقودة أو غير صالحة");
+            }
+            var user = r.Store.FindUserByEmail(key) ?? r.Store.FindUserByMobile(key);
+            if (user == null)
+            {
+                return Fail(10004, "لا يوجد طالب بهذا البريد الإلكتروني أو رقم الموبايل");
+            }
+            if (user.UserRole != 1)
+            {
+                return Fail(10005, "هذا الحساب ليس حساب طالب");
+            }
+            return new { ErrorCode = 0, ErrorMessage = "", UserProfile = user };
+        }
+
+        /// <summary>
+        /// StudentProfileDTO and ParentKidInvitationDTO in one body: a pending parent-to-child
+        /// invitation (type 1) that the student accepts in Invitations; 10016 if one is pending.
+        /// </summary>
+        public static object LMS_ParentKidInvitation(LmsRequest r)
+        {
+            var store = r.Store;
+            var parent = store.FindUser(r.RequireStr("ParentId"));
+            var kid = store.FindUser(r.RequireStr("KidId"));
+            int code = 0;
+            string message = "";
+            if (parent == null || kid == null || kid.UserRole != 1)
+            {
+                code = 10004;
+                message = "لا يوجد طالب بهذا الحساب";
+            }
+            else if (store.IsParentOf(parent.UserId, kid.UserId))
+            {
+                code = 10018;
+                message = "الطالب مضاف بالفعل الي قائمة ابنائك";
+            }
+            else if (store.Invitations.Any(i => i.Type == 1 && i.SenderId == parent.UserId && i.ReciverId == kid.UserId && i.Status == 0))
+            {
+                code = 10016;
+                message = "تم ارسال طلب اضافة لهذا الطالب من قبل";
+            }
+            if (code != 0)
+            {
+                return Both(code, message, null, null);
+            }
+            store.AddInvitation(1, parent.UserId, kid.UserId);
+            store.Notify(kid, parent, "دعوة ولي أمر", parent.FullName + " يريد متابعة حسابك كولي أمر", 1);
+            return Both(0, "", new { kid.FullName, kid.UserId, kid.GradeName, kid.AvatarImage }, ProfileDto(kid));
+        }
+
+        /// <summary>One body for both readers: Pascal-case names and the camel-case ones.</summary>
+        private static Dictionary<string, object> Both(int code, string message, object profile, object camelProfile)
+        {
+            return new Dictionary<string, object>
+            {
+                ["ErrorCode"] = code,
+                ["ErrorMessage"] = message,
+                ["UserProfile"] = profile,
+                ["errorCode"] = code,
+                ["errorMessage"] = message,
+                ["userProfile"] = camelProfile
+            };
+        }
+
         /// <summary>The child's subjects of the term (LearningOps' subject rows), for reuse here.</summary>
         private static List<Dictionary<string, object>> SubjectsOf(LmsRequest r, string studentId)
         {
