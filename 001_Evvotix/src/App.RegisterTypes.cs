@@ -224,6 +224,7 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Parent.ViewClassesPage>();
             containerRegistry.RegisterForNavigation<Views.Parent.ParentAddingStudentPage>();
             containerRegistry.RegisterForNavigation<Views.Parent.ParentSendInvitationPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentRegisterStudentPage, ViewModels.Parent.ParentRegisterStudentViewModel>();
         }
     }
 }

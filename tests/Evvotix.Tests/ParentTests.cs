@@ -127,5 +127,35 @@ namespace Evvotix.Tests
             Assert.Contains("سارة محمود", app.Screen);
             Assert.Contains(StudentName, app.Screen);
         }
+
+        [Fact]
+        public void TheParentCreatesAChildAccountWhichIsListedAndLogsIn()
+        {
+            using var app = AppSession.SignedIn(ParentEmail);
+            app.Tap("إضافة: ابن - طالب");
+            app.Tap("إنشاء حساب");
+            app.Tap("تسجيل");
+            Assert.Contains("من فضلك قم باختيار النوع", app.Screen);
+            Assert.Contains("ParentRegisterStudentPage", app.Page);
+
+            app.Do("type " + app.Host.LastScreen.Elements.First(e => e.Kind == "entry").Number + " يوسف منى");
+            var pickers = app.Host.LastScreen.Elements.Where(e => e.Kind == "picker").ToList();
+            app.Do("pick " + pickers[0].Number + " الصف الثالث الابتدائى");
+            app.Do("pick " + pickers[1].Number + " 2017");
+            app.Tap("(male.png)");
+            app.Tap("تسجيل");
+            Assert.Contains("تم اضافة طالب تابع", app.Screen);
+            app.Do("answer تم");
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.Contains("يوسف منى", app.Screen);
+            Assert.Contains("الصف الثالث الابتدائى", app.Screen);
+
+            var kid = LmsHost.Store.Users.Single(u => u.FullName == "يوسف منى");
+            Assert.Equal("parent+kid1@demo.example", kid.Email);
+            app.Tap("خروج");
+            AccountTests.LogIn(app, kid.Email, "Demo1234");
+            Assert.Contains("StudentHomePageRefac", app.Page);
+            Assert.Contains("يوسف منى", app.Screen);
+        }
     }
 }

@@ -25,8 +25,7 @@ namespace LmsServer.Ops
         }
 
         /// <summary>
-        /// Error: unlinks the child from the parent; a sub-account the parent made (no e-mail,
-        /// no mobile of its own) goes with it.
+        /// Error: unlinks the child from the parent; a child account the parent made goes with it.
         /// </summary>
         public static object LMS_ParentKidDelete(LmsRequest r)
         {
@@ -44,6 +43,60 @@ namespace LmsServer.Ops
             }
             LmsHost.Log($"parent {parentId} removed child {kidId}");
             return Fail(0, "");
+        }
+
+        /// <summary>
+        /// UserDTO: a student account the parent makes for its child, linked to the parent. It
+        /// logs in with a login made from the parent's e-mail (parent+kidN@domain, or
+        /// kidN.mobile@evvotix.example for a parent without e-mail) and the parent's password;
+        /// the server log shows the login.
+        /// </summary>
+        public static object LMS_ParentKidRegister(LmsRequest r)
+        {
+            var store = r.Store;
+            var parent = store.FindUser(r.RequireStr("ParentId"));
+            string fullName = r.Str("FullName")?.Trim();
+            var grade = store.FindGrade(r.Int("StudingYear"));
+            if (parent == null || parent.UserRole != 2 || string.IsNullOrEmpty(fullName) || grade == null)
+            {
+                return Fail(10002, "معلمة مفقودة أو غير صالحة");
+            }
+            if (store.ParentKids.Any(p => p.ParentId == parent.UserId && string.Equals(store.FindUser(p.KidId)?.FullName, fullName, StringComparison.Ordinal)))
+            {
+                return Fail(10001, "الطالب موجود من قبل");
+            }
+            int n = store.Users.Count(u => u.SubAccountOf == parent.UserId) + 1;
+            string login;
+            do
+            {
+                login = string.IsNullOrEmpty(parent.Email)
+                    ? $"kid{n}.{parent.MobileNumber}@evvotix.example"
+                    : parent.Email.Replace("@", $"+kid{n}@");
+                n++;
+            }
+            while (store.FindUserByEmail(login) != null);
+            var kid = new User
+            {
+                UserId = Guid.NewGuid().ToString(),
+                FullName = fullName,
+                Email = login,
+                PasswordHash = parent.PasswordHash,
+                StudingYear = grade.Id,
+                GradeName = grade.Name,
+                UserRole = 1,
+                Country = parent.Country,
+                Governorate = parent.Governorate,
+                YOB = r.Int("YOB"),
+                Gender = r.Int("Gender"),
+                EmailConfirmed = true,
+                AvatarId = 1,
+                AvatarImage = parent.AvatarImage,
+                SubAccountOf = parent.UserId
+            };
+            store.Users.Add(kid);
+            store.ParentKids.Add(new ParentKid { ParentId = parent.UserId, KidId = kid.UserId });
+            LmsHost.Log($"child account {fullName} ({kid.UserId}) for {parent.FullName}: logs in as {login} with the parent's password");
+            return new { ErrorCode = 0, ErrorMessage = "", UserProfile = kid };
         }
 
         /// <summary>The user as the app's UserProfileDTO (camel-case names) reads it.</summary>
