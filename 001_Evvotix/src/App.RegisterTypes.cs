@@ -225,6 +225,8 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Parent.ParentAddingStudentPage>();
             containerRegistry.RegisterForNavigation<Views.Parent.ParentSendInvitationPage>();
             containerRegistry.RegisterForNavigation<Views.Parent.ParentRegisterStudentPage, ViewModels.Parent.ParentRegisterStudentViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ViewSubjectProgressPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentGuidePage>();
         }
     }
 }

@@ -157,5 +157,46 @@ namespace Evvotix.Tests
             Assert.Contains("StudentHomePageRefac", app.Page);
             Assert.Contains("يوسف منى", app.Screen);
         }
+
+        [Fact]
+        public void FromTheProfileTheSubjectsProgressAndGuideTheTeachersAndTheClassesActivities()
+        {
+            using var app = ChildProfile();
+            int subject = app.Host.LastScreen.Elements.First(e => e.Kind == "tap" && e.Text == "(PancakeView)").Number;
+            app.Do("tap " + subject);
+            Assert.Contains("ParentSubjectsHomePage", app.Page);
+            app.Tap("مستوي التقدم في المادة");
+            Assert.Contains("ViewSubjectProgressPage", app.Page);
+            Assert.Contains("مستوي تقدمي في الرياضيات", app.Screen);
+            Assert.Contains("14.3%", app.Screen);
+            app.Do("back");
+            app.Tap("دليل ولي الامر");
+            Assert.Contains("ParentGuidePage", app.Page);
+            app.Do("back");
+            app.Do("back");
+
+            app.Tap("خالد عبد الله محمود | الرياضيات");
+            Assert.Contains("ViewTeacherPage", app.Page);
+            Assert.Contains("1 فصل", app.Screen);
+            Assert.Contains("رياضيات رابعة أ", app.Screen);
+            app.Do("back");
+
+            app.Tap("رياضيات رابعة أ | الرياضيات");
+            Assert.Contains("ViewClassesPage", app.Page);
+            Assert.Contains("واجب تمارين الجمع", app.Screen);
+            Assert.Contains("اختبار الدرس الأول", app.Screen);
+        }
+
+        [Fact]
+        public void RemovingTheChildFromItsProfileGoesBackToAHomeWithoutIt()
+        {
+            using var app = ChildProfile();
+            app.Tap("حذف الطالب");
+            app.Do("tap " + Exact(app, "tap", "نعم"));
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.DoesNotContain(StudentName, app.Screen);
+            Assert.False(LmsHost.Store.IsParentOf(ParentId, "a1000000-0000-4000-8000-000000000001"));
+            Assert.Contains(LmsHost.Store.Users, u => u.FullName == StudentName);
+        }
     }
 }

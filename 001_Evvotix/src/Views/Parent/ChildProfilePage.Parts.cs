@@ -20,6 +20,15 @@ namespace Evvotix.Views.Parent
         {
             // Builds the page in code; Prism sets the view model through explicit registration.
             this.InitializeComponent();
+
+            // The item templates find the lists by name, as in a XAML page's name scope.
+            Xamarin.Forms.Internals.INameScope names = new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.NameScope.SetNameScope(this, names);
+            names.RegisterName("childProfile", childProfile);
+            names.RegisterName("picker", picker);
+            names.RegisterName("Subjects", Subjects);
+            names.RegisterName("teacherList", teacherList);
+            names.RegisterName("classesList", classesList);
         }
 
         private sealed partial class dm
