@@ -215,6 +215,18 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<NotificationPage>();
             containerRegistry.RegisterForNavigation<InvitationsPage>();
             containerRegistry.RegisterForNavigation<Views.Student.StudentProfilePage>();
+
+            // Parent: the home with the children, adding a child, the child profile and its pages.
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentHomePage, ViewModels.Parent.PartentMainViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ChildProfilePage, ViewModels.Parent.ChildProfilePageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentSubjectsHomePage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ViewTeacherPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ViewClassesPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentAddingStudentPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentSendInvitationPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentRegisterStudentPage, ViewModels.Parent.ParentRegisterStudentViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ViewSubjectProgressPage>();
+            containerRegistry.RegisterForNavigation<Views.Parent.ParentGuidePage>();
         }
     }
 }

@@ -1,0 +1,202 @@
+using System.Linq;
+using LmsServer;
+using Xunit;
+
+namespace Evvotix.Tests
+{
+    /// <summary>
+    /// The parent's jobs, started as the demo parent (linked in the seed to the demo student):
+    /// the children, inviting and registering a child, the child's profile and its pages.
+    /// </summary>
+    public class ParentTests
+    {
+        private const string ParentEmail = "parent@demo.example";
+        private const string ParentId = "a2000000-0000-4000-8000-000000000002";
+        private const string StudentName = "أحمد محمد علي";
+
+        /// <summary>The numbered element of the kind whose text is exactly this.</summary>
+        private static int Exact(AppSession app, string kind, string text)
+        {
+            var element = app.Host.LastScreen.Elements.FirstOrDefault(e => e.Kind == kind && e.Text == text && e.Number > 0);
+            Assert.True(element != null, "no " + kind + " \"" + text + "\" on:\n" + app.Screen);
+            return element.Number;
+        }
+
+        [Fact]
+        public void TheParentSeesItsChildAndRemovesItAfterTheConfirmation()
+        {
+            using var app = AppSession.SignedIn(ParentEmail);
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.Contains(StudentName, app.Screen);
+            app.Do("tap " + Exact(app, "tap", "حذف"));
+            Assert.Contains("هل تريد حذف الطالب ؟", app.Screen);
+            app.Do("tap " + Exact(app, "tap", "لا"));
+            Assert.Contains(StudentName, app.Screen);
+            app.Do("tap " + Exact(app, "tap", "حذف"));
+            app.Do("tap " + Exact(app, "tap", "نعم"));
+            Assert.DoesNotContain(StudentName, app.Screen);
+            Assert.DoesNotContain(LmsHost.Store.ParentKids, p => p.ParentId == ParentId);
+        }
+
+        /// <summary>Opens the demo student's profile from the parent home.</summary>
+        private static AppSession ChildProfile()
+        {
+            var app = AppSession.SignedIn(ParentEmail);
+            app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "tap" && e.Text == "(Frame)").Number);
+            Assert.Contains("ChildProfilePage", app.Page);
+            return app;
+        }
+
+        [Fact]
+        public void TheChildProfileShowsTheTermsSubjectsAndSubscriptionAndSwitchesIntoTheChild()
+        {
+            using var app = ChildProfile();
+            Assert.Contains("item: الرياضيات", app.Screen);
+            Assert.Contains("item: العلوم", app.Screen);
+            Assert.Contains("خالد عبد الله محمود", app.Screen);
+            Assert.Contains("اشترك الان", app.Screen);
+            app.Tap("ابدا المذاكرة");
+            Assert.Contains("StudentHomePageRefac", app.Page);
+            Assert.Contains("أحمد محمد علي", app.Screen);
+        }
+
+        [Fact]
+        public void TheSecondTermShowsOnlyItsSubjectsAndSubscribeOpensTheForm()
+        {
+            using var app = ChildProfile();
+            app.Do("pick " + app.Host.LastScreen.Elements.First(e => e.Kind == "picker").Number + " الفصل الدراسى الثانى");
+            Assert.DoesNotContain("item: العلوم", app.Screen);
+            app.Tap("اشترك الان");
+            Assert.Contains("SubscribtionFormPage", app.Page);
+        }
+
+        /// <summary>From the parent home to the invitation form, searching for this address.</summary>
+        private static void Search(AppSession app, string emailOrMobile)
+        {
+            if (!app.Page.Contains("ParentSendInvitationPage"))
+            {
+                app.Tap("إضافة: ابن - طالب");
+                app.Tap("لديه حساب");
+            }
+            AccountTests.Type(app, "البريد الإلكتروني / رقم المحمول", emailOrMobile);
+            app.Tap("(search)");
+        }
+
+        [Fact]
+        public void AWrongAddressShowsTheServersAnswer()
+        {
+            using var app = AppSession.SignedIn(ParentEmail);
+            Search(app, "nobody@demo.example");
+            Assert.Contains("لا يوجد طالب بهذا البريد الإلكتروني أو رقم الموبايل", app.Screen);
+            Assert.DoesNotContain("إرسال دعوة", app.Screen);
+            Search(app, "parent@demo.example");
+            Assert.Contains("هذا الحساب ليس حساب طالب", app.Screen);
+        }
+
+        [Fact]
+        public void TheParentInvitesAStudentByMobileWhoAcceptsAndIsListed()
+        {
+            using var app = AppSession.SignedIn(ParentEmail);
+            Search(app, "01000000005");
+            Assert.Contains("سارة محمود", app.Screen);
+            app.Tap("إرسال دعوة");
+            Assert.Contains("سيتم اضافته الي قائمة ابنائك فور موافقته", app.Screen);
+            app.Do("answer حسنا");
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.DoesNotContain("سارة محمود", app.Screen);
+
+            // A second invitation while the first is pending: the server's answer.
+            Search(app, "student2@demo.example");
+            app.Tap("إرسال دعوة");
+            Assert.Contains("تم ارسال طلب اضافة لهذا الطالب من قبل", app.Screen);
+            app.Do("back");
+            app.Do("back");
+
+            app.Tap("خروج");
+            AccountTests.LogIn(app, "student2@demo.example", "Demo1234");
+            app.Tap("الدعوات");
+            Assert.Contains("منى حسن إبراهيم", app.Screen);
+            var elements = app.Host.LastScreen.Elements.ToList();
+            app.Do("tap " + elements[elements.FindIndex(e => e.Number > 0 && e.Text == "موافق") - 1].Number);
+            Assert.True(LmsHost.Store.IsParentOf(ParentId, "a1000000-0000-4000-8000-000000000005"));
+
+            app.Tap("الرئيسية");
+            app.Tap("خروج");
+            AccountTests.LogIn(app, ParentEmail, "Demo1234");
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.Contains("سارة محمود", app.Screen);
+            Assert.Contains(StudentName, app.Screen);
+        }
+
+        [Fact]
+        public void TheParentCreatesAChildAccountWhichIsListedAndLogsIn()
+        {
+            using var app = AppSession.SignedIn(ParentEmail);
+            app.Tap("إضافة: ابن - طالب");
+            app.Tap("إنشاء حساب");
+            app.Tap("تسجيل");
+            Assert.Contains("من فضلك قم باختيار النوع", app.Screen);
+            Assert.Contains("ParentRegisterStudentPage", app.Page);
+
+            app.Do("type " + app.Host.LastScreen.Elements.First(e => e.Kind == "entry").Number + " يوسف منى");
+            var pickers = app.Host.LastScreen.Elements.Where(e => e.Kind == "picker").ToList();
+            app.Do("pick " + pickers[0].Number + " الصف الثالث الابتدائى");
+            app.Do("pick " + pickers[1].Number + " 2017");
+            app.Tap("(male.png)");
+            app.Tap("تسجيل");
+            Assert.Contains("تم اضافة طالب تابع", app.Screen);
+            app.Do("answer تم");
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.Contains("يوسف منى", app.Screen);
+            Assert.Contains("الصف الثالث الابتدائى", app.Screen);
+
+            var kid = LmsHost.Store.Users.Single(u => u.FullName == "يوسف منى");
+            Assert.Equal("parent+kid1@demo.example", kid.Email);
+            app.Tap("خروج");
+            AccountTests.LogIn(app, kid.Email, "Demo1234");
+            Assert.Contains("StudentHomePageRefac", app.Page);
+            Assert.Contains("يوسف منى", app.Screen);
+        }
+
+        [Fact]
+        public void FromTheProfileTheSubjectsProgressAndGuideTheTeachersAndTheClassesActivities()
+        {
+            using var app = ChildProfile();
+            int subject = app.Host.LastScreen.Elements.First(e => e.Kind == "tap" && e.Text == "(PancakeView)").Number;
+            app.Do("tap " + subject);
+            Assert.Contains("ParentSubjectsHomePage", app.Page);
+            app.Tap("مستوي التقدم في المادة");
+            Assert.Contains("ViewSubjectProgressPage", app.Page);
+            Assert.Contains("مستوي تقدمي في الرياضيات", app.Screen);
+            Assert.Contains("14.3%", app.Screen);
+            app.Do("back");
+            app.Tap("دليل ولي الامر");
+            Assert.Contains("ParentGuidePage", app.Page);
+            app.Do("back");
+            app.Do("back");
+
+            app.Tap("خالد عبد الله محمود | الرياضيات");
+            Assert.Contains("ViewTeacherPage", app.Page);
+            Assert.Contains("1 فصل", app.Screen);
+            Assert.Contains("رياضيات رابعة أ", app.Screen);
+            app.Do("back");
+
+            app.Tap("رياضيات رابعة أ | الرياضيات");
+            Assert.Contains("ViewClassesPage", app.Page);
+            Assert.Contains("واجب تمارين الجمع", app.Screen);
+            Assert.Contains("اختبار الدرس الأول", app.Screen);
+        }
+
+        [Fact]
+        public void RemovingTheChildFromItsProfileGoesBackToAHomeWithoutIt()
+        {
+            using var app = ChildProfile();
+            app.Tap("حذف الطالب");
+            app.Do("tap " + Exact(app, "tap", "نعم"));
+            Assert.Contains("ParentHomePage", app.Page);
+            Assert.DoesNotContain(StudentName, app.Screen);
+            Assert.False(LmsHost.Store.IsParentOf(ParentId, "a1000000-0000-4000-8000-000000000001"));
+            Assert.Contains(LmsHost.Store.Users, u => u.FullName == StudentName);
+        }
+    }
+}
