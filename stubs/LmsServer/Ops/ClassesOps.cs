@@ -579,11 +579,10 @@ namespace LmsServer.Ops
         }
 
         /// <summary>
-        /// A submitted quiz (GetQuizAnswer: the app's QuizAnswer as JSON). With a StudentActivityId
-        /// it is a class quiz: the server scores the answers against the correct choices itself and
-        /// records the degree on the student's activity row; Error (TE).
+        /// The class-quiz side of LMS_SubmitQuizAnswer (QuizOps), when a StudentActivityId is given:
+        /// the server scores the answers (GetQuizAnswer: the app's QuizAnswer as JSON) against the
+        /// correct choices itself and records the degree on the student's activity row; Error (TE).
         /// </summary>
-        /// <summary>The class-quiz side of LMS_SubmitQuizAnswer (QuizOps): a StudentActivityId is given.</summary>
         internal static object SubmitClassQuiz(LmsRequest r)
         {
             var store = r.Store;
@@ -866,8 +865,10 @@ namespace LmsServer.Ops
             return new { ListStudentResult = results, Error = LmsError.Ok() };
         }
 
-        /// <summary>A student's submitted class quiz, with the student's choices (QuizVM).</summary>
-        /// <summary>The class-quiz side of LMS_GetStudentQuizResultDetails (QuizOps): an ActivityId is given.</summary>
+        /// <summary>
+        /// The class-quiz side of LMS_GetStudentQuizResultDetails (QuizOps), when an ActivityId is
+        /// given: a student's submitted class quiz, with the student's choices (QuizVM).
+        /// </summary>
         internal static object ClassQuizResultDetails(LmsRequest r)
         {
             var store = r.Store;
