@@ -27,7 +27,8 @@ namespace Evvotix.Tests
 
         /// <summary>
         /// Starts as the app does for a user it remembers from an earlier log in (the seed's user
-        /// with this e-mail): the splash goes on to that user's home.
+        /// with this e-mail, kept as SettingsService.InsertOrUpdateUserSetting leaves it): the
+        /// splash goes on to that user's home.
         /// </summary>
         public static AppSession SignedIn(string email, params string[] args)
         {
@@ -38,8 +39,17 @@ namespace Evvotix.Tests
             {
                 ["CurrentUserSetting"] = JsonSerializer.Serialize(user),
                 ["UserIdSetting"] = user.UserId,
-                ["RoleIdSetting"] = user.UserRole.ToString()
+                ["RoleIdSetting"] = user.UserRole.ToString(),
+                ["YearIdSetting"] = user.StudingYear.ToString(),
+                ["YearNameSetting"] = user.GradeName,
+                ["UserNameSetting"] = user.FullName,
+                ["ActiveUserNameTitleSetting"] = user.FullName,
+                ["AvatarUrlSetting"] = user.AvatarImage
             };
+            if (user.UserRole == 1)
+            {
+                preferences["ActiveKidIdSetting"] = user.UserId;
+            }
             File.WriteAllText(Path.Combine(dataDir, "preferences.json"), JsonSerializer.Serialize(preferences));
             return new AppSession(args.Concat(new[] { "--data", dataDir }).ToArray());
         }

@@ -535,31 +535,13 @@ namespace Evvotix.Tests
         // ---- helpers ----
 
         /// <summary>
-        /// Starts as the seed's user with this e-mail, remembered as the app's log in leaves it
-        /// (SettingsService.InsertOrUpdateUserSetting): the user and its id, role, grade and name.
+        /// Starts as the seed's user with this e-mail, remembered as the app's log in leaves it; a
+        /// student on the classes tab.
         /// </summary>
         internal static AppSession SignedIn(string email)
         {
             var user = LmsStore.LoadSeed().Users.First(u => u.Email == email);
-            var dataDir = Path.Combine(Path.GetTempPath(), "evvotix-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataDir);
-            var preferences = new Dictionary<string, string>
-            {
-                ["CurrentUserSetting"] = JsonSerializer.Serialize(user),
-                ["UserIdSetting"] = user.UserId,
-                ["RoleIdSetting"] = user.UserRole.ToString(),
-                ["YearIdSetting"] = user.StudingYear.ToString(),
-                ["YearNameSetting"] = user.GradeName,
-                ["UserNameSetting"] = user.FullName,
-                ["ActiveUserNameTitleSetting"] = user.FullName,
-                ["AvatarUrlSetting"] = user.AvatarImage
-            };
-            if (user.UserRole == 1)
-            {
-                preferences["ActiveKidIdSetting"] = user.UserId;
-            }
-            File.WriteAllText(Path.Combine(dataDir, "preferences.json"), JsonSerializer.Serialize(preferences));
-            var app = new AppSession("--data", dataDir);
+            var app = AppSession.SignedIn(email);
             if (user.UserRole == 1)
             {
                 // The student's classes are the tab after the home.
