@@ -227,6 +227,27 @@ namespace Evvotix
             containerRegistry.RegisterForNavigation<Views.Parent.ParentRegisterStudentPage, ViewModels.Parent.ParentRegisterStudentViewModel>();
             containerRegistry.RegisterForNavigation<Views.Parent.ViewSubjectProgressPage>();
             containerRegistry.RegisterForNavigation<Views.Parent.ParentGuidePage>();
+
+            // Older copies of screens and dialogs that no job reaches, under their route names.
+            containerRegistry.RegisterForNavigation<RegisterationPage>();
+            containerRegistry.RegisterForNavigation<UpdateUserProfile>();
+            containerRegistry.RegisterForNavigation<AccountSettingPage, AccountSettingPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentHomePage, ViewModels.Student.StudentHomePageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.Student.InActiveLOPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.InActiveLandScapePage, ViewModels.Student.InactiveLandScapePageViewModel>(NavigationPath.InActiveLandscapePage);
+            containerRegistry.RegisterForNavigation<Views.Student.LOGameLandPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.QuizPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentActivityQuizPage>();
+            containerRegistry.RegisterForNavigation<Views.Student.StudentAddClassPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.CreateClassPage>();
+            containerRegistry.RegisterForNavigation<Views.Teacher.EditClassPage>();
+            containerRegistry.RegisterForNavigation<Views.AppLink.ExamsAndReviews>();
+            containerRegistry.RegisterDialog<QuizFinishDialog, ViewModels.PopUps.QuishFinishDialogViewModel>();
+            containerRegistry.RegisterDialog<QuizActivityFinishDialog, ViewModels.PopUps.QuizActivityFinishDialogViewModel>();
+            containerRegistry.RegisterDialog<QuizActivityExitDialog, ViewModels.PopUps.QuizActivityExitDialogViewModel>();
+            containerRegistry.RegisterDialog<ClassesDialog, ViewModels.PopUps.ClassesDialogViewModel>();
+            containerRegistry.RegisterDialog<QuizLessonDialog, ViewModels.QuizLessonDialogViewModel>();
+            containerRegistry.RegisterDialog<LoadingDialogView, ViewModels.PopUps.LoadingDialogViewModel>();
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Evvotix.ViewModels
     public class ChildProfileViewModel
     {
         public List<Subject> SubjectList { get; set; }
-        public List<Teacher> TeacherList { get; set; }
+        public List<Models.Teacher> TeacherList { get; set; }
         public List<Class> ClassList { get; set; }
     }
 }

@@ -395,16 +395,16 @@ namespace Evvotix.ViewModels
             {
                 switch (User.UserRole)
                 {
-                    case (int)Student:
+                    case (int)Enums.UserRole.Student:
                         // A student is its own active kid, so the student home reads the user's
                         // own id.
                         SettingsService.ActiveKidIdSetting = SettingsService.UserIdSetting;
                         await NavigationService.NavigateAsync("NavigationPage/../StudentHomeTabPage");
                         break;
-                    case (int)Parent:
+                    case (int)Enums.UserRole.Parent:
                         await NavigationService.NavigateAsync("NavigationPage/../ParentHomeTabPage");
                         break;
-                    case (int)Teacher:
+                    case (int)Enums.UserRole.Teacher:
                         await NavigationService.NavigateAsync("NavigationPage/../TeacherHomeTabPage");
                         break;
                     // An unknown role leaves the user on this page.

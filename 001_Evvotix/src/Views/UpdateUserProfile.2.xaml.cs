@@ -37,7 +37,7 @@ namespace Evvotix.Views
                 };
                 // The frame's padding, shadow and background come from the item, so selection
                 // state shows through per-item values.
-                role.SetBinding(Layout.PaddingProperty, new Binding("Avatarborder", BindingMode.TwoWay));
+                role.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("Avatarborder", BindingMode.TwoWay));
                 role.SetBinding(Frame.HasShadowProperty, new Binding("AvatarFrameShadow", BindingMode.TwoWay));
                 role.SetBinding(VisualElement.BackgroundColorProperty, new Binding("FrameBackground", BindingMode.TwoWay));
 

@@ -13,6 +13,7 @@ namespace Evvotix.Views
         public UpdateUserProfile()
         {
             InitializeComponent();
+            avatarList.ItemTemplate = CreateRoleTemplate();
         }
         async void male_OnItemTapped(object sender, EventArgs e)
         {

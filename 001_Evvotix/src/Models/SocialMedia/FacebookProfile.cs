@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using Plugin.FacebookClient;
 
 namespace Evvotix.Models.SocialMedia
@@ -9,6 +10,11 @@ namespace Evvotix.Models.SocialMedia
     public class FacebookProfile
     {
         public string Id { get; set; }
+        public string Email { get; set; }
+        [JsonProperty("first_name")]
+        public string FirstName { get; set; }
+        [JsonProperty("last_name")]
+        public string LastName { get; set; }
 
         public FacebookActionStatus Status { get; set; }
     }

@@ -9,6 +9,8 @@ namespace Evvotix.Models.SocialMedia
     public class GoogleUser
     {
         public string Id { get; set; }
+        public string Email { get; set; }
+        public string Name { get; set; }
 
         public GoogleActionStatus Status { get; set; }
     }

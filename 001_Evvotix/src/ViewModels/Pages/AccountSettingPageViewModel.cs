@@ -572,7 +572,7 @@ namespace Evvotix.ViewModels.Pages
             if (CurrentUser == null)
             {
                 await NavigationService.GoBackToRootAsync();
-                await NavigationService.NavigateAsync(nameof(LoginPage));
+                await NavigationService.NavigateAsync(NavigationPath.LoginPage);
             }
         }
 

@@ -57,7 +57,7 @@ namespace Evvotix.ViewModels.PopUps
 
             // Pushed non-modally and without animation; unlike the locked-content popup, this
             // popup is not popped first.
-            await _navigationService.NavigateAsync(nameof(Views.SubscribtionFormPage), navParam, false, false);
+            await _navigationService.NavigateAsync(nameof(Views.Subscription.SubscribtionFormPage), navParam, false, false);
 
             CanNavigate = true;
         }

@@ -61,7 +61,7 @@ namespace Evvotix.ViewModels.PopUps
 
             // Default navigation options, unlike the non-modal, unanimated push in the general
             // confirmation popup.
-            await _navigationService.NavigateAsync(nameof(Views.SubscribtionFormPage), navParam);
+            await _navigationService.NavigateAsync(nameof(Views.Subscription.SubscribtionFormPage), navParam);
 
             CanNavigate = true;
         }

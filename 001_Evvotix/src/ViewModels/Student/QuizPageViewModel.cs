@@ -743,7 +743,7 @@ namespace Evvotix.ViewModels.Student
                 
             // Only ErrorCode 0 marks the quiz as submitted. Any other code leaves IsQuizSubmit
             // false, which drives the failure path in the callers.
-            var response = await _quizService.SUBMITQUIZANSWER(QuizAnswer);
+            var response = await _quizService.SUBMITQUIZANSWER(QuizAnswer, 0);
             if (response.ErrorCode == 0)
             {
                 IsQuizSubmit = true;

@@ -385,7 +385,7 @@ namespace Evvotix.ViewModels.Student
             if (submit.ErrorCode == (int)Enums.EError.Successful)
             {
                 PassedLOItem.StudentPoints = Convert.ToDouble(QuizAnswer.QuizDegree);
-                double percentage = Math.Round(((QuizAnswer.QuizDegree / QuizViewModel.Quiz.ListQuestion.Count) * 100), 1);
+                double percentage = Math.Round((double)((QuizAnswer.QuizDegree / QuizViewModel.Quiz.ListQuestion.Count) * 100), 1);
                 double answer = Math.Round(QuizAnswer.QuizDegree * (percentage), MidpointRounding.AwayFromZero);
                 PassedLOItem.Progress = Convert.ToInt32(answer);
                 await UpdateCurrentLOActivity(PassedLOItem, -1);
@@ -642,9 +642,9 @@ namespace Evvotix.ViewModels.Student
                 OnPropertyChanged(nameof(PreviousArrowShow));
                 OnPropertyChanged(nameof(IsFinisihed));
                 RaisePropertyChanged(nameof(Index));
-                RaisePropertyChanged(nameof(CurrentQuestion));
-                RaisePropertyChanged(nameof(CurrentQuestionText));
-                RaisePropertyChanged(nameof(CurrentChoiceList));
+                RaisePropertyChanged("CurrentQuestion");
+                RaisePropertyChanged("CurrentQuestionText");
+                RaisePropertyChanged("CurrentChoiceList");
                 RaisePropertyChanged(nameof(NextArrowShow));
                 RaisePropertyChanged(nameof(LastIndexQuizFinish));
                 RaisePropertyChanged(nameof(IsValidating));

@@ -52,7 +52,7 @@ namespace Evvotix.ViewModels.Student
             var navParams = new NavigationParameters();
             navParams.Add(NavigationKeys.Lesson.ToString(), item);
             navParams.Add(NavigationKeys.Subject.ToString(), CurrentSubject);
-            await NavigationService.NavigateAsync(nameof(Views.Pages.Student.StudentLOActivityPage), navParams);
+            await NavigationService.NavigateAsync(nameof(Views.Student.StudentLOActivityPage), navParams);
 
             CanNavigate = true;
         }

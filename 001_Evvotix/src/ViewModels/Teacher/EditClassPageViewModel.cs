@@ -104,7 +104,7 @@ namespace Evvotix.ViewModels.Teacher
         {
             try
             {
-                var response = await _teacherServices.GetSubjectsList();
+                var response = await _teacherServices.GetSubjectsList(System.Threading.CancellationToken.None);
                 if (response != null && response.Count > 0)
                 {
                     Subjects = new ObservableCollection<Subject>(response.Adapt<IEnumerable<Subject>>());

@@ -6,14 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Evvotix.Views.Student
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class QuizPage : ContentPage
     {
-        public QuizPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateChoiceBulletTemplate()
         {
             // The factory runs once per item, so each bullet gets its own triggers.

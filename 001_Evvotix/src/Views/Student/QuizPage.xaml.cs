@@ -10,6 +10,8 @@ namespace Evvotix.Views.Student
         public QuizPage()
         {
             InitializeComponent();
+            bulletList.ItemTemplate = CreateChoiceBulletTemplate();
+            choiceList.ItemTemplate = (DataTemplate)LoadDataTemplate();
         }
         /// <summary>
         /// Builds the item template for the answer choices. Each row holds a radio mark, a text

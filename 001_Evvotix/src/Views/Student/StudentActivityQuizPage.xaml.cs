@@ -8,6 +8,13 @@ namespace Evvotix.Views.Student
 
         #region Ctor(s)
 
+        public StudentActivityQuizPage()
+        {
+            InitializeComponent();
+            bulletList.ItemTemplate = new DataTemplate(LoadChoiceMarkTemplate);
+            choiceList.ItemTemplate = new DataTemplate(LoadChoiceItemTemplate);
+        }
+
         #endregion
 
         #region Events

@@ -10,6 +10,8 @@ namespace Evvotix.Views.Student
         public StudentHomePage()
         {
             InitializeComponent();
+            recentLessonList.ItemTemplate = CreateRecentLessonTemplate();
+            BindableLayout.SetItemTemplate(flexContainer2, new DataTemplate(new SubjectItemTemplate { parentValues = new object[] { flexContainer2, this } }.LoadDataTemplate));
         }
 
         /// <summary>
