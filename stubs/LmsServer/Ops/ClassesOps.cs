@@ -559,21 +559,7 @@ namespace LmsServer.Ops
                 Duration = activity.Duration,
                 QuizDegree = activity.QuestionIds.Count,
                 StudentDegree = 0,
-                ListQuestion = activity.QuestionIds
-                    .Select(id => store.Questions.FirstOrDefault(q => q.QuestionId == id))
-                    .Where(q => q != null)
-                    .Select(q => new
-                    {
-                        q.QuestionId,
-                        q.QuestionType,
-                        q.QuestionText,
-                        ImageExtension = "",
-                        q.CorrectChoice,
-                        UserChoice = 0,
-                        q.Hint,
-                        q.ListChoice
-                    })
-                    .ToList(),
+                ListQuestion = QuizQuestions(store, activity, questionId => 0),
                 Error = LmsError.Ok()
             };
         }
@@ -887,21 +873,8 @@ namespace LmsServer.Ops
                 Duration = activity.Duration,
                 QuizDegree = activity.QuestionIds.Count,
                 StudentDegree = attempt.Degree,
-                ListQuestion = activity.QuestionIds
-                    .Select(id => store.Questions.FirstOrDefault(q => q.QuestionId == id))
-                    .Where(q => q != null)
-                    .Select(q => new
-                    {
-                        q.QuestionId,
-                        q.QuestionType,
-                        q.QuestionText,
-                        ImageExtension = "",
-                        q.CorrectChoice,
-                        UserChoice = attempt.Answers.FirstOrDefault(a => a.QuestionId == q.QuestionId)?.UserChoice ?? 0,
-                        q.Hint,
-                        q.ListChoice
-                    })
-                    .ToList(),
+                ListQuestion = QuizQuestions(store, activity,
+                    questionId => attempt.Answers.FirstOrDefault(a => a.QuestionId == questionId)?.UserChoice ?? 0),
                 Error = LmsError.Ok()
             };
         }
@@ -1090,6 +1063,26 @@ namespace LmsServer.Ops
                 c.IsActive
             }).ToList();
             return new { ListTeacherClass = rows, Error = LmsError.Ok() };
+        }
+
+        /// <summary>A class quiz's questions as the app reads them, with the student's choice of each.</summary>
+        private static object QuizQuestions(LmsStore store, ClassActivity activity, Func<int, int> userChoice)
+        {
+            return activity.QuestionIds
+                .Select(id => store.Questions.FirstOrDefault(q => q.QuestionId == id))
+                .Where(q => q != null)
+                .Select(q => new
+                {
+                    q.QuestionId,
+                    q.QuestionType,
+                    q.QuestionText,
+                    ImageExtension = "",
+                    q.CorrectChoice,
+                    UserChoice = userChoice(q.QuestionId),
+                    q.Hint,
+                    q.ListChoice
+                })
+                .ToList();
         }
 
         /// <summary>
