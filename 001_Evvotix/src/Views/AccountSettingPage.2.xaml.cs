@@ -1,8 +1,10 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
+using Evvotix.Utils;
 using Evvotix.ViewModels;
 using Evvotix.Constant;
+using Evvotix.ViewModel;
 
 namespace Evvotix.Views
 {

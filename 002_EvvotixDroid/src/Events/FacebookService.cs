@@ -1,12 +1,10 @@
+// Plain stand-in for the Facebook SDK's app-event logging on Android: events are kept in memory,
+// none is sent.
 using System.Collections.Generic;
 using Android.App;
 
 namespace Evvotix.Droid
 {
-    /// <summary>
-    /// Stand-in for the Facebook SDK's app-event logging on Android: events are kept in memory,
-    /// none is sent.
-    /// </summary>
     public class FacebookService : Services.Interfaces.Events.IFacebookService
     {
         private readonly Activity _activity;

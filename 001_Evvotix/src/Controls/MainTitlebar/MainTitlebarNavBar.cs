@@ -1,6 +1,8 @@
 using Newtonsoft.Json;
 using Prism.Navigation;
 using Evvotix.Constant;
+using Evvotix.Core.Application.DTOs.Identity;
+using Evvotix.Data.DB;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,3 +1,5 @@
+using InstituteSystem.Models;
+using InstituteSystem.Services;
 
 namespace InstituteSystem.MyModels
 {

@@ -1,3 +1,4 @@
+using InstituteSystem.Models;
 using InstituteSystem.ViewModels.Student;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

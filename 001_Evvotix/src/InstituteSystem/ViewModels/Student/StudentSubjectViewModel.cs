@@ -1,6 +1,11 @@
+using ImageTestSupport.Views;
+using InstituteSystem.Helper;
+using InstituteSystem.Messages;
+using InstituteSystem.Models;
 using InstituteSystem.MyModels;
 using InstituteSystem.Pages;
 using InstituteSystem.Pages.Student;
+using InstituteSystem.Services;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Navigation;
