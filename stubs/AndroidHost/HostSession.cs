@@ -316,7 +316,7 @@ namespace AndroidHost
                 server = null;
             }
             Application.ClearCurrent();
-            // The push service lives with the process: the next run starts with no subscribers and no token.
+            // The push service lives with the process: the next run starts with no subscribers and its start token.
             FirebasePushNotificationManager.Instance.Reset();
             if (started)
             {

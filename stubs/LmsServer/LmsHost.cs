@@ -51,7 +51,7 @@ namespace LmsServer
             var app = builder.Build();
             var dispatcher = new Dispatcher(store);
             app.MapMethods("/LMS.asmx/{op}", new[] { "GET", "POST" }, (HttpContext context, string op) => dispatcher.Handle(context, op));
-            app.MapGet("/media/{file}", (string file) => ServeMedia(file));
+            app.MapGet("/media/{**file}", (string file) => ServeMedia(file));
 
             app.StartAsync().GetAwaiter().GetResult();
             Store = store;
@@ -110,12 +110,13 @@ namespace LmsServer
         }
 
         /// <summary>
-        /// Small files from the media folder beside the assembly; only plain file names.
+        /// Small files from the media folder beside the assembly, by their path inside it.
         /// </summary>
         private static IResult ServeMedia(string file)
         {
-            string path = Path.Combine(AppContext.BaseDirectory, "media", Path.GetFileName(file));
-            if (!File.Exists(path))
+            string folder = Path.Combine(AppContext.BaseDirectory, "media") + Path.DirectorySeparatorChar;
+            string path = Path.GetFullPath(Path.Combine(folder, file));
+            if (!path.StartsWith(folder, StringComparison.Ordinal) || !File.Exists(path))
             {
                 Log("media not found: " + file);
                 return Results.NotFound();

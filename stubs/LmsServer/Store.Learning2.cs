@@ -119,7 +119,7 @@ namespace LmsServer
         /// <summary>A premium object opens only when the subject is subscribed: the grade's subscription.</summary>
         public bool IsSubscribed(User user, Subject subject)
         {
-            return user != null && subject != null && user.Subscribed && user.StudingYear == subject.Grade;
+            return user != null && subject != null && IsSubscribedToGrade(user.UserId, subject.Grade);
         }
 
         public IEnumerable<Lesson> LessonsOf(Subject subject)

@@ -186,11 +186,14 @@ namespace Evvotix.Tests
         [Fact]
         public void ForASubscribedStudentThePremiumObjectOpens()
         {
-            using var app = AppSession.SignedIn(Student);
-            LmsHost.Store.FindUser(StudentId).Subscribed = true;
-            // The home reloads the subjects (now subscribed) when it shows again.
-            TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
-            app.Do("back");
+            using var app = OpenLesson("الرياضيات", "- الدرس 1", nth: 2);
+            TapOn(app, "tap", "تدريب: الرياضيات 2.1");
+            TapOn(app, "button", "اشترك الان");
+            // Only the test's own call pays; the same PIN then subscribes the grade and goes home.
+            Payment payment = SubscriptionTests.PayByCarrier(app);
+            LmsHost.Store.MarkPaid(payment.Id);
+            SubscriptionTests.ConfirmPin(app, payment.Pin);
+            app.Do("answer حسنًا");
             TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
             TapOn(app, "tap", "- الدرس 1", 2);
 
@@ -329,6 +332,7 @@ namespace Evvotix.Tests
             Assert.Contains("آخر يوم لاستخدام التطبيق", app.Screen);
             Assert.Contains("أطول مدة 00:05:00", app.Screen);
             Assert.Contains("CollectionView, 28 items", app.Screen);
+            Assert.Equal(System.DateTime.Today.ToString("dd"), app.Host.LastScreen.Elements.Last(e => e.Kind == "item").Text);
 
             app.Tap("الانشطة الاخيرة");
             Assert.Contains("StudentProgressTimelinePage", app.Page);
@@ -344,9 +348,10 @@ namespace Evvotix.Tests
 
             OpenReport(app, "مستوى تقدمي في دروسي");
             Assert.Contains("SubjectProgressPage", app.Page);
-            TapOn(app, "item", "الرياضيات");
             Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 28.6%", app.Screen);
             Assert.Contains("300\\20 درجة", app.Screen);
+            TapOn(app, "item", "العلوم");
+            Assert.Contains("العلوم - الوحدة 1 - الدرس 2 7.1%", app.Screen);
         }
 
         [Fact]

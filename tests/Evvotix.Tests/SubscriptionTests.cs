@@ -35,7 +35,7 @@ namespace Evvotix.Tests
         private static User Student => LmsHost.Store.Users.First(u => u.Email == StudentEmail);
 
         /// <summary>Number, operator and "pay now": the carrier asks for the PIN.</summary>
-        private static Payment PayByCarrier(AppSession app, string mobile = "01012345678", string operatorName = "Vodafone")
+        internal static Payment PayByCarrier(AppSession app, string mobile = "01012345678", string operatorName = "Vodafone")
         {
             app.Do("type " + First(app, "entry") + " " + mobile);
             app.Do("pick " + First(app, "picker") + " " + operatorName);
@@ -44,7 +44,7 @@ namespace Evvotix.Tests
             return LmsHost.Store.Payments.Last();
         }
 
-        private static void ConfirmPin(AppSession app, string pin)
+        internal static void ConfirmPin(AppSession app, string pin)
         {
             app.Do("type " + First(app, "entry") + " " + pin);
             app.Tap("تأكيد الدفع");

@@ -355,7 +355,7 @@ namespace LmsServer.Ops
                 .GroupBy(p => p.activity.LessonId)
                 .ToDictionary(g => g.Key, g => 100d * g.Sum(p => p.row.StudentDegree) / Math.Max(1, g.Sum(p => p.activity.QuestionIds.Count)));
 
-            var index = SubjectFields(store, subject);
+            var index = SubjectFields(store, subject, student);
             index["SubjectPoints"] = answered.Sum(p => p.activity.QuestionIds.Count).ToString();
             index["StudentPoints"] = (double)answered.Sum(p => p.row.StudentDegree);
             index["ListUnit"] = store.Units.Where(u => u.SubjectId == subject.SubjectId).OrderBy(u => u.UnitSort)
@@ -427,22 +427,7 @@ namespace LmsServer.Ops
             var store = r.Store;
             int grade = r.Int("grade");
             string userId = r.Str("UserId");
-            var gradeSubjects = store.Subjects.Where(s => s.Grade == grade).OrderBy(s => s.Term).Select(s => new
-            {
-                s.SubjectId,
-                s.SubjectName,
-                SubjectFullName = s.SubjectName + " " + store.Terms.FirstOrDefault(t => t.TermId == s.Term)?.TermName + " " + GradeName(store, s.Grade),
-                s.IconOfList,
-                s.IconOfSlider,
-                IconBackground = (s.IconBackground ?? "").TrimStart('#'),
-                GradeName = GradeName(store, s.Grade),
-                StudentPoints = 0f,
-                SubjectPoints = 0,
-                s.Term,
-                TermName = store.Terms.FirstOrDefault(t => t.TermId == s.Term)?.TermName,
-                Subscribed = false,
-                s.TeacherGuide
-            }).ToList();
+            var gradeSubjects = store.Subjects.Where(s => s.Grade == grade).OrderBy(s => s.Term).Select(s => SubjectFields(store, s, store.FindUser(userId))).ToList();
             var studentSubjects = store.Classes
                 .Where(c => c.IsActive && !string.IsNullOrEmpty(userId) && store.IsMember(c.ClassId, userId))
                 .Select(c => c.SubjectId).Distinct().ToList();
@@ -1116,36 +1101,21 @@ namespace LmsServer.Ops
                 IsQuizAnswered = row?.IsQuizAnswered ?? false,
                 StudentDegree = row?.StudentDegree ?? 0,
                 ActivityDegree = fullDegree,
-                Premium = false,
+                Premium = store.FindLO(a.LOId)?.Premium ?? false,
                 FullDegree = a.ActivityTypeId != 1 ? "" : row == null ? fullDegree.ToString() : row.IsQuizAnswered ? row.StudentDegree + " / " + fullDegree : "-"
             };
         }
 
-        /// <summary>The app's Subject fields (IconBackground without its '#', SubjectPoints as text).</summary>
-        internal static Dictionary<string, object> SubjectFields(LmsStore store, Subject s)
+        /// <summary>
+        /// The app's Subject fields as LearningOps.SubjectJson gives them for the user
+        /// (IconBackground without its '#', SubjectPoints as text, at least 1).
+        /// </summary>
+        internal static Dictionary<string, object> SubjectFields(LmsStore store, Subject s, User user = null)
         {
-            var lessons = store.Lessons.Where(l => store.Units.Any(u => u.UnitId == l.UnitId && u.SubjectId == s.SubjectId)).ToList();
-            int points = store.LearningObjects.Where(o => lessons.Any(l => l.LessonId == o.LessonId)).Sum(o => o.LoPoints);
-            return new Dictionary<string, object>
-            {
-                ["SubjectId"] = s.SubjectId,
-                ["SubjectName"] = s.SubjectName,
-                ["CoverImage"] = s.CoverImage,
-                ["Term"] = s.Term,
-                ["TermName"] = store.Terms.FirstOrDefault(t => t.TermId == s.Term)?.TermName,
-                ["UnitNo"] = store.Units.Count(u => u.SubjectId == s.SubjectId),
-                ["LessonNo"] = lessons.Count,
-                ["Subscribed"] = false,
-                ["IconOfList"] = s.IconOfList,
-                ["IconOfSlider"] = s.IconOfSlider,
-                ["ColoredIcon"] = s.ColoredIcon,
-                ["IconBackground"] = (s.IconBackground ?? "").TrimStart('#'),
-                ["GradeName"] = GradeName(store, s.Grade),
-                ["SubjectPoints"] = Math.Max(points, 1).ToString(),
-                ["StudentPoints"] = 0d,
-                ["ParentGuid"] = s.ParentGuid,
-                ["TeacherGuide"] = s.TeacherGuide
-            };
+            var row = LearningOps.SubjectJson(store, user, s);
+            row["IconBackground"] = (s.IconBackground ?? "").TrimStart('#');
+            row["SubjectPoints"] = Math.Max(store.ObjectsOf(s).Sum(o => o.LoPoints), 1).ToString();
+            return row;
         }
 
         internal static Dictionary<string, object> SubjectRow(LmsStore store, Subject s)

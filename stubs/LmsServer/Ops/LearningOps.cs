@@ -116,7 +116,14 @@ namespace LmsServer.Ops
                 return new { SubjectIndex = (object)null, Error = LmsError.Of(10008, "subject not found") };
             }
             var index = SubjectJson(store, store.FindUser(userId), subject);
-            index["ListUnit"] = store.Units.Where(u => u.SubjectId == subject.SubjectId)
+            index["ListUnit"] = UnitsJson(store, userId, subject);
+            return new { SubjectIndex = index, Error = LmsError.Ok() };
+        }
+
+        /// <summary>The subject's units and lessons, each lesson with the user's progress (the index's ListUnit).</summary>
+        public static object UnitsJson(LmsStore store, string userId, Subject subject)
+        {
+            return store.Units.Where(u => u.SubjectId == subject.SubjectId)
                 .OrderBy(u => u.UnitSort)
                 .Select(u => new
                 {
@@ -137,7 +144,6 @@ namespace LmsServer.Ops
                             Progress = store.LessonProgress(userId, l)
                         }).ToList()
                 }).ToList();
-            return new { SubjectIndex = index, Error = LmsError.Ok() };
         }
 
         /// <summary>LessonActivityDTO: the lesson's learning objects with the user's status, progress and points.</summary>

@@ -23,8 +23,8 @@ namespace LmsServer.Ops
         }
 
         /// <summary>
-        /// LMS_GetProgressCalenderDTO: the days with activity, the first of them, and the day with the
-        /// most learning time (seconds).
+        /// LMS_GetProgressCalenderDTO: the days with activity, the first day of the app's 28-day grid
+        /// (which ends today), and the day with the most learning time (seconds).
         /// </summary>
         public static object LMS_GetProgressCalenderReport(LmsRequest r)
         {
@@ -36,7 +36,7 @@ namespace LmsServer.Ops
             return new
             {
                 ActivityDates = days.Select(d => d.Day).ToList(),
-                StartDate = days.Count == 0 ? DateTime.Today : days[0].Day,
+                StartDate = DateTime.Today.AddDays(-27),
                 MaxLearningDuration = busiest?.Seconds ?? 0,
                 MaxLearningDurationDate = busiest?.Day ?? DateTime.Today,
                 Error = LmsError.Ok()
@@ -69,8 +69,8 @@ namespace LmsServer.Ops
         }
 
         /// <summary>
-        /// SubjectTermProgressDTO: the chosen subjects of the term, each with the points earned in it;
-        /// ListUnit stays empty (the app then reads the chosen subject's index).
+        /// SubjectTermProgressDTO: the chosen subjects of the term, each with the points earned in it
+        /// and its units and lessons as the subject's index gives them.
         /// </summary>
         public static object LMS_GetStudentSubjectProgressReport(LmsRequest r)
         {
@@ -81,8 +81,7 @@ namespace LmsServer.Ops
             var subjects = store.StudentSubjects(userId).Where(s => term == 0 || s.Term == term).OrderBy(s => s.SubjectId).Select(s =>
             {
                 var json = LearningOps.SubjectJson(store, user, s);
-                // The units come with the subject's index, when the app asks for it on selection.
-                json["ListUnit"] = new List<object>();
+                json["ListUnit"] = LearningOps.UnitsJson(store, userId, s);
                 return json;
             }).ToList();
             return new { SubjectIndex = subjects, Error = LmsError.Ok() };

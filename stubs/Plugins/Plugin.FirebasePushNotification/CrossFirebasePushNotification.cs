@@ -1,6 +1,7 @@
 // Stand-in for Plugin.FirebasePushNotification: the static entry point, the service behind it and
 // the Android-side manager calls.
-// Plain stand-in: no Firebase; a host delivers tokens and notifications through the Raise methods.
+// Plain stand-in: no Firebase; the device has a token from the start, and a host delivers token
+// refreshes and notifications through the Raise methods.
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +27,10 @@ namespace Plugin.FirebasePushNotification
         {
         }
 
-        public string Token { get; private set; } = string.Empty;
+        /// <summary>The token a device starts with (on a phone the plugin has one when the app starts).</summary>
+        private const string StartToken = "device-token-start";
+
+        public string Token { get; private set; } = StartToken;
 
         /// <summary>The topics subscribed to, in order.</summary>
         public IReadOnlyList<string> Topics
@@ -63,7 +67,7 @@ namespace Plugin.FirebasePushNotification
 
         /// <summary>
         /// For a host that runs the app again in the same process: forgets the subscribers, the
-        /// topics and the token, as a new process starts without them.
+        /// topics and a refreshed token, as a new process starts without them.
         /// </summary>
         public void Reset()
         {
@@ -76,7 +80,7 @@ namespace Plugin.FirebasePushNotification
             {
                 topics.Clear();
             }
-            Token = string.Empty;
+            Token = StartToken;
         }
 
         /// <summary>Sets a new device token and tells the subscribers.</summary>
