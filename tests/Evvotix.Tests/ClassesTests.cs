@@ -333,9 +333,11 @@ namespace Evvotix.Tests
             Assert.Equal(2, row.StudentDegree);
             Assert.Equal(3, row.Status);
 
-            // The lesson activity is recorded too, and the quiz page closes.
+            // The lesson activity is recorded too, and the quiz page closes on the score.
             Assert.Contains("StudentActivityDetailPage", app.Page);
             Assert.Contains("تم إجابة هذا الاختبار", app.Screen);
+            Assert.Contains("label: 2 / 3", app.Screen);
+            Press(app, "(close.png)");
             app.Do("back");
             Assert.Contains("اختبار الدرس الأول | تم الرد", app.Screen);
         }

@@ -56,8 +56,8 @@ namespace Evvotix.Tests
             Assert.Contains("أحمد محمد علي", app.Screen);
             Assert.Contains("الرياضيات | الفصل الدراسى الأول", app.Screen);
             Assert.Contains("العلوم | الفصل الدراسى الأول", app.Screen);
-            Assert.Contains("العلوم - الوحدة 1 - الدرس 2 | 7.1%", app.Screen);
-            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 | 14.3%", app.Screen);
+            Assert.Contains("العلوم - الوحدة 1 - الدرس 2 | 11.6%", app.Screen);
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 | 23.3%", app.Screen);
 
             app.Tap("ترم تاني");
             Assert.Contains("الرياضيات | الفصل الدراسى الثانى", app.Screen);
@@ -112,7 +112,7 @@ namespace Evvotix.Tests
             TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
             Assert.Equal("10", IndexPoints(app));
             TapOn(app, "tap", "- الدرس 1");
-            Assert.Contains("التقدم في الدرس: 14", app.Screen);
+            Assert.Contains("التقدم في الدرس: 23", app.Screen);
 
             TapOn(app, "tap", "فيديو: الرياضيات 1.1");
             Assert.Contains("LOVideoPage", app.Page);
@@ -120,7 +120,7 @@ namespace Evvotix.Tests
             TapOn(app, "link", "انتهى الفيديو");
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5002 && a.Status == 2 && a.StudentPoints == 10);
             app.Do("back");
-            Assert.Contains("التقدم في الدرس: 29", app.Screen);
+            Assert.Contains("التقدم في الدرس: 47", app.Screen);
 
             TapOn(app, "tap", "تدريب: الرياضيات 1.1");
             Assert.Contains("LOExercisePage", app.Page);
@@ -128,13 +128,13 @@ namespace Evvotix.Tests
             Assert.Contains("LOExercisePage", app.Page);
             TapOn(app, "link", "أنهيت التدريب");
             Assert.Contains("StudentLOActivityPage", app.Page);
-            Assert.Contains("التقدم في الدرس: 43", app.Screen);
+            Assert.Contains("التقدم في الدرس: 70", app.Screen);
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5004 && a.Status == 2);
 
             app.Do("back");
             Assert.Equal("30", IndexPoints(app));
             app.Do("back");
-            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 | 42.9%", app.Screen);
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 | 69.8%", app.Screen);
         }
 
         [Fact]
@@ -148,7 +148,7 @@ namespace Evvotix.Tests
             TapOn(app, "link", "أنهيت الدرس");
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5901 && a.Status == 2);
             app.Tap("close.png");
-            Assert.Contains("التقدم في الدرس: 11", app.Screen);
+            Assert.Contains("التقدم في الدرس: 16", app.Screen);
 
             TapOn(app, "tap", "قصة: الرياضيات 1.2");
             Assert.Contains("LOPortraitPage", app.Page);
@@ -248,8 +248,9 @@ namespace Evvotix.Tests
             Assert.Contains("نتيجة الاختبار", app.Screen);
             Assert.Contains("label: 2 / 3", app.Screen);
             Assert.Contains(LmsHost.Store.QuizAttempts, q => q.UserId == StudentId && q.LOId == 5003 && q.Submitted && q.Score == 2);
-            // The quiz's 30 points count by the server's score: 2 of 3 right.
-            Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5003 && a.StudentPoints == 20);
+            // A quiz's points are its right answers, on the page as on the server: (10 + 2) of 43.
+            Assert.Contains("التقدم في الدرس: 28 %", app.Screen);
+            Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5003 && a.StudentPoints == 2);
         }
 
         [Fact]
@@ -311,7 +312,7 @@ namespace Evvotix.Tests
             app.Tap("prizes.png");
             Assert.Contains("PrizesPage", app.Page);
             Assert.Contains("label: مجموع النقاط\n[14] label: 25\n", app.Screen);
-            Assert.Contains("label: 860\n", app.Screen);
+            Assert.Contains("label: 536\n", app.Screen);
             Assert.Contains("label: الرياضيات", app.Screen);
             Assert.Contains("label: العلوم", app.Screen);
         }
@@ -342,16 +343,16 @@ namespace Evvotix.Tests
 
             OpenReport(app, "مستوى تقدمي في موادي");
             Assert.Contains("StudentSubjectProgressReportPage", app.Page);
-            Assert.Contains("item: الرياضيات | ترم 1 | 7", app.Screen);
-            Assert.Contains("item: العلوم | ترم 1 | 2", app.Screen);
+            Assert.Contains("item: الرياضيات | ترم 1 | 10", app.Screen);
+            Assert.Contains("item: العلوم | ترم 1 | 3", app.Screen);
             app.Do("back");
 
             OpenReport(app, "مستوى تقدمي في دروسي");
             Assert.Contains("SubjectProgressPage", app.Page);
-            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 28.6%", app.Screen);
-            Assert.Contains("300\\20 درجة", app.Screen);
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 46.5%", app.Screen);
+            Assert.Contains("192\\20 درجة", app.Screen);
             TapOn(app, "item", "العلوم");
-            Assert.Contains("العلوم - الوحدة 1 - الدرس 2 7.1%", app.Screen);
+            Assert.Contains("العلوم - الوحدة 1 - الدرس 2 11.6%", app.Screen);
         }
 
         [Fact]
@@ -375,7 +376,7 @@ namespace Evvotix.Tests
             OpenReport(app, "مستوى تقدمي في دروسي");
             TapOn(app, "item", "الرياضيات");
             Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 0%", app.Screen);
-            Assert.Contains("300\\0 درجة", app.Screen);
+            Assert.Contains("192\\0 درجة", app.Screen);
         }
 
         [Fact]

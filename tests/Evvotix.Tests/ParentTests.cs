@@ -38,10 +38,11 @@ namespace Evvotix.Tests
             Assert.DoesNotContain(LmsHost.Store.ParentKids, p => p.ParentId == ParentId);
         }
 
-        /// <summary>Opens the demo student's profile from the parent home.</summary>
+        /// <summary>Logs in as the demo parent through the form and opens the demo student's profile.</summary>
         private static AppSession ChildProfile()
         {
-            var app = AppSession.SignedIn(ParentEmail);
+            var app = new AppSession();
+            AccountTests.LogIn(app, ParentEmail, "Demo1234");
             app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "tap" && e.Text == "(Frame)").Number);
             Assert.Contains("ChildProfilePage", app.Page);
             return app;
@@ -51,6 +52,7 @@ namespace Evvotix.Tests
         public void TheChildProfileShowsTheTermsSubjectsAndSubscriptionAndSwitchesIntoTheChild()
         {
             using var app = ChildProfile();
+            Assert.Contains(StudentName, app.Screen);
             Assert.Contains("item: الرياضيات", app.Screen);
             Assert.Contains("item: العلوم", app.Screen);
             Assert.Contains("خالد عبد الله محمود", app.Screen);
@@ -168,7 +170,7 @@ namespace Evvotix.Tests
             app.Tap("مستوي التقدم في المادة");
             Assert.Contains("ViewSubjectProgressPage", app.Page);
             Assert.Contains("مستوي تقدمي في الرياضيات", app.Screen);
-            Assert.Contains("14.3%", app.Screen);
+            Assert.Contains("23.3%", app.Screen);
             app.Do("back");
             app.Tap("دليل ولي الامر");
             Assert.Contains("ParentGuidePage", app.Page);

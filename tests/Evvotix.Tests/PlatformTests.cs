@@ -86,8 +86,13 @@ namespace Evvotix.Tests
 
             try
             {
-                using var next = new AppSession("--data", dataDir);
-                Assert.Contains("SubscriptionGuidePage", next.Page);
+                using (var next = new AppSession("--data", dataDir))
+                {
+                    Assert.Contains("SubscriptionGuidePage", next.Page);
+                }
+                // The link leads to its page once.
+                using var later = new AppSession("--data", dataDir);
+                Assert.Contains("LandingPage", later.Page);
             }
             finally
             {

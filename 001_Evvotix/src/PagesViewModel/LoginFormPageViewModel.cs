@@ -417,9 +417,9 @@ namespace Evvotix.PagesViewModel
                        new UserHomeNavigationHandler(
                        new EmailVerificationNavigationHandler(
                             new MobileVerificationNavigationHandler(
-                              new SettingForLoggedUserHandler(
+                              new SettingForLoggedUserHandler(new FetchCurrentUserHandler(
                             new SetUserThemeHandler(
-                                 new DeepLinkTrackHandler(null, _trackEvents, _authService))
+                                 new DeepLinkTrackHandler(null, _trackEvents, _authService)))
                             , SettingsService, _prefernceSetting)))));
 
                 // The page name and parameters are read only after handleNagigate has run over the

@@ -238,10 +238,10 @@ namespace LmsServer.Ops
             var attempt = lo.Type == 9 ? store.LastSubmitted(userId, lo.Id) : null;
             if (lo.Type == 9)
             {
-                // A quiz counts what the server scored: its share of right answers of the object's points.
+                // A quiz counts what the server scored: its points are its right answers, as the app's.
                 int total = attempt == null ? 0 : attempt.QuestionIds.Count;
                 progress = total == 0 ? 0 : Math.Round(attempt.Score * 100.0 / total, 1);
-                points = total == 0 ? 0 : Math.Round(lo.LoPoints * (double)attempt.Score / total, 1);
+                points = total == 0 ? 0 : attempt.Score;
             }
 
             activity.Code = r.Int("Code");

@@ -9,7 +9,8 @@ namespace Evvotix.Services.Data.TrackEvents
     /// Records where a subscription started (the id of an "appsubscription" link) and the steps
     /// that follow: click, request, success or failure, each sent as an event with the source.
     /// The source and Active are kept in the settings, so the next splash or log in still sees the
-    /// link and sends the user to subscribe; a success or a failure ends it.
+    /// link and sends the user to subscribe, once: the run that reads Active keeps it, the settings
+    /// do not. A success or a failure ends it.
     /// </summary>
     public class TrackSubscriptionEvents : ITrackSubscriptionEvents
     {
@@ -31,9 +32,18 @@ namespace Evvotix.Services.Data.TrackEvents
         /// </summary>
         public bool Active
         {
-            get => _settingsService.GetItem(ActiveKey) == bool.TrueString;
-            set => _settingsService.AddItem(ActiveKey, value.ToString());
+            get
+            {
+                if (_settingsService.GetItem(ActiveKey) == bool.TrueString)
+                {
+                    _settingsService.AddItem(ActiveKey, bool.FalseString);
+                    active = true;
+                }
+                return active;
+            }
+            set => _settingsService.AddItem(ActiveKey, (active = value).ToString());
         }
+        private bool active;
 
         /// <summary>
         /// The link's id, as the source of the events that follow.
