@@ -232,7 +232,9 @@ namespace AndroidHost
 
             if (element is View view && IsTappable(view))
             {
-                if (!HasUsableInside(view))
+                // As on the phone, the toolkit's TouchEffect makes a view's children ignore touches:
+                // the view and what it shows are one element.
+                if (!HasUsableInside(view) || TouchEffect.GetCommand(view) != null)
                 {
                     Add("tap", TextsOrType(view), view, depth);
                     return;

@@ -32,15 +32,6 @@ namespace Evvotix.Tests
             Assert.Contains(route, app.Page);
         }
 
-        /// <summary>The SubmitButtonView around a button's label carries the command.</summary>
-        private static void TapButton(AppSession app, string text)
-        {
-            var elements = app.Host.LastScreen.Elements;
-            int label = elements.ToList().FindIndex(e => e.Number > 0 && e.Text == text);
-            Assert.True(label > 0, $"no button \"{text}\" on:\n{app.Screen}");
-            app.Do("tap " + elements[label - 1].Number);
-        }
-
         /// <summary>
         /// What the parent and teacher home menus' log out does after the server's LMS_LogoutUser
         /// (those menus are on their home pages): forget the user, go to the landing page.
@@ -130,14 +121,16 @@ namespace Evvotix.Tests
             OpenFromHomeMenu(app, "AccountSettingFormPage");
             Press(app, "تغيير البريد الإلكتروني");
 
-            // The dialog shows no answer of its own: a taken e-mail changes nothing.
+            // A taken e-mail changes nothing; the dialog shows the server's answer.
             Type(app, "بريد الكتروني جديد", "teacher@demo.example");
             Type(app, "كلمة المرور", "Demo1234");
             app.Tap("تحديث");
+            Assert.Contains("label: البريد الإلكتروني موجود من قبل", app.Screen);
             Assert.Equal("parent@demo.example", LmsHost.Store.FindUser(ParentId).Email);
 
             Type(app, "بريد الكتروني جديد", "mona@demo.example");
             app.Tap("تحديث");
+            Assert.Contains("label: تم التعديل بنجاح", app.Screen);
             Assert.Equal("mona@demo.example", LmsHost.Store.FindUser(ParentId).Email);
             app.Tap("اغلاق");
 
@@ -192,7 +185,8 @@ namespace Evvotix.Tests
             app.Tap("الدعوات");
             Assert.Contains("منى حسن إبراهيم", app.Screen);
 
-            TapButton(app, "موافق");
+            ClassesTests.Press(app, "موافق");
+            Assert.Contains("منى حسن إبراهيم | يريد متابعة حسابك كولي أمر | تم قبول الدعوة", app.Screen);
 
             Assert.True(LmsHost.Store.IsParentOf(ParentId, StudentId));
             Assert.Contains(LmsHost.Store.Notifications, n => n.Notifier == ParentId && n.NotificationBody.Contains("قبل"));
@@ -209,7 +203,8 @@ namespace Evvotix.Tests
             app.Tap("الدعوات");
             Assert.Contains("أحمد محمد علي", app.Screen);
 
-            TapButton(app, "رفض");
+            ClassesTests.Press(app, "رفض");
+            Assert.Contains("| تم رفض الدعوة", app.Screen);
 
             Assert.Equal(2, request.Status);
             Assert.Contains(LmsHost.Store.Notifications, n => n.Notifier == StudentId && n.NotificationBody.Contains("رفض"));

@@ -234,7 +234,7 @@ namespace Evvotix.Tests
             {
                 SearchByCode(student, code.ToString());
                 Assert.Contains("فصل علوم رابعة ب | الكود " + code + " | اشترك", student.Screen);
-                Press(student, "(SubmitButtonView)");
+                Press(student, "اشترك");
                 Assert.Contains("تم إرسال طلب الإنضمام للفصل بنجاح", student.Screen);
             }
 
@@ -269,7 +269,12 @@ namespace Evvotix.Tests
 
             app.Do("type " + Entry(app) + " 517264");
             Press(app, "(search.png)");
-            Press(app, "(SubmitButtonView)");
+            // A refused request (the class was deleted meanwhile) leaves the row as it was.
+            store.FindClass(517264).IsActive = false;
+            Press(app, "اشترك");
+            Assert.Contains("الكود 517264 | اشترك", app.Screen);
+            store.FindClass(517264).IsActive = true;
+            Press(app, "اشترك");
             Assert.Contains("تم إرسال طلب الإنضمام للفصل بنجاح", app.Screen);
             app.Do("answer حسنًا");
             Assert.Contains("الكود 517264 | في إنتظار الموافقة", app.Screen);
@@ -287,12 +292,15 @@ namespace Evvotix.Tests
             Assert.Contains("StudentClassesPage", app.Page);
             Assert.Contains("علوم رابعة أ", app.Screen);
 
-            // Leave the math class, after confirming.
+            // Leave the math class, after confirming; a cancelled leave keeps it.
             Press(app, "اشترك في فصل جديد");
             Press(app, "إسم/رقم");
             app.Do("type " + Entry(app) + " 01200000003");
             Press(app, "(search.png)");
-            Press(app, "(SubmitButtonView)");
+            Press(app, "إلغاء الاشتراك");
+            app.Do("answer إلغاء");
+            Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | إلغاء الاشتراك", app.Screen);
+            Press(app, "إلغاء الاشتراك");
             Assert.Contains("هل تريد مغادرة هذا الفصل ؟", app.Screen);
             app.Do("answer حسنًا");
             Assert.Contains("تم إلغاء الإشتراك بنجاح", app.Screen);
@@ -437,7 +445,15 @@ namespace Evvotix.Tests
             Assert.Contains("أحمد محمد علي | نتيجة الاختبار : | 2 / 3", app.Screen);
             Press(app, "تقرير");
             Assert.Contains("ShowQuizActivtyDetailsPage", app.Page);
+            Assert.Contains("سؤال رقم 1 من 3", app.Screen);
             Assert.Contains("كم يساوي 2 + 3؟", app.Screen);
+            // The key's mark (\uE90F) on the right choice, the wrong mark (\uEA0D) on the student's wrong one.
+            Assert.Contains("tap: \uE90F | 5", app.Screen);
+            Press(app, "التالي");
+            Press(app, "التالي");
+            Assert.Contains("سؤال رقم 3 من 3", app.Screen);
+            Assert.Contains("tap: \uE90F | 9", app.Screen);
+            Assert.Contains("tap: \uEA0D | 20", app.Screen);
         }
 
         [Fact]

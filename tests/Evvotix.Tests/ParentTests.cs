@@ -118,8 +118,7 @@ namespace Evvotix.Tests
             AccountTests.LogIn(app, "student2@demo.example", "Demo1234");
             app.Tap("الدعوات");
             Assert.Contains("منى حسن إبراهيم", app.Screen);
-            var elements = app.Host.LastScreen.Elements.ToList();
-            app.Do("tap " + elements[elements.FindIndex(e => e.Number > 0 && e.Text == "موافق") - 1].Number);
+            ClassesTests.Press(app, "موافق");
             Assert.True(LmsHost.Store.IsParentOf(ParentId, "a1000000-0000-4000-8000-000000000005"));
 
             app.Tap("الرئيسية");

@@ -523,27 +523,19 @@ namespace Evvotix.ViewModels.Student
             this.CanNavigate = false;
             if (selectedclass != null)
             {
-                // The index is taken before any await, so the status written below goes to the
-                // same list entry. If ClassSearchResult is replaced by a new search during the
-                // await, the index points into the new list.
-                var index = ClassSearchResult.IndexOf(selectedclass);
                 // Status 0 or 3 means the student can ask to join, and status 2 means the student
-                // can leave. The local status becomes 1 "Append" or 0 "New" even if the request
-                // failed, because neither call reports success back here.
+                // can leave. The local status becomes 1 "Append" or 0 "New" only when the server
+                // accepted the request.
                 if (selectedclass.Status.StatusId == 0 || selectedclass.Status.StatusId == 3)
                 {
                     await RunSafe(OnAskToJoin(selectedclass));
                     KochavaServicesManager.Current.LogEvent("Class_Join", null);
-                    ClassSearchResult[index].Status.StatusId = 1;
-                    ClassSearchResult[index].Status.StatusName = "Append";
                 }
-                // This check runs after the join branch has already set the status to 1, so one
+                // This check runs after the join branch may have set the status to 1, so one
                 // tap never both joins and leaves.
                 if (selectedclass.Status.StatusId == 2)
                 {
                     await LeaveClass(selectedclass);
-                    ClassSearchResult[index].Status.StatusId = 0;
-                    ClassSearchResult[index].Status.StatusName = "New";
                 }
             }
 
@@ -577,6 +569,8 @@ namespace Evvotix.ViewModels.Student
                     OurClass = null;
                     ViewModel = new AddClassViewModel();
                     await DialogService.DisplayAlertAsync("", "تم إرسال طلب الإنضمام للفصل بنجاح", "حسنًا");
+                    selectedclass.Status.StatusId = 1;
+                    selectedclass.Status.StatusName = "Append";
                     // This only clears the local parameter; the caller's reference and the list
                     // entry are unchanged.
                     selectedclass = null;
@@ -600,7 +594,7 @@ namespace Evvotix.ViewModels.Student
                 // the class if the Prism dialog path is used.
                 OurClass = selectedclass;
                 // The class is left only when the user confirms in this prompt; choosing cancel
-                // leaves it untouched. The caller still marks the status "New" either way.
+                // leaves it untouched.
                 var result = await this.PageDialog.ConfirmAsync("هل تريد مغادرة هذا الفصل ؟", string.Empty, "حسنًا", "إلغاء", null);
                 if (result)
                 {
@@ -642,6 +636,8 @@ namespace Evvotix.ViewModels.Student
             if (CancelResponse.ErrorCode == 0)
             {
                 await DialogService.DisplayAlertAsync("", "تم إلغاء الإشتراك بنجاح", "حسنًا");
+                selectedclass.Status.StatusId = 0;
+                selectedclass.Status.StatusName = "New";
                 selectedclass = null;
 
             }

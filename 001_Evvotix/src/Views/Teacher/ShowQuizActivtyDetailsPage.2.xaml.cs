@@ -101,7 +101,7 @@ namespace Evvotix.Views.Teacher
                 var choiceLabel = new Label
                 {
                     Margin = new Thickness(0, 0, 10, 0),
-                    FontSize = (double)FindStaticResource("labelSizeLessonName"),
+                    FontSize = (OnIdiom<double>)FindStaticResource("labelSizeLessonName"),
                     TextColor = Color.Black,
                     VerticalOptions = LayoutOptions.Start
                 };
