@@ -13,7 +13,6 @@ namespace AndroidHost
   --offline         start with the phone's network off
   --server-log      let the in-process replacement server print its log
   --no-server       do not start the replacement server
-  --server URL      where the server is (default: the app's apiUrlBase, http://127.0.0.1:5080)
   --settle MS       quiet time that counts as idle (default 250)
   --max-wait MS     longest wait for the app to become idle after a command (default 10000)
 Commands are read from standard input, one per line; type help for the list.";
@@ -30,9 +29,6 @@ Commands are read from standard input, one per line; type help for the list.";
         public bool ServerLog { get; set; }
 
         public bool StartServer { get; set; } = true;
-
-        /// <summary>The server's address; null: the app's apiUrlBase.</summary>
-        public string ServerUrl { get; set; }
 
         public TimeSpan Settle { get; set; } = TimeSpan.FromMilliseconds(250);
 
@@ -65,9 +61,6 @@ Commands are read from standard input, one per line; type help for the list.";
                         break;
                     case "--no-server":
                         options.StartServer = false;
-                        break;
-                    case "--server":
-                        options.ServerUrl = Value(args, ref i);
                         break;
                     case "--settle":
                         options.Settle = TimeSpan.FromMilliseconds(Milliseconds(Value(args, ref i)));

@@ -338,7 +338,7 @@ namespace AndroidHost
 
         private void StartServer()
         {
-            string url = Options.ServerUrl ?? LmsHost.UrlFromArgs(Array.Empty<string>());
+            string url = LmsHost.UrlFromArgs(Array.Empty<string>());
             if (Answers(url))
             {
                 return;

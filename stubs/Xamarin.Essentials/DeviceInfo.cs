@@ -1,5 +1,5 @@
 // Stands in for Xamarin.Essentials.DeviceInfo and DevicePlatform. Plain stand-in: the device is
-// an Android phone unless the host says otherwise with SetDevice.
+// an Android phone.
 using System;
 
 namespace Xamarin.Essentials
@@ -33,15 +33,8 @@ namespace Xamarin.Essentials
 
     public static class DeviceInfo
     {
-        public static DevicePlatform Platform { get; private set; } = DevicePlatform.Android;
+        public static DevicePlatform Platform { get; } = DevicePlatform.Android;
 
-        public static string Manufacturer { get; private set; } = "Generic";
-
-        /// <summary>For the host or a test: which platform and maker the device reports.</summary>
-        public static void SetDevice(DevicePlatform platform, string manufacturer)
-        {
-            Platform = platform;
-            Manufacturer = manufacturer ?? string.Empty;
-        }
+        public static string Manufacturer { get; } = "Generic";
     }
 }

@@ -35,9 +35,6 @@ namespace Xamarin.Forms.Platform.Android
 
         public Application Application { get; }
 
-        /// <summary>The pages on screen now, outermost first (e.g. NavigationPage, then its current page).</summary>
-        public IReadOnlyList<Page> ShownPages => shown;
-
         /// <summary>
         /// Called after each turn of the main loop, as a renderer reacts after the app's code ran:
         /// enables new pages, then sends Disappearing to the pages that left the screen (innermost

@@ -717,10 +717,7 @@ namespace LmsServer.Ops
         public static object LMS_GetTeacherQuizList(LmsRequest r)
         {
             var store = r.Store;
-            string teacherId = r.RequireStr("TeacherId");
-            var quizzes = store.ClassActivities
-                .Where(a => a.ActivityTypeId == 1 && SameId(a.TeacherId, teacherId))
-                .OrderByDescending(a => a.CreationDate)
+            var quizzes = TeacherActivities(r, 1)
                 .Select(a => new
                 {
                     a.ActivityId,
@@ -868,10 +865,7 @@ namespace LmsServer.Ops
         public static object LMS_GetTeacherAssList(LmsRequest r)
         {
             var store = r.Store;
-            string teacherId = r.RequireStr("TeacherId");
-            var assignments = store.ClassActivities
-                .Where(a => a.ActivityTypeId == 2 && SameId(a.TeacherId, teacherId))
-                .OrderByDescending(a => a.CreationDate)
+            var assignments = TeacherActivities(r, 2)
                 .Select(a => new
                 {
                     a.ActivityId,
@@ -949,11 +943,7 @@ namespace LmsServer.Ops
         /// </summary>
         public static object LMS_GetTeacherMonthlyActivity(LmsRequest r)
         {
-            var store = r.Store;
-            string teacherId = r.RequireStr("TeacherId");
-            int type = r.Int("ActivityTypeId");
-            var months = store.ClassActivities
-                .Where(a => a.ActivityTypeId == type && SameId(a.TeacherId, teacherId))
+            var months = TeacherActivities(r, r.Int("ActivityTypeId"))
                 .GroupBy(a => new { a.CreationDate.Year, a.CreationDate.Month })
                 .OrderBy(g => g.Key.Year).ThenBy(g => g.Key.Month)
                 .Select(g => new { Month = MonthNames[g.Key.Month - 1] + " " + g.Key.Year, NumberOfAssignments = g.Count() })
@@ -965,6 +955,15 @@ namespace LmsServer.Ops
         {
             "يناير", "فبراير", "مارس", "إبريل", "مايو", "يونيو", "يوليو", "أغسطس", "سبتمبر", "أكتوبر", "نوفمبر", "ديسمبر"
         };
+
+        /// <summary>The activities of a type (1 quiz, 2 assignment) of the request's TeacherId, newest first.</summary>
+        private static IEnumerable<ClassActivity> TeacherActivities(LmsRequest r, int activityTypeId)
+        {
+            string teacherId = r.RequireStr("TeacherId");
+            return r.Store.ClassActivities
+                .Where(a => a.ActivityTypeId == activityTypeId && SameId(a.TeacherId, teacherId))
+                .OrderByDescending(a => a.CreationDate);
+        }
 
         /// <summary>
         /// The checks of a new quiz or assignment: a teacher, classes of the teacher's (SendTo), and

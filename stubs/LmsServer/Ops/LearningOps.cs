@@ -196,10 +196,10 @@ namespace LmsServer.Ops
             var store = r.Store;
             var user = store.FindUser(r.RequireStr("UserId")) ?? throw new LmsBadParameterException("UserId");
             var lo = store.FindLO(r.Int("LOId")) ?? throw new LmsBadParameterException("LOId");
-            if (lo.Premium && !store.IsSubscribed(user, store.SubjectOfLesson(lo.LessonId)))
+            var refusal = PremiumRefusal(store, user, lo);
+            if (refusal != null)
             {
-                LmsHost.Log("premium object " + lo.Id + " refused: not subscribed");
-                return new { ActivityId = 0, Error = LmsError.Of(10017, "premium: subscribe first") };
+                return new { ActivityId = 0, Error = refusal };
             }
             var activity = new LOActivity
             {
@@ -297,6 +297,20 @@ namespace LmsServer.Ops
                 ["ParentGuid"] = s.ParentGuid,
                 ["TeacherGuide"] = s.TeacherGuide
             };
+        }
+
+        /// <summary>
+        /// The refusal (10017) of a premium object of a subject the user is not subscribed to; null
+        /// when the object is open to the user.
+        /// </summary>
+        internal static LmsError PremiumRefusal(LmsStore store, User user, LearningObject lo)
+        {
+            if (!lo.Premium || store.IsSubscribed(user, store.SubjectOfLesson(lo.LessonId)))
+            {
+                return null;
+            }
+            LmsHost.Log("premium object " + lo.Id + " refused: not subscribed");
+            return LmsError.Of(10017, "premium: subscribe first");
         }
 
         private static List<string> Ids(string joined)

@@ -28,10 +28,10 @@ namespace LmsServer.Ops
             {
                 return new { QuizId = 0, Error = LmsError.Of(10007, "quiz not found") };
             }
-            var subject = store.SubjectOfLesson(lo.LessonId);
-            if (lo.Premium && !store.IsSubscribed(user, subject))
+            var refusal = LearningOps.PremiumRefusal(store, user, lo);
+            if (refusal != null)
             {
-                return new { QuizId = 0, Error = LmsError.Of(10017, "premium: subscribe first") };
+                return new { QuizId = 0, Error = refusal };
             }
             var questions = store.Questions.Where(q => q.LessonId == lo.LessonId).OrderBy(q => q.QuestionId).ToList();
             if (questions.Count == 0)

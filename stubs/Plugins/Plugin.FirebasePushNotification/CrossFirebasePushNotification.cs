@@ -1,7 +1,7 @@
 // Stand-in for Plugin.FirebasePushNotification: the static entry point, the service behind it and
 // the Android-side manager calls.
 // Plain stand-in: no Firebase; the device has a token from the start, and a host delivers token
-// refreshes and notifications through the Raise methods.
+// refreshes and the notifications that arrive while the app runs through the Raise methods.
 using System;
 using System.Collections.Generic;
 
@@ -14,14 +14,12 @@ namespace Plugin.FirebasePushNotification
 
     public class FirebasePushNotificationManager : IFirebasePushNotification
     {
-        private readonly List<string> topics = new List<string>();
-
         /// <summary>The one service, also behind CrossFirebasePushNotification.Current.</summary>
         public static FirebasePushNotificationManager Instance { get; } = new FirebasePushNotificationManager();
 
         /// <summary>
         /// On Android this raised OnNotificationOpened when the activity was started from a
-        /// notification; here a host calls RaiseNotificationOpened instead.
+        /// notification; here no notification starts the activity.
         /// </summary>
         public static void ProcessIntent(object activity, object intent, bool enableDelayedResponse = true)
         {
@@ -31,18 +29,6 @@ namespace Plugin.FirebasePushNotification
         private const string StartToken = "device-token-start";
 
         public string Token { get; private set; } = StartToken;
-
-        /// <summary>The topics subscribed to, in order.</summary>
-        public IReadOnlyList<string> Topics
-        {
-            get
-            {
-                lock (topics)
-                {
-                    return topics.ToArray();
-                }
-            }
-        }
 
         public event EventHandler<FirebasePushNotificationTokenEventArgs> OnTokenRefresh;
 
@@ -56,18 +42,11 @@ namespace Plugin.FirebasePushNotification
 
         public void Subscribe(string topic)
         {
-            lock (topics)
-            {
-                if (!topics.Contains(topic))
-                {
-                    topics.Add(topic);
-                }
-            }
         }
 
         /// <summary>
-        /// For a host that runs the app again in the same process: forgets the subscribers, the
-        /// topics and a refreshed token, as a new process starts without them.
+        /// For a host that runs the app again in the same process: forgets the subscribers and a
+        /// refreshed token, as a new process starts without them.
         /// </summary>
         public void Reset()
         {
@@ -76,10 +55,6 @@ namespace Plugin.FirebasePushNotification
             OnNotificationOpened = null;
             OnNotificationAction = null;
             OnNotificationDeleted = null;
-            lock (topics)
-            {
-                topics.Clear();
-            }
             Token = StartToken;
         }
 
@@ -94,24 +69,6 @@ namespace Plugin.FirebasePushNotification
         public void RaiseNotificationReceived(IDictionary<string, object> data)
         {
             OnNotificationReceived?.Invoke(this, new FirebasePushNotificationDataEventArgs(data));
-        }
-
-        /// <summary>Delivers the user's tap on a notification.</summary>
-        public void RaiseNotificationOpened(IDictionary<string, object> data, string identifier = "")
-        {
-            OnNotificationOpened?.Invoke(this, new FirebasePushNotificationResponseEventArgs(data, identifier));
-        }
-
-        /// <summary>Delivers the user's choice of one of a notification's actions.</summary>
-        public void RaiseNotificationAction(IDictionary<string, object> data, string identifier)
-        {
-            OnNotificationAction?.Invoke(this, new FirebasePushNotificationResponseEventArgs(data, identifier));
-        }
-
-        /// <summary>Delivers the user's dismissal of a notification.</summary>
-        public void RaiseNotificationDeleted(IDictionary<string, object> data)
-        {
-            OnNotificationDeleted?.Invoke(this, new FirebasePushNotificationDataEventArgs(data));
         }
     }
 }

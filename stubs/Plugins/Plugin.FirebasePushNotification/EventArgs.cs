@@ -28,15 +28,9 @@ namespace Plugin.FirebasePushNotification
 
     public class FirebasePushNotificationResponseEventArgs : EventArgs
     {
-        public FirebasePushNotificationResponseEventArgs(IDictionary<string, object> data, string identifier = "")
-        {
-            Data = data ?? new Dictionary<string, object>();
-            Identifier = identifier ?? string.Empty;
-        }
-
-        public IDictionary<string, object> Data { get; }
+        public IDictionary<string, object> Data { get; } = new Dictionary<string, object>();
 
         /// <summary>The action the user chose; empty when the notification itself was opened.</summary>
-        public string Identifier { get; }
+        public string Identifier { get; } = string.Empty;
     }
 }
