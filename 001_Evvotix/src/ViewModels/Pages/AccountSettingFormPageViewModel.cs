@@ -1264,7 +1264,7 @@ namespace Evvotix.ViewModels.Pages
 
                 if (result.ErrorCode == 0)
                 {
-                    new BaseNavigationHandler(new SettingForLoggedUserHandler(new TrackUpdatedUserEventHandler(null, eventTracker: eventTracker),SettingsService,_prefernceSetting)).handleNagigate(result.UserProfile);
+                    new BaseNavigationHandler(new SettingForLoggedUserHandler(new FetchCurrentUserHandler(new TrackUpdatedUserEventHandler(null, eventTracker: eventTracker)),SettingsService,_prefernceSetting)).handleNagigate(result.UserProfile);
 
 
 
