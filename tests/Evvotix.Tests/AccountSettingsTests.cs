@@ -1,88 +1,67 @@
 using System.Linq;
 using LmsServer;
-using Prism;
-using Prism.Ioc;
-using Prism.Navigation;
 using Xunit;
 using static Evvotix.Tests.AccountTests;
 
 namespace Evvotix.Tests
 {
     /// <summary>
-    /// Account settings, notifications, invitations, log out, ask a question (issue 6).
+    /// Account settings, notifications, log out, ask a question (issue 6); invitations are answered
+    /// in the parent's and the classes' tests.
     /// </summary>
     public class AccountSettingsTests
     {
         private const string TeacherId = "a3000000-0000-4000-8000-000000000003";
         private const string ParentId = "a2000000-0000-4000-8000-000000000002";
-        private const string StudentId = "a1000000-0000-4000-8000-000000000001";
 
-        /// <summary>
-        /// Opens a page the way the parent and teacher home menus do (NavigateAsync with the page's
-        /// route from the home); those home pages come with their own areas.
-        /// </summary>
-        private static void OpenFromHomeMenu(AppSession app, string route)
-        {
-            app.Host.MainLoop.Invoke(() =>
-            {
-                var application = (PrismApplicationBase)Xamarin.Forms.Application.Current;
-                application.Container.Resolve<INavigationService>().NavigateAsync(route);
-            });
-            app.Do("show");
-            Assert.Contains(route, app.Page);
-        }
-
-        /// <summary>
-        /// What the parent and teacher home menus' log out does after the server's LMS_LogoutUser
-        /// (those menus are on their home pages): forget the user, go to the landing page.
-        /// </summary>
-        private static void LogOutTo(AppSession app)
-        {
-            app.Host.MainLoop.Invoke(() =>
-            {
-                var application = (PrismApplicationBase)Xamarin.Forms.Application.Current;
-                application.Container.Resolve<Evvotix.Services.Interfaces.ISettingsService>().RemoveUserSetting();
-                application.Container.Resolve<INavigationService>().NavigateAsync("/NavigationPage/LandingPage");
-            });
-            app.Do("show");
-        }
+        private const string ParentName = "منى حسن إبراهيم";
+        private const string TeacherName = "خالد عبد الله محمود";
 
         private static User Teacher => LmsHost.Store.FindUser(TeacherId);
+        private static User Parent => LmsHost.Store.FindUser(ParentId);
 
         // ---- 1. account settings ----
 
         [Fact]
-        public void TheTeacherChangesNameAvatarAndYearOfBirthAndSeesThemOnReopening()
+        public void TheParentChangesNameAvatarAndYearOfBirthAndSeesThemOnReopeningAndTheChildProfileKeepsItsChild()
         {
-            using var app = AppSession.SignedIn("teacher@demo.example");
-            OpenFromHomeMenu(app, "AccountSettingFormPage");
-            Assert.Contains("خالد عبد الله محمود", app.Screen);
+            using var app = AppSession.SignedIn("parent@demo.example");
+            app.Tap(ParentName);
+            Assert.Contains("AccountSettingFormPage", app.Page);
+            Assert.Contains("\"" + ParentName + "\"", app.Screen);
 
-            Type(app, "الاسم بالكامل", "خالد محمود");
+            app.Type("الاسم بالكامل", "منى إبراهيم");
             app.Do("select " + app.Host.LastScreen.Elements.Where(e => e.Kind == "item").Last().Number);
-            app.Do("pick " + app.Number("سنة الميلاد") + " 1982");
-            Press(app, "حفظ");
+            app.Pick("سنة الميلاد", "1982");
+            app.Tap("حفظ");
             Assert.Contains("تم التعديل بنجاح", app.Screen);
-            Assert.Equal(("خالد محمود", 7, 1982), (Teacher.FullName, Teacher.AvatarId, Teacher.YOB));
+            Assert.Equal(("منى إبراهيم", 6, 1982), (Parent.FullName, Parent.AvatarId, Parent.YOB));
             app.Tap("حسناً");
 
             app.Do("back");
-            OpenFromHomeMenu(app, "AccountSettingFormPage");
-            Assert.Contains("\"خالد محمود\"", app.Screen);
+            app.Tap("منى إبراهيم");
+            Assert.Contains("\"منى إبراهيم\"", app.Screen);
             Assert.Contains("سنة الميلاد = 1982", app.Screen);
+
+            // The parent saved is still the parent: its child's profile has the child.
+            app.Do("back");
+            app.Tap("(Frame)");
+            Assert.Contains("ChildProfilePage", app.Page);
+            Assert.Contains("label: أحمد محمد علي", app.Screen);
+            Assert.Contains("اشترك الان", app.Screen);
         }
 
         [Fact]
         public void AnEmptyNameShowsItsMessageAndIsNotSaved()
         {
             using var app = AppSession.SignedIn("parent@demo.example");
-            OpenFromHomeMenu(app, "AccountSettingFormPage");
+            app.Tap(ParentName);
 
-            Type(app, "الاسم بالكامل", "\"\"");
-            Press(app, "حفظ");
+            app.Type("الاسم بالكامل", "\"\"");
+            app.Tap("حفظ");
 
             Assert.Contains("من فضلك قم بإدخال الاسم", app.Screen);
-            Assert.Equal("منى حسن إبراهيم", LmsHost.Store.FindUser(ParentId).FullName);
+            Assert.Equal(ParentName, Parent.FullName);
         }
 
         // ---- 2. password ----
@@ -91,21 +70,22 @@ namespace Evvotix.Tests
         public void TheRightCurrentPasswordChangesItAndOnlyTheNewOneLogsIn()
         {
             using var app = AppSession.SignedIn("teacher@demo.example");
-            OpenFromHomeMenu(app, "AccountSettingFormPage");
-            Press(app, "تغيير كلمة المرور");
+            app.Tap(TeacherName);
+            app.Tap("تغيير كلمة المرور");
 
-            Type(app, "كلمة المرور القديمة", "Wrong123");
-            Type(app, "كلمة مرور جديدة", "Teach2024");
-            Type(app, "تأكيد كلمة المرور", "Teach2024");
+            app.Type("كلمة المرور القديمة", "Wrong123");
+            app.Type("كلمة مرور جديدة", "Teach2024");
+            app.Type("تأكيد كلمة المرور", "Teach2024");
             app.Tap("تحديث");
             Assert.Contains("كلمة المرور الحالية غير صحيحة", app.Screen);
 
-            Type(app, "كلمة المرور القديمة", "Demo1234");
+            app.Type("كلمة المرور القديمة", "Demo1234");
             app.Tap("تحديث");
             Assert.Contains("تم تغيير كلمة المرور بنجاح", app.Screen);
 
             app.Tap("اغلاق");
-            LogOutTo(app);
+            app.Do("back");
+            app.Tap("خروج");
             LogIn(app, "teacher@demo.example", "Demo1234");
             Assert.Contains("كلمة المرور غير صحيحة", app.Screen);
             LogIn(app, "teacher@demo.example", "Teach2024");
@@ -118,23 +98,24 @@ namespace Evvotix.Tests
         public void ANewEmailWithThePasswordBecomesTheOneThatLogsIn()
         {
             using var app = AppSession.SignedIn("parent@demo.example");
-            OpenFromHomeMenu(app, "AccountSettingFormPage");
-            Press(app, "تغيير البريد الإلكتروني");
+            app.Tap(ParentName);
+            app.Tap("تغيير البريد الإلكتروني");
 
             // A taken e-mail changes nothing; the dialog shows the server's answer.
-            Type(app, "بريد الكتروني جديد", "teacher@demo.example");
-            Type(app, "كلمة المرور", "Demo1234");
+            app.Type("بريد الكتروني جديد", "teacher@demo.example");
+            app.Type("كلمة المرور", "Demo1234");
             app.Tap("تحديث");
             Assert.Contains("label: البريد الإلكتروني موجود من قبل", app.Screen);
-            Assert.Equal("parent@demo.example", LmsHost.Store.FindUser(ParentId).Email);
+            Assert.Equal("parent@demo.example", Parent.Email);
 
-            Type(app, "بريد الكتروني جديد", "mona@demo.example");
+            app.Type("بريد الكتروني جديد", "mona@demo.example");
             app.Tap("تحديث");
             Assert.Contains("label: تم التعديل بنجاح", app.Screen);
-            Assert.Equal("mona@demo.example", LmsHost.Store.FindUser(ParentId).Email);
+            Assert.Equal("mona@demo.example", Parent.Email);
             app.Tap("اغلاق");
 
-            LogOutTo(app);
+            app.Do("back");
+            app.Tap("خروج");
             LogIn(app, "mona@demo.example", "Demo1234");
             Assert.Contains("ParentHomeTabPage", app.Page);
         }
@@ -145,19 +126,19 @@ namespace Evvotix.Tests
         public void LinkingEndsOnTheCancelledSignInAndUnlinkingTwiceGetsTheServersRefusal()
         {
             using var app = AppSession.SignedIn("teacher@demo.example");
-            OpenFromHomeMenu(app, "AccountSettingFormPage");
+            app.Tap(TeacherName);
             Assert.Contains("مرتبط بحساب فيسبوك", app.Screen);
 
-            Press(app, "ربط جوجل");
+            app.Tap("ربط جوجل");
             Assert.DoesNotContain("مرتبط بحساب جوجل", app.Screen);
             Assert.True(string.IsNullOrEmpty(Teacher.GoogleId));
 
-            Press(app, "إلغاء ربط فيسبوك");
+            app.Tap("إلغاء ربط فيسبوك");
             Assert.DoesNotContain("مرتبط بحساب فيسبوك", app.Screen);
             Assert.Equal("", Teacher.FacebookId);
 
             // The second unlink reaches the server, which refuses it; the page stays unlinked.
-            Press(app, "إلغاء ربط فيسبوك");
+            app.Tap("إلغاء ربط فيسبوك");
             Assert.DoesNotContain("مرتبط بحساب فيسبوك", app.Screen);
             Assert.Empty(app.Host.Errors);
         }
@@ -174,40 +155,6 @@ namespace Evvotix.Tests
             Assert.Contains("أضف أبناءك لتتابع تقدمهم", app.Screen);
             Assert.Contains("tab: الإشعارات (current)", app.Screen);
             Assert.All(LmsHost.Store.Notifications.Where(n => n.Notifier == ParentId), n => Assert.True(n.Seen));
-        }
-
-        // ---- 6. invitations ----
-
-        [Fact]
-        public void TheStudentAcceptsTheParentsInvitationAndTheParentFollowsThem()
-        {
-            using var app = AppSession.SignedIn("student@demo.example");
-            app.Tap("الدعوات");
-            Assert.Contains("منى حسن إبراهيم", app.Screen);
-
-            ClassesTests.Press(app, "موافق");
-            Assert.Contains("منى حسن إبراهيم | يريد متابعة حسابك كولي أمر | تم قبول الدعوة", app.Screen);
-
-            Assert.True(LmsHost.Store.IsParentOf(ParentId, StudentId));
-            Assert.Contains(LmsHost.Store.Notifications, n => n.Notifier == ParentId && n.NotificationBody.Contains("قبل"));
-            app.Tap("الإشعارات");
-            app.Tap("الدعوات");
-            Assert.DoesNotContain("منى حسن إبراهيم", app.Screen);
-        }
-
-        [Fact]
-        public void TheTeacherRejectsAStudentsJoinRequest()
-        {
-            using var app = AppSession.SignedIn("teacher@demo.example");
-            Invitation request = LmsHost.Store.AddInvitation(2, StudentId, TeacherId, "CLASS-1");
-            app.Tap("الدعوات");
-            Assert.Contains("أحمد محمد علي", app.Screen);
-
-            ClassesTests.Press(app, "رفض");
-            Assert.Contains("| تم رفض الدعوة", app.Screen);
-
-            Assert.Equal(2, request.Status);
-            Assert.Contains(LmsHost.Store.Notifications, n => n.Notifier == StudentId && n.NotificationBody.Contains("رفض"));
         }
 
         // ---- 7. log out ----
@@ -232,18 +179,13 @@ namespace Evvotix.Tests
         // ---- 8. ask a question ----
 
         [Theory]
-        [InlineData("parent@demo.example", "AskEvvotixForm")]
-        [InlineData("teacher@demo.example", "AskEvvotixTeacher")]
-        public void AnEmptyQuestionShowsItsChecksAndSendsNothing(string email, string route)
+        [InlineData("parent@demo.example", "إسال سلاح التلميذ", "AskEvvotixForm")]
+        [InlineData("teacher@demo.example", "إسال نجم الفصل", "AskEvvotixTeacher")]
+        public void AnEmptyQuestionShowsItsChecksAndSendsNothing(string email, string menuItem, string page)
         {
             using var app = AppSession.SignedIn(email);
-            OpenFromHomeMenu(app, route);
-            // The subject list comes from the subjects' areas (LMS_GetAvailableSubject,
-            // LMS_GetTeacherSubject); without it the page says so in a popup.
-            if (app.Screen.Contains("-- popup"))
-            {
-                app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "background").Number);
-            }
+            app.Tap(menuItem);
+            Assert.Contains(page, app.Page);
 
             app.Tap("ارسال");
 

@@ -14,26 +14,7 @@ namespace Evvotix.Tests
     {
         private const string Password = "Demo1234";
 
-        // ---- helpers: fields by their placeholder, buttons by their exact text ----
-
-        internal static void Type(AppSession app, string placeholder, string text)
-        {
-            var field = app.Host.LastScreen.Elements.FirstOrDefault(e => (e.Kind == "entry" || e.Kind == "editor") && e.Text.Contains("(" + placeholder + ")"));
-            Assert.True(field != null, $"no field \"{placeholder}\" on:\n{app.Screen}");
-            app.Do($"type {field.Number} {text}");
-        }
-
-        internal static void Press(AppSession app, string text)
-        {
-            var element = app.Host.LastScreen.Elements.FirstOrDefault(e => e.Number > 0 && e.Text == text);
-            Assert.True(element != null, $"no element \"{text}\" on:\n{app.Screen}");
-            app.Do("tap " + element.Number);
-        }
-
-        internal static void Check(AppSession app)
-        {
-            app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "checkbox").Number);
-        }
+        // ---- helpers ----
 
         internal static void LogIn(AppSession app, string emailOrMobile, string password)
         {
@@ -41,9 +22,9 @@ namespace Evvotix.Tests
             {
                 app.Tap("دخول");
             }
-            Type(app, "البريد الإلكتروني / رقم الموبايل", emailOrMobile);
-            Type(app, "كلمة المرور", password);
-            Press(app, "دخول");
+            app.Type("البريد الإلكتروني / رقم الموبايل", emailOrMobile);
+            app.Type("كلمة المرور", password);
+            app.Tap("دخول");
         }
 
         internal static string LatestCode(string purpose)
@@ -61,10 +42,10 @@ namespace Evvotix.Tests
 
         private static void FillRegistration(AppSession app, string emailOrMobile, string name, string confirm = "Secret123")
         {
-            Type(app, "البريد الإلكتروني / رقم الموبايل", emailOrMobile);
-            Type(app, "الاسم بالكامل", name);
-            Type(app, "كلمة المرور", "Secret123");
-            Type(app, "تأكيد كلمة المرور", confirm);
+            app.Type("البريد الإلكتروني / رقم الموبايل", emailOrMobile);
+            app.Type("الاسم بالكامل", name);
+            app.Type("كلمة المرور", "Secret123");
+            app.Type("تأكيد كلمة المرور", confirm);
         }
 
         // ---- 1. log in ----
@@ -88,7 +69,7 @@ namespace Evvotix.Tests
             using var app = new AppSession();
             app.Tap("دخول");
 
-            Press(app, "دخول");
+            app.Tap("دخول");
             Assert.Contains("من فضلك قم بإدخال البريد الإلكتروني أو رقم موبايل", app.Screen);
             Assert.Contains("من فضلك قم بإدخال كلمة المرور", app.Screen);
             Assert.DoesNotContain("loading", app.Screen);
@@ -115,13 +96,13 @@ namespace Evvotix.Tests
             app.Tap("حسناً");
             Assert.NotEqual(first, LatestCode("sms"));
 
-            Type(app, "كود التفعيل", first);
-            Press(app, "ارسال");
+            app.Type("كود التفعيل", first);
+            app.Tap("ارسال");
             Assert.Contains("label: غير صحيح", app.Screen);
             app.Tap("حسناً");
 
-            Type(app, "كود التفعيل", LatestCode("sms"));
-            Press(app, "ارسال");
+            app.Type("كود التفعيل", LatestCode("sms"));
+            app.Tap("ارسال");
             Assert.Contains("تم تفعيل الحساب بنجاح", app.Screen);
             app.Tap("حسنًا");
             Assert.Contains("LoginFormPage", app.Page);
@@ -140,10 +121,10 @@ namespace Evvotix.Tests
 
             app.Tap("أوافق على شروط الاستخدام");
             Assert.Contains("web: http://127.0.0.1:5080/media/rules.html", app.Screen);
-            app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "background").Number);
+            app.Tap("", "background");
 
             FillRegistration(app, "new.student@demo.example", "طالب جديد", confirm: "Secret124");
-            Press(app, "تسجيل");
+            app.Tap("تسجيل");
 
             Assert.Contains("كلمة المرور وتأكيد كلمة المرور غير متطابقين", app.Screen);
             Assert.Contains("من فضلك قم باختيار سنة دراسية", app.Screen);
@@ -157,15 +138,15 @@ namespace Evvotix.Tests
             using var app = new AppSession();
             OpenRegistration(app, "طالب");
             FillRegistration(app, "new.student@demo.example", "طالب جديد");
-            app.Do("pick " + app.Number("اختر الصف الدراسي") + " 4");
-            Check(app);
-            Press(app, "تسجيل");
+            app.Pick("اختر الصف الدراسي", "4");
+            app.Tap("", "checkbox");
+            app.Tap("تسجيل");
             Assert.Contains("UpdateUserProfileForm", app.Page);
 
             app.Do("select " + app.Host.LastScreen.Elements.Where(e => e.Kind == "item").ElementAt(1).Number);
-            app.Do("pick " + app.Number("سنة الميلاد") + " 2015");
+            app.Pick("سنة الميلاد", "2015");
             app.Tap("female.png");
-            Press(app, "استكمال");
+            app.Tap("استكمال");
 
             Assert.Contains("VerificationEmailPage", app.Page);
             User user = LmsHost.Store.FindUserByEmail("new.student@demo.example");
@@ -186,11 +167,11 @@ namespace Evvotix.Tests
             using var app = new AppSession();
             OpenRegistration(app, role);
             FillRegistration(app, emailOrMobile, "مستخدم جديد");
-            Check(app);
-            Press(app, "تسجيل");
+            app.Tap("", "checkbox");
+            app.Tap("تسجيل");
             Assert.Contains("UpdateUserProfileForm", app.Page);
 
-            Press(app, "لاحقًا");
+            app.Tap("لاحقًا");
 
             Assert.Contains(page, app.Page);
             Assert.Equal(roleId, LmsHost.Store.Users.Single(u => u.FullName == "مستخدم جديد").UserRole);
@@ -202,8 +183,8 @@ namespace Evvotix.Tests
             using var app = new AppSession();
             OpenRegistration(app, "معلم");
             FillRegistration(app, "teacher@demo.example", "معلم آخر");
-            Check(app);
-            Press(app, "تسجيل");
+            app.Tap("", "checkbox");
+            app.Tap("تسجيل");
 
             Assert.Contains("RegisterationFormPage", app.Page);
             Assert.Contains("البريد الإلكتروني موجود من قبل", app.Screen);
@@ -217,17 +198,17 @@ namespace Evvotix.Tests
             using var app = new AppSession();
             app.Tap("دخول");
             app.Tap("هل نسيت كلمة المرور");
-            Type(app, "البريد الإلكتروني / رقم الموبايل", "nobody@demo.example");
-            Press(app, "إرسال");
+            app.Type("البريد الإلكتروني / رقم الموبايل", "nobody@demo.example");
+            app.Tap("إرسال");
             Assert.Contains("البريد الإلكتروني أو رقم الموبايل غير موجود", app.Screen);
 
-            Type(app, "البريد الإلكتروني / رقم الموبايل", "parent@demo.example");
-            Press(app, "إرسال");
+            app.Type("البريد الإلكتروني / رقم الموبايل", "parent@demo.example");
+            app.Tap("إرسال");
             Assert.Contains("ResetPasswordPage", app.Page);
-            Type(app, "كود التفعيل", LatestCode("reset"));
-            Type(app, "كلمة المرور", "NewPass99");
-            Type(app, "تأكيد كلمة المرور", "NewPass99");
-            Press(app, "إرسال");
+            app.Type("كود التفعيل", LatestCode("reset"));
+            app.Type("كلمة المرور", "NewPass99");
+            app.Type("تأكيد كلمة المرور", "NewPass99");
+            app.Tap("إرسال");
             app.Do("answer حسنًا");
 
             LogIn(app, "parent@demo.example", Password);

@@ -59,17 +59,36 @@ namespace Evvotix.Tests
             return Screen = Host.Execute(command);
         }
 
-        /// <summary>Taps the first element whose text holds the given text.</summary>
-        public string Tap(string text)
+        /// <summary>
+        /// Taps the element with this text that no popup covers, of this kind if one is given (else
+        /// any but a label): one whose text is the text before one whose text holds it, a tap or a
+        /// button before other kinds; the n-th of them if several.
+        /// </summary>
+        public string Tap(string text, string kind = null, int nth = 1)
         {
-            return Do("tap " + Number(text));
+            var element = Host.LastScreen.Elements
+                .Where(e => e.Number > 0 && e.Text != null && e.Text.Contains(text) && (kind == null ? e.Kind != "label" : e.Kind == kind))
+                .OrderBy(e => e.Text == text ? 0 : 1).ThenBy(e => e.Kind == "tap" || e.Kind == "button" ? 0 : 1)
+                .Skip(nth - 1).FirstOrDefault();
+            Assert.True(element != null, $"nothing to tap with \"{text}\" on:\n{Screen}");
+            return Do("tap " + element.Number);
         }
 
-        public int Number(string text)
+        /// <summary>Types into the entry or editor with this placeholder (the first one for ""); "\"\"" empties it.</summary>
+        public string Type(string placeholder, string text)
         {
-            var element = Host.LastScreen.Elements.FirstOrDefault(e => e.Text != null && e.Text.Contains(text));
-            Assert.True(element != null, $"no element with \"{text}\" on:\n{Screen}");
-            return element.Number;
+            var field = Host.LastScreen.Elements.FirstOrDefault(e => e.Number > 0 && (e.Kind == "entry" || e.Kind == "editor")
+                && (placeholder.Length == 0 || e.Text.Contains("(" + placeholder + ")")));
+            Assert.True(field != null, $"no field \"{placeholder}\" on:\n{Screen}");
+            return Do("type " + field.Number + " " + text);
+        }
+
+        /// <summary>Picks the option in the picker with this title (the first one for "").</summary>
+        public string Pick(string title, string option)
+        {
+            var element = Host.LastScreen.Elements.FirstOrDefault(e => e.Number > 0 && e.Kind == "picker" && e.Text.StartsWith(title));
+            Assert.True(element != null, $"no picker \"{title}\" on:\n{Screen}");
+            return Do("pick " + element.Number + " " + option);
         }
 
         public string Page => Host.LastScreen.Text.Split('\n')[0];

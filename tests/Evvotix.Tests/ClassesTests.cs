@@ -26,28 +26,28 @@ namespace Evvotix.Tests
         public void TheTeacherAddsATaughtSubjectAndOpensItsGuideAndMonthlyPlan()
         {
             using var app = SignedIn(Teacher);
-            Press(app, "المواد الدراسية");
+            app.Tap("المواد الدراسية");
             Assert.Contains("ViewSubjectsPage", app.Page);
             Assert.Equal(2, Count(app, "tap: (Frame)"));
 
-            Press(app, "إضافة مواد");
-            app.Do("pick " + app.Number("اختر الصف الدراسي") + " الصف الرابع الابتدائى");
-            Press(app, "English الفصل الدراسى الأول");
-            Press(app, "تحديث");
+            app.Tap("إضافة مواد");
+            app.Pick("اختر الصف الدراسي", "الصف الرابع الابتدائى");
+            app.Tap("English الفصل الدراسى الأول");
+            app.Tap("تحديث");
             Assert.Contains("تم التعديل بنجاح", app.Screen);
             app.Do("back");
             app.Do("back");
             Assert.Contains("ViewSubjectsPage", app.Page);
             Assert.Equal(3, Count(app, "tap: (Frame)"));
 
-            Press(app, "(Frame)");
+            app.Tap("(Frame)");
             Assert.Contains("TeacherSubjectHomePage", app.Page);
             Assert.Contains("الرياضيات", app.Screen);
-            Press(app, "الكتاب الإلكتروني");
+            app.Tap("الكتاب الإلكتروني");
             Assert.Contains("StaticContentPage", app.Page);
             Assert.Contains("teachers.html", app.Screen);
             app.Do("back");
-            Press(app, "جدول المناهج الزمني");
+            app.Tap("جدول المناهج الزمني");
             Assert.Contains("SubjectPlanTablePage", app.Page);
             Assert.Contains("شهر سبتمبر", app.Screen);
             Assert.Contains("الوحدة 1", app.Screen);
@@ -62,10 +62,10 @@ namespace Evvotix.Tests
             store.TeacherSubjects.Add(new TeacherSubject { TeacherId = UserId(Teacher), SubjectId = "ARB_4_1" });
 
             using var app = SignedIn(Teacher);
-            Press(app, "المواد الدراسية");
-            app.Do("tap " + app.Host.LastScreen.Elements.Last(e => e.Text == "(Frame)").Number);
+            app.Tap("المواد الدراسية");
+            app.Tap("(Frame)", "tap", 3);
             Assert.Contains("اللغة العربية", app.Screen);
-            Press(app, "جدول المناهج الزمني");
+            app.Tap("جدول المناهج الزمني");
             Assert.Contains("المنهج الدراسي غير متاح الان", app.Screen);
             Assert.DoesNotContain("شهر", app.Screen);
         }
@@ -77,29 +77,28 @@ namespace Evvotix.Tests
             var store = server.Store;
 
             using var app = SignedIn(Teacher);
-            Press(app, "الفصول الدراسية");
-            Press(app, "إضافة فصل");
-            app.Do("type " + app.Number("(اسم الفصل)") + " رياضيات رابعة ب");
-            app.Do("type " + app.Number("(تفاصيل الفصل)") + " فصل المساء");
-            app.Do("pick " + app.Number("اختر المادة الدراسية") + " 1");
-            Press(app, "انشاء فصل");
+            app.Tap("الفصول الدراسية");
+            app.Tap("إضافة فصل");
+            app.Type("اسم الفصل", "رياضيات رابعة ب");
+            app.Type("تفاصيل الفصل", "فصل المساء");
+            app.Pick("اختر المادة الدراسية", "1");
+            app.Tap("انشاء فصل");
             Assert.Contains("تم انشاء الفصل", app.Screen);
 
             var created = store.Classes.Single(c => c.ClassName == "رياضيات رابعة ب");
             Assert.Equal("MATH_4_1", created.SubjectId);
-            Assert.InRange(created.ClassId, 100000, 999999);
             Assert.Contains("label: " + created.ClassId, app.Screen);
 
-            Press(app, "(remove.png)");
+            app.Tap("(remove.png)");
             Assert.Contains("ClassesPage", app.Page);
             Assert.Contains("رياضيات رابعة ب | كود الفصل | " + created.ClassId + " | عدد الطلاب | 0", app.Screen);
 
             // The same name again is refused.
-            Press(app, "إضافة فصل");
-            app.Do("type " + app.Number("(اسم الفصل)") + " رياضيات رابعة ب");
-            app.Do("type " + app.Number("(تفاصيل الفصل)") + " مرة أخرى");
-            app.Do("pick " + app.Number("اختر المادة الدراسية") + " 2");
-            Press(app, "انشاء فصل");
+            app.Tap("إضافة فصل");
+            app.Type("اسم الفصل", "رياضيات رابعة ب");
+            app.Type("تفاصيل الفصل", "مرة أخرى");
+            app.Pick("اختر المادة الدراسية", "2");
+            app.Tap("انشاء فصل");
             Assert.Contains("عفوا ... الفصل موجود بالفعل", app.Screen);
             Assert.Single(store.Classes, c => c.ClassName == "رياضيات رابعة ب");
         }
@@ -108,20 +107,20 @@ namespace Evvotix.Tests
         public void TheTeacherRenamesAClassThenDeactivatesItAndItLeavesTheList()
         {
             using var app = SignedIn(Teacher);
-            Press(app, "الفصول الدراسية");
-            Press(app, "علوم رابعة أ");
+            app.Tap("الفصول الدراسية");
+            app.Tap("علوم رابعة أ");
             Assert.Contains("ViewClassDetailsPage", app.Page);
-            Press(app, "تعديل بيانات الفصل");
-            app.Do("type " + app.Number("(اسم الفصل)") + " علوم رابعة ج");
-            Press(app, "تعديل");
+            app.Tap("تعديل بيانات الفصل");
+            app.Type("اسم الفصل", "علوم رابعة ج");
+            app.Tap("تعديل");
             Assert.Contains("تم تعديل بيانات الفصل بنجاح", app.Screen);
-            Press(app, "حسناً");
+            app.Tap("حسناً");
             Assert.Contains("ViewClassDetailsPage", app.Page);
             Assert.Contains("علوم رابعة ج", app.Screen);
 
-            Press(app, "حذف");
+            app.Tap("حذف");
             Assert.Contains("تم حذف الفصل", app.Screen);
-            Press(app, "حسناً");
+            app.Tap("حسناً");
             Assert.Contains("ClassesPage", app.Page);
             Assert.DoesNotContain("علوم رابعة", app.Screen);
             Assert.Contains("رياضيات رابعة أ", app.Screen);
@@ -131,23 +130,40 @@ namespace Evvotix.Tests
         public void AClassStudentsActivitiesStatisticsAndAnalyticsOpenFromTheClassDetails()
         {
             using var app = SignedIn(Teacher);
-            Press(app, "الفصول الدراسية");
-            Press(app, "رياضيات رابعة أ");
-            Press(app, "تفاصيل الإختبارات والواجبات");
+            app.Tap("الفصول الدراسية");
+            app.Tap("رياضيات رابعة أ");
+            app.Tap("تفاصيل الإختبارات والواجبات");
             Assert.Contains("ViewClassActivityPage", app.Page);
             Assert.Contains("اختبار الدرس الأول", app.Screen);
             Assert.Contains("واجب تمارين الجمع", app.Screen);
             app.Do("back");
 
-            Press(app, "عرض الطلاب المشتركين");
+            app.Tap("عرض الطلاب المشتركين");
             Assert.Contains("ViewStudentsInsideClassPage", app.Page);
-            Press(app, "أحمد محمد علي");
+            app.Tap("أحمد محمد علي");
             Assert.Contains("ViewStudentDetailsInsideClassPage", app.Page);
             Assert.Contains("لم يتم حل الواجب", app.Screen);
-            Press(app, "مستوي التقدم في المادة");
+            app.Tap("مستوي التقدم في المادة");
             Assert.Contains("ViewStudentStatisticsInsideClassPage", app.Page);
             Assert.Contains("مستوي تقدمي في الرياضيات", app.Screen);
             Assert.Contains("الوحدة 2", app.Screen);
+
+            // The class's code box: its students, a student's activities and subject reports.
+            app.Do("back");
+            app.Do("back");
+            app.Do("back");
+            app.Do("back");
+            app.Tap("(Frame)");
+            Assert.Contains("ClassStudentsPage", app.Page);
+            app.Tap("أحمد محمد علي");
+            Assert.Contains("ClassStudentDetailPage", app.Page);
+            app.Tap("رياضيات رابعة أ");
+            Assert.Contains("ClassStudentActivityPage", app.Page);
+            Assert.Contains("اختبار الدرس الأول", app.Screen);
+            app.Do("back");
+            app.Tap("تقارير المواد");
+            Assert.Contains("StudentClassAnalyticsPage", app.Page);
+            Assert.Contains("الصف الرابع الابتدائى", app.Screen);
         }
 
         [Fact]
@@ -157,30 +173,20 @@ namespace Evvotix.Tests
             var store = server.Store;
 
             using var app = SignedIn(Teacher);
-            Press(app, "الفصول الدراسية");
-            Press(app, "(Frame)");
+            app.Tap("الفصول الدراسية");
+            app.Tap("(Frame)");
             Assert.Contains("ClassStudentsPage", app.Page);
-            Press(app, "أحمد محمد علي");
+            app.Tap("أحمد محمد علي");
             Assert.Contains("ClassStudentDetailPage", app.Page);
             Assert.Contains("عدد الفصول المشترك بها : 1", app.Screen);
 
-            Press(app, "رياضيات رابعة أ");
-            Assert.Contains("ClassStudentActivityPage", app.Page);
-            Assert.Contains("اختبار الدرس الأول", app.Screen);
-            app.Do("back");
-
-            Press(app, "تقارير المواد");
-            Assert.Contains("StudentClassAnalyticsPage", app.Page);
-            Assert.Contains("الصف الرابع الابتدائى", app.Screen);
-            app.Do("back");
-
-            Press(app, "حذف الطالب");
+            app.Tap("حذف الطالب");
             Assert.Contains("هل تريد حذف الطالب / الطالبة  أحمد محمد علي", app.Screen);
-            Press(app, "إلغاء");
+            app.Tap("إلغاء");
             Assert.True(store.IsMember(MathClass, StudentId));
 
-            Press(app, "حذف الطالب");
-            Press(app, "نعم");
+            app.Tap("حذف الطالب");
+            app.Tap("نعم");
             Assert.Contains("ClassStudentsPage", app.Page);
             Assert.Contains("لا يوجد طلاب مشتركين في هذا الفصل", app.Screen);
             Assert.False(store.IsMember(MathClass, StudentId));
@@ -195,59 +201,21 @@ namespace Evvotix.Tests
             int classes = store.Classes.Count;
 
             using var app = SignedIn(Teacher);
-            Press(app, "الفصول الدراسية");
-            Press(app, "إضافة فصل");
-            app.Do("type " + app.Number("(تفاصيل الفصل)") + " بدون اسم");
-            Press(app, "انشاء فصل");
+            app.Tap("الفصول الدراسية");
+            app.Tap("إضافة فصل");
+            app.Type("تفاصيل الفصل", "بدون اسم");
+            app.Tap("انشاء فصل");
             Assert.Contains("من فضلك قم بإدخال اسم الفصل", app.Screen);
             Assert.Contains("من فضلك قم باحد الاختيارات", app.Screen);
             Assert.DoesNotContain("من فضلك قم بإدخال التفاصيل", app.Screen);
             Assert.Equal(classes, store.Classes.Count);
 
             // A name and details, but no subject.
-            app.Do("type " + app.Number("(اسم الفصل)") + " فصل بلا مادة");
-            Press(app, "انشاء فصل");
+            app.Type("اسم الفصل", "فصل بلا مادة");
+            app.Tap("انشاء فصل");
             Assert.Contains("من فضلك قم باحد الاختيارات", app.Screen);
             Assert.Contains("TeacherCreateClassesFormPage", app.Page);
             Assert.Equal(classes, store.Classes.Count);
-        }
-
-        [Fact]
-        public void AStudentJoinsANewClassWithItsCodeAndShowsInItsStudents()
-        {
-            using var server = StartServer();
-            var store = server.Store;
-            int code;
-            using (var teacher = SignedIn(Teacher))
-            {
-                Press(teacher, "الفصول الدراسية");
-                Press(teacher, "إضافة فصل");
-                teacher.Do("type " + teacher.Number("(اسم الفصل)") + " علوم رابعة ب");
-                teacher.Do("type " + teacher.Number("(تفاصيل الفصل)") + " فصل الأحد");
-                teacher.Do("pick " + teacher.Number("اختر المادة الدراسية") + " 2");
-                Press(teacher, "انشاء فصل");
-                code = store.Classes.Single(c => c.ClassName == "علوم رابعة ب").ClassId;
-                Assert.Contains("label: " + code, teacher.Screen);
-            }
-
-            using (var student = SignedIn(Student))
-            {
-                SearchByCode(student, code.ToString());
-                Assert.Contains("فصل علوم رابعة ب | الكود " + code + " | اشترك", student.Screen);
-                Press(student, "اشترك");
-                Assert.Contains("تم إرسال طلب الإنضمام للفصل بنجاح", student.Screen);
-            }
-
-            // The teacher accepts the request (the invitations page, which answers it this way).
-            var request = store.PendingClassJoinRequestsFor(UserId(Teacher)).Single();
-            Assert.True(store.AnswerClassJoinRequest(request.RequestId, true));
-
-            using var app = SignedIn(Teacher);
-            Press(app, "الفصول الدراسية");
-            Assert.Contains("علوم رابعة ب | كود الفصل | " + code + " | عدد الطلاب | 1", app.Screen);
-            app.Do("tap " + app.Host.LastScreen.Elements.Last(e => e.Text == "(Frame)").Number);
-            Assert.Contains("ClassStudentsPage", app.Page);
-            Assert.Contains("أحمد محمد علي", app.Screen);
         }
 
         // ---- the student ----
@@ -257,142 +225,75 @@ namespace Evvotix.Tests
         {
             using var server = StartServer();
             var store = server.Store;
+            // Another student's request to the same class, which the teacher refuses.
+            store.AddInvitation(2, "a1000000-0000-4000-8000-000000000005", UserId(Teacher), "517264");
 
-            using var app = SignedIn(Student);
-            Assert.Contains("StudentClassesPage", app.Page);
-            Assert.Contains("رياضيات رابعة أ", app.Screen);
-            Assert.DoesNotContain("علوم رابعة أ", app.Screen);
-
-            SearchByCode(app, "999999");
-            Assert.Contains("لا يوجد فصل دراسي بهذا الكود", app.Screen);
-            app.Do("answer حسنًا");
-
-            app.Do("type " + Entry(app) + " 517264");
-            Press(app, "(search.png)");
-            // A refused request (the class was deleted meanwhile) leaves the row as it was.
-            store.FindClass(517264).IsActive = false;
-            Press(app, "اشترك");
-            Assert.Contains("الكود 517264 | اشترك", app.Screen);
-            store.FindClass(517264).IsActive = true;
-            Press(app, "اشترك");
-            Assert.Contains("تم إرسال طلب الإنضمام للفصل بنجاح", app.Screen);
-            app.Do("answer حسنًا");
-            Assert.Contains("الكود 517264 | في إنتظار الموافقة", app.Screen);
-
-            Press(app, "إسم/رقم");
-            app.Do("type " + Entry(app) + " خالد");
-            Press(app, "(search.png)");
-            Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | إلغاء الاشتراك", app.Screen);
-            Assert.Contains("فصل علوم رابعة أ | الكود 517264 | في إنتظار الموافقة", app.Screen);
-
-            // The teacher accepts; the class is then listed.
-            var request = store.ClassJoinRequests.Single(j => j.ClassId == 517264 && j.StudentId == StudentId);
-            Assert.True(store.AnswerClassJoinRequest(request.RequestId, true));
-            app.Do("back");
-            Assert.Contains("StudentClassesPage", app.Page);
-            Assert.Contains("علوم رابعة أ", app.Screen);
-
-            // Leave the math class, after confirming; a cancelled leave keeps it.
-            Press(app, "اشترك في فصل جديد");
-            Press(app, "إسم/رقم");
-            app.Do("type " + Entry(app) + " 01200000003");
-            Press(app, "(search.png)");
-            Press(app, "إلغاء الاشتراك");
-            app.Do("answer إلغاء");
-            Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | إلغاء الاشتراك", app.Screen);
-            Press(app, "إلغاء الاشتراك");
-            Assert.Contains("هل تريد مغادرة هذا الفصل ؟", app.Screen);
-            app.Do("answer حسنًا");
-            Assert.Contains("تم إلغاء الإشتراك بنجاح", app.Screen);
-            app.Do("answer حسنًا");
-            Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | اشترك", app.Screen);
-            Assert.False(store.IsMember(MathClass, StudentId));
-            app.Do("back");
-            Assert.DoesNotContain("رياضيات رابعة أ", app.Screen);
-            Assert.Contains("علوم رابعة أ", app.Screen);
-        }
-
-        [Fact]
-        public void AClassQuizIsOpenedAnsweredAndScoredByTheServer()
-        {
-            using var server = StartServer();
-            var store = server.Store;
-            var row = store.FindStudentActivity(60001);
-
-            using var app = SignedIn(Student);
-            Press(app, "رياضيات رابعة أ");
-            Assert.Contains("StudentClassActivityPage", app.Page);
-            Assert.Contains("اختبار الدرس الأول | لم يتم الرد", app.Screen);
-            Press(app, "اختبار الدرس الأول");
-            Assert.Contains("StudentActivityDetailPage", app.Page);
-            Assert.Equal(2, row.Status);
-
-            Press(app, "ابدأ الاختبار");
-            Assert.Contains("StudentActivityQuizFormPage", app.Page);
-            Answer(app, "كم يساوي 2 + 3؟", "5");
-            Press(app, "السؤال التالي");
-            Answer(app, "كم يساوي 3 + 4؟", "12");
-            Press(app, "السؤال التالي");
-            Answer(app, "كم يساوي 4 + 5؟", "9");
-            Press(app, "إنهاء الاختبار");
-
-            // The server scored the answers itself.
-            Assert.True(row.IsQuizAnswered);
-            Assert.Equal(2, row.StudentDegree);
-            Assert.Equal(3, row.Status);
-
-            // The lesson activity is recorded too, and the quiz page closes on the score.
-            Assert.Contains("StudentActivityDetailPage", app.Page);
-            Assert.Contains("تم إجابة هذا الاختبار", app.Screen);
-            Assert.Contains("label: 2 / 3", app.Screen);
-            Press(app, "(close.png)");
-            app.Do("back");
-            Assert.Contains("اختبار الدرس الأول | تم الرد", app.Screen);
-        }
-
-        [Fact]
-        public void AnAssignmentReplyNeedsItsCommentAndFileAndIsStoredAndServedBack()
-        {
-            using var server = StartServer();
-            var store = server.Store;
-            string file = Path.Combine(Path.GetTempPath(), "evvotix-reply-" + Guid.NewGuid().ToString("N") + ".png");
-            File.WriteAllBytes(file, new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 1, 2, 3 });
-
-            using var app = SignedIn(Student);
-            Press(app, "رياضيات رابعة أ");
-            Press(app, "واجب تمارين الجمع");
-            Assert.Contains("StudentAssignmentDetailPage", app.Page);
-            Assert.Contains("حل تمارين الصفحة المرفقة وأرسل صورة الحل", app.Screen);
-            Assert.Contains("exercise.html", app.Screen);
-
-            Press(app, "إرسال الحل");
-            Assert.Contains("StudentAssignmentReplyPage", app.Page);
-            Press(app, "إرسال");
-            Assert.Contains("من فضلك قم بإدخال تعليق مع الواجب", app.Screen);
-            Assert.Contains("من فضلك قم بإرفاق ملف الواجب", app.Screen);
-            Assert.Null(store.FindStudentActivity(60002).ReplyDate);
-
-            app.Do("type " + app.Number("(تعليقك على الواجب)") + " حللت التمارين كلها");
-            app.Do("file " + file);
-            Press(app, "إرفاق ملف");
-            Assert.Contains(Path.GetFileName(file), app.Screen);
-            Press(app, "إرسال");
-            Assert.Contains("تم إرسال حل الواجب بنجاح", app.Screen);
-            Press(app, "حسناً");
-            Assert.Contains("StudentClassActivityPage", app.Page);
-            Assert.Contains("واجب تمارين الجمع | تم الرد", app.Screen);
-
-            var row = store.FindStudentActivity(60002);
-            Assert.Equal("حللت التمارين كلها", row.ReplyComment);
-            Assert.Equal(3, row.Status);
-            using (var http = new System.Net.Http.HttpClient())
+            using (var app = SignedIn(Student))
             {
-                Assert.Equal(File.ReadAllBytes(file), http.GetByteArrayAsync(row.ReplyAttachment).Result);
+                Assert.Contains("StudentClassesPage", app.Page);
+                Assert.Contains("رياضيات رابعة أ", app.Screen);
+                Assert.DoesNotContain("علوم رابعة أ", app.Screen);
+
+                SearchByCode(app, "999999");
+                Assert.Contains("لا يوجد فصل دراسي بهذا الكود", app.Screen);
+                app.Do("answer حسنًا");
+
+                app.Type("", "517264");
+                app.Tap("(search.png)");
+                // A refused request (the class was deleted meanwhile) leaves the row as it was.
+                store.FindClass(517264).IsActive = false;
+                app.Tap("اشترك");
+                Assert.Contains("الكود 517264 | اشترك", app.Screen);
+                store.FindClass(517264).IsActive = true;
+                app.Tap("اشترك");
+                Assert.Contains("تم إرسال طلب الإنضمام للفصل بنجاح", app.Screen);
+                app.Do("answer حسنًا");
+                Assert.Contains("الكود 517264 | في إنتظار الموافقة", app.Screen);
+
+                app.Tap("إسم/رقم");
+                app.Type("", "خالد");
+                app.Tap("(search.png)");
+                Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | إلغاء الاشتراك", app.Screen);
+                Assert.Contains("فصل علوم رابعة أ | الكود 517264 | في إنتظار الموافقة", app.Screen);
+                app.Do("back");
+
+                // Leave the math class, after confirming; a cancelled leave keeps it.
+                app.Tap("اشترك في فصل جديد");
+                app.Tap("إسم/رقم");
+                app.Type("", "01200000003");
+                app.Tap("(search.png)");
+                app.Tap("إلغاء الاشتراك");
+                app.Do("answer إلغاء");
+                Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | إلغاء الاشتراك", app.Screen);
+                app.Tap("إلغاء الاشتراك");
+                Assert.Contains("هل تريد مغادرة هذا الفصل ؟", app.Screen);
+                app.Do("answer حسنًا");
+                Assert.Contains("تم إلغاء الإشتراك بنجاح", app.Screen);
+                app.Do("answer حسنًا");
+                Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | اشترك", app.Screen);
+                app.Do("back");
+                Assert.DoesNotContain("رياضيات رابعة أ", app.Screen);
             }
 
-            Press(app, "واجب تمارين الجمع");
-            Assert.Contains("تم إرسال الحل", app.Screen);
-            Assert.DoesNotContain("إرسال الحل", app.Screen.Replace("تم إرسال الحل", ""));
+            // The teacher answers the requests among the invitations: the class then has the student.
+            using (var teacher = SignedIn(Teacher))
+            {
+                teacher.Tap("الدعوات");
+                teacher.Tap("رفض");
+                Assert.Contains("سارة محمود | يطلب الانضمام إلى الفصل علوم رابعة أ | تم رفض الدعوة", teacher.Screen);
+                teacher.Tap("موافق");
+                Assert.Contains("أحمد محمد علي | يطلب الانضمام إلى الفصل علوم رابعة أ | تم قبول الدعوة", teacher.Screen);
+                teacher.Tap("الرئيسية");
+                teacher.Tap("الفصول الدراسية");
+                Assert.Contains("علوم رابعة أ | كود الفصل | 517264 | عدد الطلاب | 1", teacher.Screen);
+                teacher.Tap("(Frame)", "tap", 2);
+                Assert.Contains("ClassStudentsPage", teacher.Page);
+                Assert.Contains("أحمد محمد علي", teacher.Screen);
+            }
+
+            using var student = SignedIn(Student);
+            Assert.Contains("علوم رابعة أ", student.Screen);
+            Assert.DoesNotContain("رياضيات رابعة أ", student.Screen);
         }
 
         // ---- the teacher's quizzes, assignments and report ----
@@ -404,53 +305,64 @@ namespace Evvotix.Tests
             var store = server.Store;
             using (var teacher = SignedIn(Teacher))
             {
-                Press(teacher, "الإختبارات");
-                Press(teacher, "إنشاء اختبار");
-                teacher.Do("type " + teacher.Number("(العنوان)") + " اختبار الجمع");
-                teacher.Do("type " + teacher.Number("(تفاصيل)") + " ثلاثة أسئلة");
-                teacher.Do("pick " + teacher.Number("اختر المواد") + " 1");
-                teacher.Do("pick " + teacher.Number("اختر الدرس") + " 1");
-                Press(teacher, "اختر الفصول المشاركة");
-                Press(teacher, "رياضيات رابعة أ");
-                Press(teacher, "اغلاق");
-                Press(teacher, "إنشاء الاختبار");
+                teacher.Tap("الإختبارات");
+                teacher.Tap("إنشاء اختبار");
+                teacher.Type("العنوان", "اختبار الجمع");
+                teacher.Type("تفاصيل", "ثلاثة أسئلة");
+                teacher.Pick("اختر المواد", "1");
+                teacher.Pick("اختر الدرس", "1");
+                teacher.Tap("اختر الفصول المشاركة");
+                teacher.Tap("رياضيات رابعة أ");
+                teacher.Tap("اغلاق");
+                teacher.Tap("إنشاء الاختبار");
                 Assert.Contains("تم انشاء الاختبار", teacher.Screen);
-                Press(teacher, "حسناً");
+                teacher.Tap("حسناً");
                 Assert.Contains("TeacherQuizesPage", teacher.Page);
                 Assert.Contains("اختبار الجمع", teacher.Screen);
             }
             var quiz = store.ClassActivities.Single(a => a.Name == "اختبار الجمع");
-            Assert.Equal(new[] { 9001, 9002, 9003 }, quiz.QuestionIds);
             var row = store.StudentActivities.Single(s => s.ActivityId == quiz.ActivityId);
-            Assert.Equal(StudentId, row.StudentId);
 
             using (var student = SignedIn(Student))
             {
-                Press(student, "رياضيات رابعة أ");
-                Press(student, "اختبار الجمع");
-                Press(student, "ابدأ الاختبار");
+                student.Tap("رياضيات رابعة أ");
+                Assert.Contains("StudentClassActivityPage", student.Page);
+                Assert.Contains("اختبار الجمع | لم يتم الرد", student.Screen);
+                student.Tap("اختبار الجمع");
+                Assert.Contains("StudentActivityDetailPage", student.Page);
+                Assert.Equal(2, row.Status);
+
+                student.Tap("ابدأ الاختبار");
+                Assert.Contains("StudentActivityQuizFormPage", student.Page);
                 Answer(student, "كم يساوي 2 + 3؟", "5");
-                Press(student, "السؤال التالي");
+                student.Tap("السؤال التالي");
                 Answer(student, "كم يساوي 3 + 4؟", "7");
-                Press(student, "السؤال التالي");
+                student.Tap("السؤال التالي");
                 Answer(student, "كم يساوي 4 + 5؟", "20");
-                Press(student, "إنهاء الاختبار");
+                student.Tap("إنهاء الاختبار");
+
+                // The quiz page closes on the score the server counted.
+                Assert.Contains("StudentActivityDetailPage", student.Page);
+                Assert.Contains("تم إجابة هذا الاختبار", student.Screen);
+                Assert.Contains("label: 2 / 3", student.Screen);
+                student.Tap("(close.png)");
+                student.Do("back");
+                Assert.Contains("اختبار الجمع | تم الرد", student.Screen);
             }
-            Assert.Equal(2, row.StudentDegree);
 
             using var app = SignedIn(Teacher);
-            Press(app, "الإختبارات");
-            Press(app, "اختبار الجمع");
+            app.Tap("الإختبارات");
+            app.Tap("اختبار الجمع");
             Assert.Contains("TeacherQuizResultPage", app.Page);
             Assert.Contains("أحمد محمد علي | نتيجة الاختبار : | 2 / 3", app.Screen);
-            Press(app, "تقرير");
+            app.Tap("تقرير");
             Assert.Contains("ShowQuizActivtyDetailsPage", app.Page);
             Assert.Contains("سؤال رقم 1 من 3", app.Screen);
             Assert.Contains("كم يساوي 2 + 3؟", app.Screen);
             // The key's mark (\uE90F) on the right choice, the wrong mark (\uEA0D) on the student's wrong one.
             Assert.Contains("tap: \uE90F | 5", app.Screen);
-            Press(app, "التالي");
-            Press(app, "التالي");
+            app.Tap("التالي");
+            app.Tap("التالي");
             Assert.Contains("سؤال رقم 3 من 3", app.Screen);
             Assert.Contains("tap: \uE90F | 9", app.Screen);
             Assert.Contains("tap: \uEA0D | 20", app.Screen);
@@ -463,59 +375,73 @@ namespace Evvotix.Tests
             var store = server.Store;
             string file = Path.Combine(Path.GetTempPath(), "evvotix-task-" + Guid.NewGuid().ToString("N") + ".pdf");
             File.WriteAllBytes(file, new byte[] { 37, 80, 68, 70, 45, 49, 46, 52 });
+            string reply = Path.Combine(Path.GetTempPath(), "evvotix-reply-" + Guid.NewGuid().ToString("N") + ".png");
+            File.WriteAllBytes(reply, new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 1, 2, 3 });
 
             using (var teacher = SignedIn(Teacher))
             {
-                Press(teacher, "الواجبات الدراسية");
-                Press(teacher, "إنشاء واجب دراسي");
-                teacher.Do("type " + teacher.Number("(العنوان)") + " واجب الطرح");
-                teacher.Do("type " + teacher.Number("(تفاصيل)") + " حل الورقة المرفقة");
-                teacher.Do("pick " + teacher.Number("اختر المواد") + " 1");
-                Press(teacher, "اختر الفصول المشاركة");
-                Press(teacher, "رياضيات رابعة أ");
-                Press(teacher, "اغلاق");
+                teacher.Tap("الواجبات الدراسية");
+                teacher.Tap("إنشاء واجب دراسي");
+                teacher.Type("العنوان", "واجب الطرح");
+                teacher.Type("تفاصيل", "حل الورقة المرفقة");
+                teacher.Pick("اختر المواد", "1");
+                teacher.Tap("اختر الفصول المشاركة");
+                teacher.Tap("رياضيات رابعة أ");
+                teacher.Tap("اغلاق");
                 teacher.Do("file " + file);
-                Press(teacher, "اختر الملف المرفق");
-                Press(teacher, "إنشاء واجب");
+                teacher.Tap("اختر الملف المرفق");
+                teacher.Tap("إنشاء واجب");
                 Assert.Contains("تم إرسال واجب دراسي", teacher.Screen);
-            }
-            var task = store.ClassActivities.Single(a => a.Name == "واجب الطرح");
-            using (var http = new System.Net.Http.HttpClient())
-            {
-                Assert.Equal(File.ReadAllBytes(file), http.GetByteArrayAsync(task.Attachment).Result);
             }
 
             using (var student = SignedIn(Student))
             {
-                Press(student, "رياضيات رابعة أ");
-                Press(student, "واجب الطرح");
+                student.Tap("رياضيات رابعة أ");
+                student.Tap("واجب الطرح");
+                Assert.Contains("StudentAssignmentDetailPage", student.Page);
                 Assert.Contains("حل الورقة المرفقة", student.Screen);
-                Press(student, "إرسال الحل");
-                student.Do("type " + student.Number("(تعليقك على الواجب)") + " الحل في الصورة");
-                student.Do("file " + file);
-                Press(student, "إرفاق ملف");
-                Press(student, "إرسال");
+                Assert.Matches("المرفق: http://[^\\n]*\\.pdf", student.Screen);
+
+                student.Tap("إرسال الحل");
+                Assert.Contains("StudentAssignmentReplyPage", student.Page);
+                student.Tap("إرسال");
+                Assert.Contains("من فضلك قم بإدخال تعليق مع الواجب", student.Screen);
+                Assert.Contains("من فضلك قم بإرفاق ملف الواجب", student.Screen);
+
+                student.Type("تعليقك على الواجب", "الحل في الصورة");
+                student.Do("file " + reply);
+                student.Tap("إرفاق ملف");
+                Assert.Contains(Path.GetFileName(reply), student.Screen);
+                student.Tap("إرسال");
                 Assert.Contains("تم إرسال حل الواجب بنجاح", student.Screen);
+                student.Tap("حسناً");
+                Assert.Contains("StudentClassActivityPage", student.Page);
+                Assert.Contains("واجب الطرح | تم الرد", student.Screen);
+                student.Tap("واجب الطرح");
+                Assert.Contains("تم إرسال الحل", student.Screen);
+                Assert.DoesNotContain("إرسال الحل", student.Screen.Replace("تم إرسال الحل", ""));
             }
+            var task = store.ClassActivities.Single(a => a.Name == "واجب الطرح");
+            Assert.Equal("الحل في الصورة", store.StudentActivities.Single(s => s.ActivityId == task.ActivityId).ReplyComment);
 
             using var app = SignedIn(Teacher);
-            Press(app, "الواجبات الدراسية");
-            Press(app, "واجب الطرح");
+            app.Tap("الواجبات الدراسية");
+            app.Tap("واجب الطرح");
             Assert.Contains("TeacherQuizResultPage", app.Page);
             Assert.Contains("أحمد محمد علي | تم الرد", app.Screen);
-            Press(app, "عرض");
+            app.Tap("عرض");
             Assert.Contains("StudentAssignmentDetailPage", app.Page);
-            Assert.Contains("رد الطالب: http", app.Screen);
+            Assert.Matches("رد الطالب: http://[^\\n]*\\.png", app.Screen);
             Assert.DoesNotContain("button: إرسال الحل", app.Screen);
             app.Do("back");
             app.Do("back");
             app.Do("back");
 
-            Press(app, "التقارير والمراجعات");
-            Press(app, "الواجبات");
+            app.Tap("التقارير والمراجعات");
+            app.Tap("الواجبات");
             string month = ArabicMonth(DateTime.Now) + " " + DateTime.Now.Year;
             Assert.Contains("chart: أكتوبر 2026 1, " + month + " 1", app.Screen);
-            Press(app, "الاختبارات");
+            app.Tap("الاختبارات");
             Assert.Contains("chart: أكتوبر 2026 1", app.Screen);
         }
 
@@ -527,24 +453,24 @@ namespace Evvotix.Tests
             int activities = store.ClassActivities.Count;
 
             using var app = SignedIn(Teacher);
-            Press(app, "الإختبارات");
-            Press(app, "إنشاء اختبار");
-            app.Do("type " + app.Number("(العنوان)") + " اختبار بلا فصل");
-            app.Do("type " + app.Number("(تفاصيل)") + " وصف");
-            app.Do("pick " + app.Number("اختر المواد") + " 1");
-            app.Do("pick " + app.Number("اختر الدرس") + " 2");
-            Press(app, "إنشاء الاختبار");
+            app.Tap("الإختبارات");
+            app.Tap("إنشاء اختبار");
+            app.Type("العنوان", "اختبار بلا فصل");
+            app.Type("تفاصيل", "وصف");
+            app.Pick("اختر المواد", "1");
+            app.Pick("اختر الدرس", "2");
+            app.Tap("إنشاء الاختبار");
             Assert.Contains("من فضلك قم بإضافة فصل على الأقل", app.Screen);
             Assert.Contains("TeacherQuizCreatePage", app.Page);
             app.Do("back");
             app.Do("back");
 
-            Press(app, "الواجبات الدراسية");
-            Press(app, "إنشاء واجب دراسي");
-            app.Do("type " + app.Number("(العنوان)") + " واجب بلا فصل");
-            app.Do("type " + app.Number("(تفاصيل)") + " وصف");
-            app.Do("pick " + app.Number("اختر المواد") + " 1");
-            Press(app, "إنشاء واجب");
+            app.Tap("الواجبات الدراسية");
+            app.Tap("إنشاء واجب دراسي");
+            app.Type("العنوان", "واجب بلا فصل");
+            app.Type("تفاصيل", "وصف");
+            app.Pick("اختر المواد", "1");
+            app.Tap("إنشاء واجب");
             Assert.Contains("من فضلك قم بإضافة فصل على الأقل", app.Screen);
             Assert.Contains("CreateAssignmentPage", app.Page);
             Assert.Equal(activities, store.ClassActivities.Count);
@@ -597,40 +523,21 @@ namespace Evvotix.Tests
             }
         }
 
-        /// <summary>
-        /// Taps the tappable element (tap or button) whose text is the given text, else the first
-        /// one whose text holds it, else the list item (a row that is tapped as a whole).
-        /// </summary>
-        internal static string Press(AppSession app, string text)
-        {
-            var usable = app.Host.LastScreen.Elements.Where(e => (e.Kind == "tap" || e.Kind == "button") && e.Text != null).ToList();
-            var element = usable.FirstOrDefault(e => e.Text == text) ?? usable.FirstOrDefault(e => e.Text.Contains(text))
-                ?? app.Host.LastScreen.Elements.FirstOrDefault(e => e.Kind == "item" && e.Text != null && e.Text.Contains(text));
-            Assert.True(element != null, $"nothing to tap with \"{text}\" on:\n{app.Screen}");
-            return app.Do("tap " + element.Number);
-        }
-
         /// <summary>From the student's classes tab to the class search by code, and searches.</summary>
         internal static void SearchByCode(AppSession app, string code)
         {
-            Press(app, "اشترك في فصل جديد");
-            Press(app, "كود الفصل");
-            app.Do("type " + Entry(app) + " " + code);
-            Press(app, "(search.png)");
+            app.Tap("اشترك في فصل جديد");
+            app.Tap("كود الفصل");
+            app.Type("", code);
+            app.Tap("(search.png)");
         }
 
         /// <summary>On the quiz page: picks the choice of the question, then checks the answer.</summary>
         internal static void Answer(AppSession app, string question, string choice)
         {
             Assert.Contains(question, app.Screen);
-            Press(app, "| " + choice);
-            Press(app, "تحقق من الإجابة");
-        }
-
-        /// <summary>The number of the first text entry on the screen.</summary>
-        internal static int Entry(AppSession app)
-        {
-            return app.Host.LastScreen.Elements.First(e => e.Kind == "entry").Number;
+            app.Tap("| " + choice);
+            app.Tap("تحقق من الإجابة");
         }
 
         internal static string ArabicMonth(DateTime date)

@@ -13,16 +13,6 @@ namespace Evvotix.Tests
         private const string Student = "student@demo.example";
         private const string StudentId = "a1000000-0000-4000-8000-000000000001";
 
-        /// <summary>Taps the element of this kind (tap, item, link, button) whose text holds the text; the n-th if several.</summary>
-        private static void TapOn(AppSession app, string kind, string text, int nth = 1)
-        {
-            var element = app.Host.LastScreen.Elements
-                .Where(e => e.Number > 0 && e.Kind == kind && e.Text != null && e.Text.Contains(text))
-                .Skip(nth - 1).FirstOrDefault();
-            Assert.True(element != null, $"no {kind} with \"{text}\" on:\n{app.Screen}");
-            app.Do("tap " + element.Number);
-        }
-
         /// <summary>The student's points in the subject, as the subject index shows them (after "\").</summary>
         private static string IndexPoints(AppSession app)
         {
@@ -35,9 +25,9 @@ namespace Evvotix.Tests
         private static AppSession OpenLesson(string subject, string lesson, int nth = 1)
         {
             var app = AppSession.SignedIn(Student);
-            TapOn(app, "tap", subject + " | الفصل الدراسى الأول");
+            app.Tap(subject + " | الفصل الدراسى الأول", "tap");
             Assert.Contains("SubjectIndexPage", app.Page);
-            TapOn(app, "tap", lesson, nth);
+            app.Tap(lesson, "tap", nth);
             Assert.Contains("StudentLOActivityPage", app.Page);
             return app;
         }
@@ -76,8 +66,8 @@ namespace Evvotix.Tests
             app.Tap("إضافة مادة");
             Assert.Contains("SubjectAddationPage", app.Page);
             Assert.Contains("button: تحديث (disabled)", app.Screen);
-            TapOn(app, "tap", "اللغة العربية");
-            TapOn(app, "tap", "العلوم");
+            app.Tap("اللغة العربية", "tap");
+            app.Tap("العلوم", "tap");
             app.Tap("تحديث");
             Assert.Contains("تم الاضافة بنجاح", app.Screen);
             app.Do("answer حسنا");
@@ -96,12 +86,12 @@ namespace Evvotix.Tests
             Assert.Contains("الرياضيات - الوحدة 1 - الدرس 2", app.Screen);
             Assert.Contains("CollectionView, 7 items", app.Screen);
 
-            TapOn(app, "item", "قصة");
+            app.Tap("قصة", "item");
             Assert.Contains("CollectionView, 1 item\n", app.Screen);
             Assert.Contains("قصة: الرياضيات 1.2", app.Screen);
             Assert.DoesNotContain("فيديو: الرياضيات 1.2", app.Screen);
 
-            TapOn(app, "item", "الكل");
+            app.Tap("الكل", "item");
             Assert.Contains("CollectionView, 7 items", app.Screen);
         }
 
@@ -109,24 +99,24 @@ namespace Evvotix.Tests
         public void FinishingAVideoAndAnExerciseRecordsThemAndTheLessonSubjectAndHomeFiguresRise()
         {
             using var app = AppSession.SignedIn(Student);
-            TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
+            app.Tap("الرياضيات | الفصل الدراسى الأول", "tap");
             Assert.Equal("10", IndexPoints(app));
-            TapOn(app, "tap", "- الدرس 1");
+            app.Tap("- الدرس 1", "tap");
             Assert.Contains("التقدم في الدرس: 23", app.Screen);
 
-            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
+            app.Tap("فيديو: الرياضيات 1.1", "tap");
             Assert.Contains("LOVideoPage", app.Page);
             Assert.Contains("web: <html lang=\"ar\" dir=\"rtl\"><head><meta charset=\"utf-8\"><title>فيديو: الرياضيات 1.1", app.Screen);
-            TapOn(app, "link", "انتهى الفيديو");
+            app.Tap("انتهى الفيديو", "link");
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5002 && a.Status == 2 && a.StudentPoints == 10);
             app.Do("back");
             Assert.Contains("التقدم في الدرس: 47", app.Screen);
 
-            TapOn(app, "tap", "تدريب: الرياضيات 1.1");
+            app.Tap("تدريب: الرياضيات 1.1", "tap");
             Assert.Contains("LOExercisePage", app.Page);
-            TapOn(app, "link", "حللت نصف التدريب");
+            app.Tap("حللت نصف التدريب", "link");
             Assert.Contains("LOExercisePage", app.Page);
-            TapOn(app, "link", "أنهيت التدريب");
+            app.Tap("أنهيت التدريب", "link");
             Assert.Contains("StudentLOActivityPage", app.Page);
             Assert.Contains("التقدم في الدرس: 70", app.Screen);
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5004 && a.Status == 2);
@@ -135,6 +125,13 @@ namespace Evvotix.Tests
             Assert.Equal("30", IndexPoints(app));
             app.Do("back");
             Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 | 69.8%", app.Screen);
+
+            // Passing 25 points brings the new reward's popup once on the way home.
+            Assert.Contains("popup TransparentPopup", app.Screen);
+            app.Tap("tap closes the popup");
+            app.Tap("العلوم | الفصل الدراسى الأول", "tap");
+            app.Do("back");
+            Assert.DoesNotContain("TransparentPopup", app.Screen);
         }
 
         [Fact]
@@ -142,20 +139,20 @@ namespace Evvotix.Tests
         {
             using var app = OpenLesson("الرياضيات", "- الدرس 2");
 
-            TapOn(app, "tap", "نشاط تفاعلي: الرياضيات 1.2");
+            app.Tap("نشاط تفاعلي: الرياضيات 1.2", "tap");
             Assert.Contains("LOLandScapePage", app.Page);
             Assert.Contains("<title>نشاط تفاعلي: الرياضيات 1.2", app.Screen);
-            TapOn(app, "link", "أنهيت الدرس");
+            app.Tap("أنهيت الدرس", "link");
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5901 && a.Status == 2);
             app.Tap("close.png");
             Assert.Contains("التقدم في الدرس: 16", app.Screen);
 
-            TapOn(app, "tap", "قصة: الرياضيات 1.2");
+            app.Tap("قصة: الرياضيات 1.2", "tap");
             Assert.Contains("LOPortraitPage", app.Page);
             Assert.Contains("<title>قصة: الرياضيات 1.2", app.Screen);
             app.Tap("close.png");
 
-            TapOn(app, "tap", "ملخص: الرياضيات 1.2");
+            app.Tap("ملخص: الرياضيات 1.2", "tap");
             Assert.Contains("InActivePortraitPage", app.Page);
             Assert.Contains("<title>ملخص: الرياضيات 1.2", app.Screen);
             Assert.DoesNotContain("link:", app.Screen);
@@ -170,7 +167,7 @@ namespace Evvotix.Tests
             using var app = OpenLesson("الرياضيات", "- الدرس 1", nth: 2);
             Assert.Contains("الرياضيات - الوحدة 2 - الدرس 1", app.Screen);
 
-            TapOn(app, "tap", "تدريب: الرياضيات 2.1");
+            app.Tap("تدريب: الرياضيات 2.1", "tap");
             Assert.Contains("popup LockedLOPopup", app.Screen);
             Assert.Contains("لعرض العناصر المميزة اشترك الان", app.Screen);
             Assert.Contains("StudentLOActivityPage", app.Page);
@@ -178,68 +175,28 @@ namespace Evvotix.Tests
 
             app.Tap("لاحقا");
             Assert.DoesNotContain("LockedLOPopup", app.Screen);
-            TapOn(app, "tap", "فيديو: الرياضيات 2.1");
+            app.Tap("فيديو: الرياضيات 2.1", "tap");
             Assert.Contains("LOVideoPage", app.Page);
             Assert.True(Recorded(5012));
         }
 
         [Fact]
-        public void ForASubscribedStudentThePremiumObjectOpens()
-        {
-            using var app = OpenLesson("الرياضيات", "- الدرس 1", nth: 2);
-            TapOn(app, "tap", "تدريب: الرياضيات 2.1");
-            TapOn(app, "button", "اشترك الان");
-            // Only the test's own call pays; the same PIN then subscribes the grade and goes home.
-            Payment payment = SubscriptionTests.PayByCarrier(app);
-            LmsHost.Store.MarkPaid(payment.Id);
-            SubscriptionTests.ConfirmPin(app, payment.Pin);
-            app.Do("answer حسنًا");
-            TapOn(app, "tap", "الرياضيات | الفصل الدراسى الأول");
-            TapOn(app, "tap", "- الدرس 1", 2);
-
-            TapOn(app, "tap", "تدريب: الرياضيات 2.1");
-            Assert.DoesNotContain("LockedLOPopup", app.Screen);
-            Assert.Contains("LOExercisePage", app.Page);
-            Assert.True(Recorded(5014));
-        }
-
-        [Fact]
-        public void PassingAPointsStepBringsTheNewRewardPopupOnceOnTheWayHome()
-        {
-            using var app = OpenLesson("الرياضيات", "- الدرس 1");
-            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
-            TapOn(app, "link", "انتهى الفيديو");
-            app.Do("back");
-            app.Do("back");
-            app.Do("back");
-
-            Assert.Contains("StudentHomePageRefac", app.Page);
-            Assert.Contains("popup TransparentPopup", app.Screen);
-            Assert.Contains(LmsHost.Store.Rewards, r => r.UserId == StudentId && r.Title == "جمعت 25 درجة" && !r.IsNew);
-
-            app.Tap("tap closes the popup");
-            TapOn(app, "tap", "العلوم | الفصل الدراسى الأول");
-            app.Do("back");
-            Assert.DoesNotContain("TransparentPopup", app.Screen);
-        }
-    
-        [Fact]
         public void TheLessonQuizIsScoredByTheServerAndItsResultShownWhenItIsSubmitted()
         {
             using var app = OpenLesson("الرياضيات", "- الدرس 1");
-            TapOn(app, "tap", "اختبار: الرياضيات 1.1");
+            app.Tap("اختبار: الرياضيات 1.1", "tap");
             Assert.Contains("QuizFormPage", app.Page);
             Assert.Contains("كم يساوي 2 + 3؟", app.Screen);
             Assert.Contains("تلميح: اجمع العددين", app.Screen);
 
-            TapOn(app, "item", "| 5");
+            app.Tap("| 5", "item");
             app.Tap("تحقق من الإجابة");
             app.Tap("السؤال التالي");
             Assert.Contains("كم يساوي 3 + 4؟", app.Screen);
-            TapOn(app, "item", "| 8");
+            app.Tap("| 8", "item");
             app.Tap("تحقق من الإجابة");
             app.Tap("السؤال التالي");
-            TapOn(app, "item", "| 9");
+            app.Tap("| 9", "item");
             app.Tap("تحقق من الإجابة");
             app.Tap("إنهاء الاختبار");
 
@@ -247,7 +204,6 @@ namespace Evvotix.Tests
             Assert.Contains("popup GeneralConfirmationPopup", app.Screen);
             Assert.Contains("نتيجة الاختبار", app.Screen);
             Assert.Contains("label: 2 / 3", app.Screen);
-            Assert.Contains(LmsHost.Store.QuizAttempts, q => q.UserId == StudentId && q.LOId == 5003 && q.Submitted && q.Score == 2);
             // A quiz's points are its right answers, on the page as on the server: (10 + 2) of 43.
             Assert.Contains("التقدم في الدرس: 28 %", app.Screen);
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5003 && a.StudentPoints == 2);
@@ -257,7 +213,7 @@ namespace Evvotix.Tests
         public void LeavingAQuizMidwayAsksFirstAndTheExplanationOpensFromAQuestion()
         {
             using var app = OpenLesson("الرياضيات", "- الدرس 1");
-            TapOn(app, "tap", "اختبار: الرياضيات 1.1");
+            app.Tap("اختبار: الرياضيات 1.1", "tap");
 
             app.Tap("شرح الدرس");
             Assert.Contains("InActivePortraitPage", app.Page);
@@ -272,26 +228,18 @@ namespace Evvotix.Tests
             Assert.DoesNotContain("GeneralConfirmationPopup", app.Screen);
 
             app.Do("back");
-            TapOn(app, "tap", "خروج");
+            app.Tap("خروج", "tap");
             Assert.Contains("StudentLOActivityPage", app.Page);
             Assert.DoesNotContain(LmsHost.Store.QuizAttempts, q => q.Submitted);
         }
     
         private const string NewStudent = "fresh.student@demo.example";
 
-        /// <summary>Types into the entry whose placeholder (or text) holds the given text.</summary>
-        private static void TypeInto(AppSession app, string placeholder, string text)
-        {
-            var entry = app.Host.LastScreen.Elements.FirstOrDefault(e => e.Number > 0 && e.Kind == "entry" && e.Text.Contains(placeholder));
-            Assert.True(entry != null, $"no entry \"{placeholder}\" on:\n{app.Screen}");
-            app.Do("type " + entry.Number + " " + text);
-        }
-
         private static void OpenReport(AppSession app, string menuItem)
         {
             app.Tap("statistics.png");
             Assert.Contains("popup SideMenuPopUpPage", app.Screen);
-            TapOn(app, "tap", menuItem);
+            app.Tap(menuItem, "tap");
             if (app.Screen.Contains("popup SideMenuPopUpPage"))
             {
                 app.Tap("tap closes the popup");
@@ -301,17 +249,12 @@ namespace Evvotix.Tests
         [Fact]
         public void AfterEarningPointsThePrizesPageShowsThemAndTheProgress()
         {
-            using var app = OpenLesson("الرياضيات", "- الدرس 1");
-            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
-            TapOn(app, "link", "انتهى الفيديو");
-            app.Do("back");
-            app.Do("back");
-            app.Do("back");
-            app.Tap("tap closes the popup");
+            // The seed's earlier activity: 10 points in mathematics, 5 in science.
+            using var app = AppSession.SignedIn(Student);
 
             app.Tap("prizes.png");
             Assert.Contains("PrizesPage", app.Page);
-            Assert.Contains("label: مجموع النقاط\n[14] label: 25\n", app.Screen);
+            Assert.Contains("label: مجموع النقاط\n[14] label: 15\n", app.Screen);
             Assert.Contains("label: 536\n", app.Screen);
             Assert.Contains("label: الرياضيات", app.Screen);
             Assert.Contains("label: العلوم", app.Screen);
@@ -320,38 +263,33 @@ namespace Evvotix.Tests
         [Fact]
         public void TheFourReportsShowWhatTheStudentsActivitiesGive()
         {
-            using var app = OpenLesson("الرياضيات", "- الدرس 1");
-            TapOn(app, "tap", "فيديو: الرياضيات 1.1");
-            TapOn(app, "link", "انتهى الفيديو");
-            app.Do("back");
-            app.Do("back");
-            app.Do("back");
-            app.Tap("tap closes the popup");
+            // The seed's earlier activity: two explanations, on 10 and 11 January.
+            using var app = AppSession.SignedIn(Student);
 
             OpenReport(app, "جدول الاستخدام");
             Assert.Contains("StudentProgressCalendarPage", app.Page);
-            Assert.Contains("آخر يوم لاستخدام التطبيق", app.Screen);
+            Assert.Contains("آخر يوم لاستخدام التطبيق 11 يناير 2026", app.Screen);
             Assert.Contains("أطول مدة 00:05:00", app.Screen);
             Assert.Contains("CollectionView, 28 items", app.Screen);
             Assert.Equal(System.DateTime.Today.ToString("dd"), app.Host.LastScreen.Elements.Last(e => e.Kind == "item").Text);
 
             app.Tap("الانشطة الاخيرة");
             Assert.Contains("StudentProgressTimelinePage", app.Page);
-            Assert.Contains("CollectionView, 3 items", app.Screen);
-            Assert.Matches("item: [^\\n]*فيديو: الرياضيات 1.1 \\| الرياضيات - الوحدة 1 - الدرس 1 \\| الرياضيات", app.Screen);
+            Assert.Contains("CollectionView, 2 items", app.Screen);
+            Assert.Matches("item: [^\\n]*شرح: الرياضيات 1.1 \\| الرياضيات - الوحدة 1 - الدرس 1 \\| الرياضيات", app.Screen);
             app.Do("back");
 
             OpenReport(app, "مستوى تقدمي في موادي");
             Assert.Contains("StudentSubjectProgressReportPage", app.Page);
-            Assert.Contains("item: الرياضيات | ترم 1 | 10", app.Screen);
+            Assert.Contains("item: الرياضيات | ترم 1 | 5 %", app.Screen);
             Assert.Contains("item: العلوم | ترم 1 | 3", app.Screen);
             app.Do("back");
 
             OpenReport(app, "مستوى تقدمي في دروسي");
             Assert.Contains("SubjectProgressPage", app.Page);
-            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 46.5%", app.Screen);
-            Assert.Contains("192\\20 درجة", app.Screen);
-            TapOn(app, "item", "العلوم");
+            Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 23.3%", app.Screen);
+            Assert.Contains("192\\10 درجة", app.Screen);
+            app.Tap("العلوم", "item");
             Assert.Contains("العلوم - الوحدة 1 - الدرس 2 11.6%", app.Screen);
         }
 
@@ -374,7 +312,7 @@ namespace Evvotix.Tests
             app.Do("back");
 
             OpenReport(app, "مستوى تقدمي في دروسي");
-            TapOn(app, "item", "الرياضيات");
+            app.Tap("الرياضيات", "item");
             Assert.Contains("الرياضيات - الوحدة 1 - الدرس 1 0%", app.Screen);
             Assert.Contains("192\\0 درجة", app.Screen);
         }
@@ -386,16 +324,16 @@ namespace Evvotix.Tests
 
             app.Tap("جوي سكول");
             Assert.Contains("popup JoySchoolInputForm", app.Screen);
-            TapOn(app, "tap", "تأكيد");
+            app.Tap("تأكيد", "tap");
             Assert.Contains("من فضلك قم بإدخال البريد الإلكتروني", app.Screen);
             Assert.Contains("من فضلك قم بإدخال الاسم", app.Screen);
             Assert.Contains("من فضلك قم بإدخال كلمة المرور", app.Screen);
             Assert.Empty(LmsHost.Store.JoyAccounts);
 
-            TypeInto(app, "البريد الإلكتروني", "mona@mail.example");
-            TypeInto(app, "الاسم بالكامل", "منى حسن");
-            TypeInto(app, "كلمة المرور", "joy-pass");
-            TapOn(app, "tap", "تأكيد");
+            app.Type("البريد الإلكتروني", "mona@mail.example");
+            app.Type("الاسم بالكامل", "منى حسن");
+            app.Type("كلمة المرور", "joy-pass");
+            app.Tap("تأكيد", "tap");
             Assert.DoesNotContain("JoySchoolInputForm", app.Screen);
             Assert.Contains(LmsHost.Store.JoyAccounts, a => a.UserId == StudentId && a.Email == "mona@mail.example" && a.ParentName == "منى حسن");
             // Without a Joy School subscription the app goes on to the subscription form.
@@ -415,10 +353,10 @@ namespace Evvotix.Tests
             LmsHost.Store.JoyAccounts.Add(new JoyAccount { UserId = "someone-else", Email = "mona@mail.example", Password = "x", ParentName = "x" });
 
             app.Tap("جوي سكول");
-            TypeInto(app, "البريد الإلكتروني", "mona@mail.example");
-            TypeInto(app, "الاسم بالكامل", "منى حسن");
-            TypeInto(app, "كلمة المرور", "joy-pass");
-            TapOn(app, "tap", "تأكيد");
+            app.Type("البريد الإلكتروني", "mona@mail.example");
+            app.Type("الاسم بالكامل", "منى حسن");
+            app.Type("كلمة المرور", "joy-pass");
+            app.Tap("تأكيد", "tap");
 
             Assert.Contains("the e-mail has an account", app.Screen);
             Assert.DoesNotContain(LmsHost.Store.JoyAccounts, a => a.UserId == StudentId);

@@ -14,26 +14,18 @@ namespace Evvotix.Tests
         private const string ParentId = "a2000000-0000-4000-8000-000000000002";
         private const string StudentName = "أحمد محمد علي";
 
-        /// <summary>The numbered element of the kind whose text is exactly this.</summary>
-        private static int Exact(AppSession app, string kind, string text)
-        {
-            var element = app.Host.LastScreen.Elements.FirstOrDefault(e => e.Kind == kind && e.Text == text && e.Number > 0);
-            Assert.True(element != null, "no " + kind + " \"" + text + "\" on:\n" + app.Screen);
-            return element.Number;
-        }
-
         [Fact]
         public void TheParentSeesItsChildAndRemovesItAfterTheConfirmation()
         {
             using var app = AppSession.SignedIn(ParentEmail);
             Assert.Contains("ParentHomePage", app.Page);
             Assert.Contains(StudentName, app.Screen);
-            app.Do("tap " + Exact(app, "tap", "حذف"));
+            app.Tap("حذف");
             Assert.Contains("هل تريد حذف الطالب ؟", app.Screen);
-            app.Do("tap " + Exact(app, "tap", "لا"));
+            app.Tap("لا");
             Assert.Contains(StudentName, app.Screen);
-            app.Do("tap " + Exact(app, "tap", "حذف"));
-            app.Do("tap " + Exact(app, "tap", "نعم"));
+            app.Tap("حذف");
+            app.Tap("نعم");
             Assert.DoesNotContain(StudentName, app.Screen);
             Assert.DoesNotContain(LmsHost.Store.ParentKids, p => p.ParentId == ParentId);
         }
@@ -43,7 +35,7 @@ namespace Evvotix.Tests
         {
             var app = new AppSession();
             AccountTests.LogIn(app, ParentEmail, "Demo1234");
-            app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Kind == "tap" && e.Text == "(Frame)").Number);
+            app.Tap("(Frame)");
             Assert.Contains("ChildProfilePage", app.Page);
             return app;
         }
@@ -57,19 +49,12 @@ namespace Evvotix.Tests
             Assert.Contains("item: العلوم", app.Screen);
             Assert.Contains("خالد عبد الله محمود", app.Screen);
             Assert.Contains("اشترك الان", app.Screen);
+            app.Pick("اختر الفصل الدراسي", "الفصل الدراسى الثانى");
+            Assert.Contains("item: الرياضيات", app.Screen);
+            Assert.DoesNotContain("item: العلوم", app.Screen);
             app.Tap("ابدا المذاكرة");
             Assert.Contains("StudentHomePageRefac", app.Page);
             Assert.Contains("أحمد محمد علي", app.Screen);
-        }
-
-        [Fact]
-        public void TheSecondTermShowsOnlyItsSubjectsAndSubscribeOpensTheForm()
-        {
-            using var app = ChildProfile();
-            app.Do("pick " + app.Host.LastScreen.Elements.First(e => e.Kind == "picker").Number + " الفصل الدراسى الثانى");
-            Assert.DoesNotContain("item: العلوم", app.Screen);
-            app.Tap("اشترك الان");
-            Assert.Contains("SubscribtionFormPage", app.Page);
         }
 
         /// <summary>From the parent home to the invitation form, searching for this address.</summary>
@@ -80,7 +65,7 @@ namespace Evvotix.Tests
                 app.Tap("إضافة: ابن - طالب");
                 app.Tap("لديه حساب");
             }
-            AccountTests.Type(app, "البريد الإلكتروني / رقم المحمول", emailOrMobile);
+            app.Type("البريد الإلكتروني / رقم المحمول", emailOrMobile);
             app.Tap("(search)");
         }
 
@@ -118,8 +103,11 @@ namespace Evvotix.Tests
             AccountTests.LogIn(app, "student2@demo.example", "Demo1234");
             app.Tap("الدعوات");
             Assert.Contains("منى حسن إبراهيم", app.Screen);
-            ClassesTests.Press(app, "موافق");
-            Assert.True(LmsHost.Store.IsParentOf(ParentId, "a1000000-0000-4000-8000-000000000005"));
+            app.Tap("موافق");
+            Assert.Contains("منى حسن إبراهيم | يريد متابعة حسابك كولي أمر | تم قبول الدعوة", app.Screen);
+            app.Tap("الإشعارات");
+            app.Tap("الدعوات");
+            Assert.DoesNotContain("منى حسن إبراهيم", app.Screen);
 
             app.Tap("الرئيسية");
             app.Tap("خروج");
@@ -139,10 +127,9 @@ namespace Evvotix.Tests
             Assert.Contains("من فضلك قم باختيار النوع", app.Screen);
             Assert.Contains("ParentRegisterStudentPage", app.Page);
 
-            app.Do("type " + app.Host.LastScreen.Elements.First(e => e.Kind == "entry").Number + " يوسف منى");
-            var pickers = app.Host.LastScreen.Elements.Where(e => e.Kind == "picker").ToList();
-            app.Do("pick " + pickers[0].Number + " الصف الثالث الابتدائى");
-            app.Do("pick " + pickers[1].Number + " 2017");
+            app.Type("", "يوسف منى");
+            app.Pick("اختر الصف الدراسي", "الصف الثالث الابتدائى");
+            app.Pick("سنة الميلاد", "2017");
             app.Tap("(male.png)");
             app.Tap("تسجيل");
             Assert.Contains("تم اضافة طالب تابع", app.Screen);
@@ -163,8 +150,7 @@ namespace Evvotix.Tests
         public void FromTheProfileTheSubjectsProgressAndGuideTheTeachersAndTheClassesActivities()
         {
             using var app = ChildProfile();
-            int subject = app.Host.LastScreen.Elements.First(e => e.Kind == "tap" && e.Text == "(PancakeView)").Number;
-            app.Do("tap " + subject);
+            app.Tap("(PancakeView)");
             Assert.Contains("ParentSubjectsHomePage", app.Page);
             app.Tap("مستوي التقدم في المادة");
             Assert.Contains("ViewSubjectProgressPage", app.Page);
@@ -193,7 +179,7 @@ namespace Evvotix.Tests
         {
             using var app = ChildProfile();
             app.Tap("حذف الطالب");
-            app.Do("tap " + Exact(app, "tap", "نعم"));
+            app.Tap("نعم");
             Assert.Contains("ParentHomePage", app.Page);
             Assert.DoesNotContain(StudentName, app.Screen);
             Assert.False(LmsHost.Store.IsParentOf(ParentId, "a1000000-0000-4000-8000-000000000001"));

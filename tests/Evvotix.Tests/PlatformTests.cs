@@ -6,7 +6,7 @@ using Xunit;
 namespace Evvotix.Tests
 {
     /// <summary>
-    /// Push notifications, the push token, app links and role themes, as the host delivers them.
+    /// Push notifications, the push token and app links, as the host delivers them.
     /// Logging in is another issue's job: these start as a remembered user, whose splash runs the
     /// same handlers as a log in.
     /// </summary>
@@ -103,22 +103,9 @@ namespace Evvotix.Tests
         [Fact]
         public void ASubscriptionLinkTakesTheStudentsSplashToTheSubscriptionForm()
         {
-            var errors = new StringWriter();
-            TextWriter before = Console.Error;
-            Console.SetError(errors);
-            try
-            {
-                using var app = AppSession.SignedIn(StudentEmail, "--link", SubscriptionLink);
+            using var app = AppSession.SignedIn(StudentEmail, "--link", SubscriptionLink);
 
-                // SubscribtionFormPage comes with the subscription issue; until then the route
-                // names it and the navigation reports it unregistered.
-                Assert.True(app.Page.Contains("SubscribtionFormPage") || errors.ToString().Contains("\"SubscribtionFormPage\""),
-                    app.Screen + "\n" + errors);
-            }
-            finally
-            {
-                Console.SetError(before);
-            }
+            Assert.Contains("SubscribtionFormPage", app.Page);
         }
 
         [Theory]
@@ -130,17 +117,6 @@ namespace Evvotix.Tests
             using var app = new AppSession("--link", link);
 
             Assert.Contains("LandingPage", app.Page);
-        }
-
-        [Theory]
-        [InlineData(StudentEmail, "theme StudentTheme")]
-        [InlineData("parent@demo.example", "theme ParentTheme")]
-        [InlineData("teacher@demo.example", "theme TeacherTheme")]
-        public void EachRoleGetsItsTheme(string email, string theme)
-        {
-            using var app = AppSession.SignedIn(email);
-
-            Assert.Contains(theme, app.Page);
         }
     }
 }

@@ -76,14 +76,15 @@ namespace Evvotix.Tests
         }
 
         [Theory]
-        [InlineData("student@demo.example", "StudentHomeTabPage")]
-        [InlineData("parent@demo.example", "ParentHomeTabPage")]
-        [InlineData("teacher@demo.example", "TeacherHomeTabPage")]
-        public void TheSplashTakesARememberedUserToTheHomeOfTheRole(string email, string home)
+        [InlineData("student@demo.example", "StudentHomeTabPage", "theme StudentTheme")]
+        [InlineData("parent@demo.example", "ParentHomeTabPage", "theme ParentTheme")]
+        [InlineData("teacher@demo.example", "TeacherHomeTabPage", "theme TeacherTheme")]
+        public void TheSplashTakesARememberedUserToTheHomeOfTheRole(string email, string home, string theme)
         {
             using var app = AppSession.SignedIn(email);
 
             Assert.Contains(home, app.Page);
+            Assert.Contains(theme, app.Page);
         }
     }
 }

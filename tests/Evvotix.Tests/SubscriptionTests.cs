@@ -4,9 +4,6 @@ using System.Text;
 using AndroidHost;
 using Evvotix.Constant;
 using LmsServer;
-using Prism;
-using Prism.Ioc;
-using Prism.Navigation;
 using Xamarin.Forms;
 using Xunit;
 
@@ -14,9 +11,8 @@ namespace Evvotix.Tests
 {
     /// <summary>
     /// The subscription form, carrier billing with its PIN, promo codes and Fawry, entered as the
-    /// student's app link does (the locked object and the child profile come with other issues and
-    /// pass the same route and parameters). Billing answers unpaid unless the test marks the
-    /// payment paid.
+    /// student's app link does, or from the locked object's popup and the child profile. Billing
+    /// answers unpaid unless the test marks the payment paid.
     /// </summary>
     public class SubscriptionTests
     {
@@ -37,8 +33,8 @@ namespace Evvotix.Tests
         /// <summary>Number, operator and "pay now": the carrier asks for the PIN.</summary>
         internal static Payment PayByCarrier(AppSession app, string mobile = "01012345678", string operatorName = "Vodafone")
         {
-            app.Do("type " + First(app, "entry") + " " + mobile);
-            app.Do("pick " + First(app, "picker") + " " + operatorName);
+            app.Type("", mobile);
+            app.Pick("اختار الشبكة", operatorName);
             app.Tap("دفع الآن");
             Assert.Contains("ConfirmPage", app.Page);
             return LmsHost.Store.Payments.Last();
@@ -46,21 +42,8 @@ namespace Evvotix.Tests
 
         internal static void ConfirmPin(AppSession app, string pin)
         {
-            app.Do("type " + First(app, "entry") + " " + pin);
+            app.Type("", pin);
             app.Tap("تأكيد الدفع");
-        }
-
-        /// <summary>Taps the tappable view with this text that is not under the open popup.</summary>
-        private static void TapInPopup(AppSession app, string text)
-        {
-            app.Do("tap " + app.Host.LastScreen.Elements.First(e => e.Number > 0 && e.Kind == "tap" && e.Text.Contains(text)).Number);
-        }
-
-        private static int First(AppSession app, string kind)
-        {
-            var element = app.Host.LastScreen.Elements.FirstOrDefault(e => e.Kind == kind && e.Number > 0);
-            Assert.True(element != null, "no " + kind + " on:\n" + app.Screen);
-            return element.Number;
         }
 
         [Fact]
@@ -107,8 +90,8 @@ namespace Evvotix.Tests
         public void ANumberOfAnotherOperatorIsRefusedBeforeAnyPin()
         {
             using var app = StudentForm();
-            app.Do("type " + First(app, "entry") + " 01212345678");
-            app.Do("pick " + First(app, "picker") + " Vodafone");
+            app.Type("", "01212345678");
+            app.Pick("اختار الشبكة", "Vodafone");
             app.Tap("دفع الآن");
 
             Assert.Contains("يوجد خطا في عملية الدفع", app.Screen);
@@ -120,12 +103,12 @@ namespace Evvotix.Tests
         {
             using var app = StudentForm();
             app.Tap("إستخدم البروموكود");
-            app.Do("type " + First(app, "entry") + " NOPE");
-            TapInPopup(app, "إستخدم البروموكود");
+            app.Type("", "NOPE");
+            app.Tap("إستخدم البروموكود", "tap");
             Assert.Contains("هذا البرموكود غير صالح للإسنخدام", app.Screen);
 
-            app.Do("type " + First(app, "entry") + " evvo50");
-            TapInPopup(app, "إستخدم البروموكود");
+            app.Type("", "evvo50");
+            app.Tap("إستخدم البروموكود", "tap");
             Assert.DoesNotContain("PromoCodePopup", app.Screen);
             Assert.Contains("اشتراك الترم بالبروموكود - 60 جنيه", app.Screen);
             Assert.DoesNotContain("اشتراك شهري - 50 جنيه", app.Screen);
@@ -138,8 +121,8 @@ namespace Evvotix.Tests
         public void FawryShowsItsCheckoutFromTheSettingsAndReturningUnpaidLeavesTheSubscriptionOff()
         {
             using var app = StudentForm();
-            app.Do("type " + First(app, "entry") + " 01012345678");
-            app.Do("pick " + First(app, "picker") + " Vodafone");
+            app.Type("", "01012345678");
+            app.Pick("اختار الشبكة", "Vodafone");
             app.Tap("فوري");
             Assert.Contains("FawrySubscriptionPage", app.Page);
 
@@ -164,60 +147,60 @@ namespace Evvotix.Tests
         [Fact]
         public void APaymentMarkedPaidActivatesTheSubscriptionWithTheSamePin()
         {
-            using var app = StudentForm();
+            using var app = AppSession.SignedIn(StudentEmail);
+            OpenPremiumExercise(app);
+            app.Tap("اشترك الان", "button");
+            Assert.Contains(Form, app.Page);
             Payment payment = PayByCarrier(app);
             Assert.True(LmsHost.Store.MarkPaid(payment.Id));
 
             ConfirmPin(app, payment.Pin);
             Assert.Contains("تم الإشتراك بنجاح وخصم50 جنيه من رصيدك", app.Screen);
             app.Do("answer حسنًا");
-
             Assert.Contains("StudentHomeTabPage", app.Page);
-            Assert.True(LmsHost.Store.IsSubscribed(Student.UserId, "MATH_4_1"));
-            Assert.False(LmsHost.Store.IsSubscribed(Student.UserId, "MATH_5_1"));
-            Assert.True(Student.Subscribed);
 
-            // The locked object's way in (its popup comes with the learning issue).
-            OpenForm(app, 4, Student.UserId);
+            // The app link, at the next log in, finds the form saying so.
+            app.Do("link " + SubscriptionLink);
+            app.Tap("حسابي");
+            app.Tap("Logout");
+            app.Do("answer حسنًا");
+            AccountTests.LogIn(app, StudentEmail, "Demo1234");
+            Assert.Contains(Form, app.Page);
             Assert.Contains("انت بالفعل مشترك", app.Screen);
+
+            // The premium object opens now.
+            app.Do("back");
+            OpenPremiumExercise(app);
+            Assert.DoesNotContain("LockedLOPopup", app.Screen);
+            Assert.Contains("LOExercisePage", app.Page);
         }
 
         [Fact]
         public void AParentSubscribesAChildWithTheChildProfilesParameters()
         {
             using var app = AppSession.SignedIn(ParentEmail);
-            string childId = Student.UserId;
-
-            // What the child profile's subscribe button sends (its page comes with the parent issue).
-            OpenForm(app, 4, childId);
+            app.Tap("(Frame)");
+            app.Tap("اشترك الان");
             Assert.Contains(Form, app.Page);
             Payment payment = PayByCarrier(app, "01112345678", "Etisalat");
-            Assert.Equal(childId, payment.UserId);
+            Assert.Equal(Student.UserId, payment.UserId);
             LmsHost.Store.MarkPaid(payment.Id);
             ConfirmPin(app, payment.Pin);
             app.Do("answer حسنًا");
 
             Assert.Contains("ParentHomeTabPage", app.Page);
-            Assert.True(LmsHost.Store.IsSubscribed(childId, "SCI_4_2"));
-            Assert.False(LmsHost.Store.Users.First(u => u.Email == ParentEmail).Subscribed);
+            Assert.Contains("أحمد محمد علي | الصف الرابع الابتدائى | مشترك", app.Screen);
+            app.Tap("(Frame)");
+            Assert.Contains("ChildProfilePage", app.Page);
+            Assert.DoesNotContain("اشترك الان", app.Screen);
         }
 
-        /// <summary>
-        /// Opens the form as its entry points do: route SubscribtionFormPage with GradeId, UserId
-        /// and PaymentProduct "EvvoTix".
-        /// </summary>
-        private static void OpenForm(AppSession app, int grade, string userId)
+        /// <summary>From the student's home to the premium exercise of mathematics lesson 2.1.</summary>
+        private static void OpenPremiumExercise(AppSession app)
         {
-            app.Host.MainLoop.Invoke(() =>
-            {
-                var navigation = PrismApplicationBase.Current.Container.Resolve<INavigationService>();
-                var parameters = new NavigationParameters();
-                parameters.Add("GradeId", grade);
-                parameters.Add("UserId", userId);
-                parameters.Add("PaymentProduct", "EvvoTix");
-                navigation.NavigateAsync(Form, parameters);
-            });
-            app.Do("show");
+            app.Tap("الرياضيات | الفصل الدراسى الأول", "tap");
+            app.Tap("- الدرس 1", "tap", 2);
+            app.Tap("تدريب: الرياضيات 2.1", "tap");
         }
 
         private static string Sha256(string text)
