@@ -221,7 +221,7 @@ namespace Evvotix.Tests
         // ---- the student ----
 
         [Fact]
-        public void TheStudentFindsClassesByCodeAndTeacherAsksToJoinIsAcceptedAndLeaves()
+        public void TheStudentFindsClassesByCodeTeacherAndSubjectAsksToJoinIsAcceptedAndLeaves()
         {
             using var server = StartServer();
             var store = server.Store;
@@ -255,6 +255,11 @@ namespace Evvotix.Tests
                 app.Tap("(search.png)");
                 Assert.Contains("فصل رياضيات رابعة أ | الكود 482913 | إلغاء الاشتراك", app.Screen);
                 Assert.Contains("فصل علوم رابعة أ | الكود 517264 | في إنتظار الموافقة", app.Screen);
+                app.Tap("نجم المدرسة");
+                app.Pick("", "العلوم الفصل الدراسى الأول");
+                app.Tap("(search.png)");
+                Assert.Contains("فصل علوم رابعة أ | الكود 517264 | في إنتظار الموافقة", app.Screen);
+                Assert.DoesNotContain("الكود 482913", app.Screen);
                 app.Do("back");
 
                 // Leave the math class, after confirming; a cancelled leave keeps it.

@@ -427,7 +427,13 @@ namespace LmsServer.Ops
             var store = r.Store;
             int grade = r.Int("grade");
             string userId = r.Str("UserId");
-            var gradeSubjects = store.Subjects.Where(s => s.Grade == grade).OrderBy(s => s.Term).Select(s => SubjectFields(store, s, store.FindUser(userId))).ToList();
+            var gradeSubjects = store.Subjects.Where(s => s.Grade == grade).OrderBy(s => s.Term).Select(s =>
+            {
+                // The search's Gradesubject reads SubjectPoints as a number.
+                var row = SubjectFields(store, s, store.FindUser(userId));
+                row["SubjectPoints"] = int.Parse((string)row["SubjectPoints"]);
+                return row;
+            }).ToList();
             var studentSubjects = store.Classes
                 .Where(c => c.IsActive && !string.IsNullOrEmpty(userId) && store.IsMember(c.ClassId, userId))
                 .Select(c => c.SubjectId).Distinct().ToList();
