@@ -1,5 +1,5 @@
-// Plain stand-in for the Facebook SDK's app-event logging on Android: events are kept in memory,
-// none is sent.
+// Plain stand-in for the Facebook SDK's app-event logging on Android: events are dropped, none
+// is sent.
 using System.Collections.Generic;
 using Android.App;
 
@@ -8,7 +8,6 @@ namespace Evvotix.Droid
     public class FacebookService : Services.Interfaces.Events.IFacebookService
     {
         private readonly Activity _activity;
-        public readonly List<string> Events = new List<string>();
 
         public FacebookService(Activity activity)
         {
@@ -21,7 +20,6 @@ namespace Evvotix.Droid
 
         public void LogEvent(string eventName, Dictionary<object, object> parameters = null)
         {
-            Events.Add(eventName);
         }
     }
 }

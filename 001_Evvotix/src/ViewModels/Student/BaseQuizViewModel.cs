@@ -622,9 +622,16 @@ namespace Evvotix.ViewModels.Student
             catch (Exception)
             {}           
         }
-        public override void OnNavigatedFrom(INavigationParameters parameters)
+        /// <summary>
+        /// Leaving after the answers went in (QuizAnswer is set only by the finish): the result.
+        /// </summary>
+        public override async void OnNavigatedFrom(INavigationParameters parameters)
         {
             base.OnNavigatedFrom(parameters);
+            if (QuizAnswer != null && parameters.GetNavigationMode() == NavigationMode.Back)
+            {
+                await ShowQuizResultPopup();
+            }
         }
 
         public override void OnSleep()

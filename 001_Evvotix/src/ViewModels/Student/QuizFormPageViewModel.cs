@@ -57,18 +57,6 @@ namespace Evvotix.ViewModels.Student
         }
 
         /// <summary>
-        /// Leaving after the answers went in (QuizAnswer is set only by the finish): the result.
-        /// </summary>
-        public override async void OnNavigatedFrom(INavigationParameters parameters)
-        {
-            base.OnNavigatedFrom(parameters);
-            if (QuizAnswer != null && parameters.GetNavigationMode() == NavigationMode.Back)
-            {
-                await ShowQuizResultPopup();
-            }
-        }
-
-        /// <summary>
         /// The stored attempt as the server scored it, e.g. "2 / 3"; nothing when it was not
         /// recorded.
         /// </summary>

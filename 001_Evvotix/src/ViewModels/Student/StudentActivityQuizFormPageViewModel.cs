@@ -121,15 +121,12 @@ namespace Evvotix.ViewModels.Student
             _trackEventsServices.TrackCreatedQuizByTeacher(SettingsService.UserIdSetting, $"{Listactivity.QuizOrHomeworkId}", Listactivity.Subject, Listactivity.SubjectName, $"{Listactivity.LessonId}", Listactivity.LessonName);
         }
 
-        public override async void OnNavigatedFrom(INavigationParameters parameters)
+        public override void OnNavigatedFrom(INavigationParameters parameters)
         {
             // Leaving the form marks the shared activity as answered. The detail page holds that
             // same object, so it sees the change.
             Listactivity.IsQuizAnswered = true;
-            if (QuizAnswer != null && parameters.GetNavigationMode() == NavigationMode.Back)
-            {
-                await ShowQuizResultPopup();
-            }
+            base.OnNavigatedFrom(parameters);
         }
         public override void OnNavigatedTo(INavigationParameters parameters)
         {
