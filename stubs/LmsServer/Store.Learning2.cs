@@ -73,7 +73,7 @@ namespace LmsServer
         public DateTime Created { get; set; }
     }
 
-    /// <summary>How far a student is in one learning object (its best activity).</summary>
+    /// <summary>How far a student is in one learning object (its last recorded result).</summary>
     public class LOState
     {
         public int Status { get; set; }
@@ -138,20 +138,22 @@ namespace LmsServer
             return LessonsOf(subject).SelectMany(ObjectsOf);
         }
 
-        /// <summary>The student's best activity on the object: most points, then most progress.</summary>
+        /// <summary>
+        /// The student's last recorded result on the object (an activity updated after it started);
+        /// an object only opened has none yet. Done once any activity on it was finished.
+        /// </summary>
         public LOState StateOf(string userId, LearningObject lo)
         {
-            var best = LOActivities
+            var mine = LOActivities
                 .Where(a => a.LOId == lo.Id && string.Equals(a.UserId, userId, StringComparison.OrdinalIgnoreCase))
-                .OrderByDescending(a => a.StudentPoints).ThenByDescending(a => a.Progress)
-                .FirstOrDefault();
-            if (best == null)
+                .ToList();
+            if (mine.Count == 0)
             {
                 return new LOState();
             }
-            bool done = LOActivities.Any(a => a.LOId == lo.Id && a.Status == 2
-                && string.Equals(a.UserId, userId, StringComparison.OrdinalIgnoreCase));
-            return new LOState { Status = done ? 2 : 1, Progress = best.Progress, StudentPoints = best.StudentPoints };
+            var last = mine.Where(a => a.Updated > a.Started).OrderBy(a => a.Updated).LastOrDefault() ?? mine[0];
+            bool done = mine.Any(a => a.Status == 2);
+            return new LOState { Status = done ? 2 : 1, Progress = last.Progress, StudentPoints = last.StudentPoints };
         }
 
         public double PointsIn(string userId, IEnumerable<LearningObject> objects)

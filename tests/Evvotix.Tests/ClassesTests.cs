@@ -164,6 +164,10 @@ namespace Evvotix.Tests
             app.Tap("تقارير المواد");
             Assert.Contains("StudentClassAnalyticsPage", app.Page);
             Assert.Contains("الصف الرابع الابتدائى", app.Screen);
+            app.Tap("3% | العلوم", "item");
+            Assert.Contains("الوحدة 1 | العلوم: الوحدة 1 | الدرس 1 | 0% | الدرس 2 | 12%", app.Screen);
+            app.Tap("5% | الرياضيات", "item");
+            Assert.Contains("الرياضيات: الوحدة 1 | الدرس 1 | 23%", app.Screen);
         }
 
         [Fact]

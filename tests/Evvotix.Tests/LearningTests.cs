@@ -189,17 +189,17 @@ namespace Evvotix.Tests
             Assert.Contains("كم يساوي 2 + 3؟", app.Screen);
             Assert.Contains("تلميح: اجمع العددين", app.Screen);
 
-            app.Tap("| 5", "item");
-            app.Tap("تحقق من الإجابة");
-            app.Tap("السؤال التالي");
-            Assert.Contains("كم يساوي 3 + 4؟", app.Screen);
-            app.Tap("| 8", "item");
-            app.Tap("تحقق من الإجابة");
-            app.Tap("السؤال التالي");
-            app.Tap("| 9", "item");
-            app.Tap("تحقق من الإجابة");
-            app.Tap("إنهاء الاختبار");
+            void Answer(params string[] choices)
+            {
+                foreach (var choice in choices)
+                {
+                    app.Tap(choice, "item");
+                    app.Tap("تحقق من الإجابة");
+                    app.Tap(choice == choices[^1] ? "إنهاء الاختبار" : "السؤال التالي");
+                }
+            }
 
+            Answer("| 5", "| 8", "| 9");
             Assert.Contains("StudentLOActivityPage", app.Page);
             Assert.Contains("popup GeneralConfirmationPopup", app.Screen);
             Assert.Contains("نتيجة الاختبار", app.Screen);
@@ -207,6 +207,18 @@ namespace Evvotix.Tests
             // A quiz's points are its right answers, on the page as on the server: (10 + 2) of 43.
             Assert.Contains("التقدم في الدرس: 28 %", app.Screen);
             Assert.Contains(LmsHost.Store.LOActivities, a => a.LOId == 5003 && a.StudentPoints == 2);
+
+            // Taken again with no right answer: the lesson, its subject and the server keep the last result.
+            app.Tap("حسناً");
+            app.Tap("اختبار: الرياضيات 1.1", "tap");
+            Answer("| 6", "| 8", "| 10");
+            Assert.Contains("label: 0 / 3", app.Screen);
+            app.Tap("حسناً");
+            Assert.Contains("التقدم في الدرس: 23 %", app.Screen);
+            app.Do("back");
+            Assert.Equal("10", IndexPoints(app));
+            app.Tap("- الدرس 1", "tap");
+            Assert.Contains("التقدم في الدرس: 23 %", app.Screen);
         }
 
         [Fact]

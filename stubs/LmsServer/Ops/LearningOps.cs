@@ -201,6 +201,7 @@ namespace LmsServer.Ops
             {
                 return new { ActivityId = 0, Error = refusal };
             }
+            var now = DateTime.Now;
             var activity = new LOActivity
             {
                 ActivityId = store.LOActivities.Count == 0 ? 1 : store.LOActivities.Max(a => a.ActivityId) + 1,
@@ -209,17 +210,18 @@ namespace LmsServer.Ops
                 LessonId = lo.LessonId,
                 Code = r.Int("Code"),
                 Status = 1,
-                Started = DateTime.Now,
-                Updated = DateTime.Now
+                Started = now,
+                Updated = now
             };
             store.LOActivities.Add(activity);
             return new { activity.ActivityId, Error = LmsError.Ok() };
         }
 
         /// <summary>
-        /// Records a result on the user's activity (Error at top level). Progress (percent) and points
-        /// only rise, points stay within the object's LoPoints, 100 percent marks it done; the
-        /// lesson's and subject's figures follow from the activities, and rewards are given.
+        /// Records a result on the user's activity (Error at top level): the object's progress (percent)
+        /// and points become this result's, as on the app's lesson page; points stay within the
+        /// object's LoPoints, 100 percent marks it done for good; the lesson's and subject's figures follow
+        /// from the activities, and rewards are given.
         /// </summary>
         public static object LMS_LOActivityUpdate(LmsRequest r)
         {
@@ -245,10 +247,10 @@ namespace LmsServer.Ops
             }
 
             activity.Code = r.Int("Code");
-            activity.Progress = Math.Max(activity.Progress, progress);
-            activity.StudentPoints = Math.Max(activity.StudentPoints, points);
+            activity.Progress = progress;
+            activity.StudentPoints = points;
             activity.LearningDuration += Math.Max(0, r.Int("LearningDuration"));
-            activity.Status = activity.Progress >= 100 ? 2 : 1;
+            activity.Status = activity.Status == 2 || activity.Progress >= 100 ? 2 : 1;
             activity.Updated = DateTime.Now;
 
             store.AwardRewards(userId, store.FindLesson(activity.LessonId));

@@ -211,6 +211,11 @@ namespace Evvotix.ViewModels.Report
                     // current subject.
                     item.ListUnit = CurrentSujectIndexTerm.ListUnit;
                 }
+                else
+                {
+                    // Units that came with the term report: the chosen subject is shown as it is.
+                    CurrentSujectIndexTerm = item;
+                }
 
                 // Reference equality, so only the tapped instance from this list is checked.
                 foreach (var IndexItem in SujectIndexTermList)

@@ -342,15 +342,15 @@ namespace Evvotix.ViewModels.Student
         }
 
         /// <summary>
-        /// After a recorded update: the item's points to its lesson, and what they add since the
-        /// last report (e.g. 5 then 10 adds 5, then 5) to its subject.
+        /// After a recorded update: the item's points to its lesson, and what they change since the
+        /// last report (e.g. 5 then 10 adds 5, then 5; a later 2 takes 8 off) to its subject.
         /// </summary>
         private void PublishPoints(LOItem lOItem)
         {
             if (EventAggregator == null)
                 return;
             EventAggregator.GetEvent<Evvotix.EventAggregator.LOUpdatedEvent>().Publish(lOItem.StudentPoints);
-            if (lOItem.StudentPoints > PreviousStudentPoint)
+            if (lOItem.StudentPoints != PreviousStudentPoint)
             {
                 EventAggregator.GetEvent<Evvotix.EventAggregator.SubjectTotalEvent>().Publish(lOItem.StudentPoints - PreviousStudentPoint);
                 PreviousStudentPoint = lOItem.StudentPoints;
