@@ -218,10 +218,10 @@ namespace LmsServer.Ops
         }
 
         /// <summary>
-        /// Records a result on the user's activity (Error at top level): the object's progress (percent)
-        /// and points become this result's, as on the app's lesson page; points stay within the
-        /// object's LoPoints, 100 percent marks it done for good; the lesson's and subject's figures follow
-        /// from the activities, and rewards are given.
+        /// Records a result on the user's activity (Error at top level): the object's progress
+        /// (percent) and points become this result's, as on the app's lesson page; points stay within
+        /// the object's LoPoints, 100 percent marks it done for good; the lesson's and subject's
+        /// figures follow from the activities, and rewards are given.
         /// </summary>
         public static object LMS_LOActivityUpdate(LmsRequest r)
         {
