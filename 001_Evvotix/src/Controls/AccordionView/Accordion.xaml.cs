@@ -167,6 +167,7 @@ namespace Evvotix.Controls.AccordionView
 
         public Accordion(EventArgs e)
         {
+            InitializeComponent();
             TitleTapped(this, e);
         }
 
