@@ -185,6 +185,7 @@ namespace Evvotix.Controls.AccordionView {
         #endregion
 
         public ParentStudentAccordion(EventArgs e) {
+            InitializeComponent ();
             TitleTapped (this, e);
         }
 
