@@ -94,14 +94,15 @@ namespace Evvotix.Services.Data.Student
             // instead of splitting into extra fields.
             var formData = string.Join("&", keyValues.Select(i => WebUtility.UrlEncode(i.Key) + "=" + WebUtility.UrlEncode(i.Value)));
             var content = new StringContent(formData, null, "application/x-www-form-urlencoded");
-            // A failed post is swallowed, and the method returns the empty response created above,
-            // which carries status 200 OK, so callers cannot tell it from a successful reply.
+            // A failed post is not rethrown; the method returns the response created above marked
+            // with a non-success status, so callers see it as a failed reply.
             try
             {
                 response = await client.PostAsync(url, content);
             }
             catch (Exception)
             {
+                response.StatusCode = HttpStatusCode.ServiceUnavailable;
             }
 
             return response;
