@@ -163,14 +163,15 @@ namespace Evvotix.Services.Data.Teacher
         i => WebUtility.UrlEncode(i.Key) + "=" + WebUtility.UrlEncode(i.Value));
             var StrContent = new StringContent(string.Join("&", content), null, "application/x-www-form-urlencoded");
 
-            // Any exception is swallowed, and the default HttpResponseMessage (status 200) is
-            // returned, so the caller sees success and tries to read an empty body.
+            // Any exception is swallowed, and the default HttpResponseMessage is returned with a
+            // non-success status, so the caller treats the request as failed.
             try
             {
                 response = await client.PostAsync(url, StrContent);
             }
             catch (Exception ex)
             {
+                response.StatusCode = HttpStatusCode.ServiceUnavailable;
             }
 
             return response;
@@ -215,6 +216,7 @@ namespace Evvotix.Services.Data.Teacher
             }
             catch (Exception ex)
             {
+                response.StatusCode = HttpStatusCode.ServiceUnavailable;
             }
 
             return response;
