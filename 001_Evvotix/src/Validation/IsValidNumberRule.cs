@@ -9,9 +9,9 @@ namespace Evvotix.Validation
 
         public bool Check(T value)
         {
-            // ToString throws on null. Numbers outside the int range fail to parse and return
+            // A null value fails to parse. Numbers outside the int range fail to parse and return
             // false.
-            if (!int.TryParse(value.ToString(), out int convertedValue))
+            if (!int.TryParse(value?.ToString(), out int convertedValue))
             {
                 return false;
             }
