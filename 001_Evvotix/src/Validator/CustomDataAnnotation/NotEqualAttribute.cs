@@ -28,8 +28,8 @@ namespace Evvotix.Validator.CustomDataAnnotation
                 return ValidationResult.Success;
             }
 
-            // The comparison uses string forms. A null value here throws on ToString.
-            if (value.ToString().Equals(otherValue.ToString()))
+            // The comparison uses string forms. A null value never equals a non-null other value.
+            if (value != null && value.ToString().Equals(otherValue.ToString()))
             {
                 return new ValidationResult(FormatErrorMessage(validationContext.DisplayName));
             }
