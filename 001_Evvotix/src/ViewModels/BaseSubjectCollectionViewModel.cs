@@ -217,6 +217,10 @@ namespace Evvotix.ViewModels
             {
                 _logService.LogError(ex);
             }
+            finally
+            {
+                CanNavigate = true;
+            }
         }
         private void OnFilterTermCommandHandler(Term obj)
         {
@@ -233,6 +237,15 @@ namespace Evvotix.ViewModels
         {
             CanNavigate = false;
             await RunSafe(GetAvailabelSubjects());
+            if (AvailableSubjectList != null && SelectedSupportedYear != null)
+            {
+                AvailableSubjectList.ForEach(av => av.IsChecked = OldSubjectList.Any(o => o.SubjectId.ToLower() == av.SubjectId.ToLower()));
+                FilteredSubjects = AvailableSubjectList;
+                if (SelectedTerm != null)
+                {
+                    FilteredSubjects = FilteredSubjects.Where(av => av.Term == SelectedTerm.TermId).ToList();
+                }
+            }
             CanNavigate = true;
         }
         #endregion
