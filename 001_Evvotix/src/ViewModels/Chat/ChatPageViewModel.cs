@@ -44,12 +44,13 @@ namespace Evvotix.ViewModels.Chat
                 var lstMessages =  await _messageService.GetAllMessages(thread);
                 foreach (ChatDetails chat in lstMessages)
                 {
-                    Messages.Add(new Message
+                    var item = new Message
                         {
                             Text = chat.message,
                             Date = Convert.ToDateTime(chat.date),
                             UserId = chat.id,
-                        });
+                        };
+                    Device.BeginInvokeOnMainThread(() => Messages.Add(item));
                 }
             }
             catch (Exception)
