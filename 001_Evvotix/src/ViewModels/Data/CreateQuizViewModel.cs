@@ -2,6 +2,7 @@ using Prism.Mvvm;
 using Evvotix.Validation;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 namespace Evvotix.ViewModels.Data
 {
     /// <summary>
@@ -140,12 +141,14 @@ namespace Evvotix.ViewModels.Data
         {
             // The start date is taken as it stands at this call, so a later change to StartDate is
             // not seen by this rule.
+            foreach (var oldRule in EndDate.Validations.OfType<NotEqualStartDateRule<DateTime>>().ToList())
+                EndDate.Validations.Remove(oldRule);
             EndDate.Validations.Add(new NotEqualStartDateRule<DateTime> { StartDate = StartDate.Value, ValidationMessage = "تاريخ الانتهاء يجب أن يكون أكبر من تاريخ البدء" });
         }
         public bool IsValid()
         {
-            // Runs on every IsValid call, so EndDate gains one more start-date rule each time;
-            // each one holds the start date at its own call.
+            // Runs on every IsValid call, so EndDate's start-date rule is replaced each time
+            // with one holding the start date at this call.
             UpdateValidation();
             var IsTitleValid = Title.Validate();
             var IsDescriptionValid = Description.Validate();
