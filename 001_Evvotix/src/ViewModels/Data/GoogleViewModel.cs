@@ -40,7 +40,7 @@ namespace Evvotix.ViewModels.Data
         }
         public void ClearModelState()
         {
-            GoogleId = null;
+            GoogleId.Value = null;
         }
         public bool IsValid()
         {
