@@ -49,10 +49,11 @@ namespace Evvotix.ViewModels.Data
             }
         }
         /// <summary>
-        /// Each start resets to the full 600 seconds and creates a new timer.
+        /// Each start stops the previous timer, resets to the full 600 seconds and creates a new timer.
         /// </summary>
         public void StartTimer()
         {
+            StopTimer();
             TimeLeft = maxTime.TotalSeconds;
             this.timer = new NaiveTimer(interval);
             timer.Start(HandleTimerTick);
