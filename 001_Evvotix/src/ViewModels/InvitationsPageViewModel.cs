@@ -195,9 +195,11 @@ namespace Evvotix.ViewModels
             // The command parameter is expected to be an InvitationsUI row; anything else makes
             // obj null.
             var obj = SelectedidObj as InvitationsUI;
+            try
+            {
             var result = await _invitationservice.ActionOnInvitation(_settingsService.UserIdSetting, obj.InvitationId, action, cancelToken.Token);
-            // On a non-zero error code the row keeps its buttons and nothing is shown.
-            if (result.ErrorCode == 0)
+            // On a null result or a non-zero error code the row keeps its buttons and nothing is shown.
+            if (result != null && result.ErrorCode == 0)
             {
                 switch (action)
                 {
@@ -216,6 +218,14 @@ namespace Evvotix.ViewModels
                 InvitationList.Where(a => a.InvitationId == obj.InvitationId).FirstOrDefault().IsActionMade = true;
                 InvitationList.Where(a => a.InvitationId == obj.InvitationId).FirstOrDefault().IsNew = false;
 
+            }
+            }
+            catch (Exception ex)
+            {
+                var parameters = new Dictionary<string,string>();
+                parameters.Add(ex.ToString(),ex.Message);
+                parameters.Add("Page : ", "InvitationsPageViewModel Invitation Action");
+                _cloudlog.LogError(ex, parameters);
             }
         }
         /// <summary>
