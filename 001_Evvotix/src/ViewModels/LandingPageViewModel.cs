@@ -274,7 +274,7 @@ namespace Evvotix.ViewModels
 
         /// <summary>
         /// The state becomes Success only when the call succeeds with at least one section; an
-        /// empty or failed result leaves ContentState at Loading.
+        /// empty or failed result sets ContentState to Error.
         /// </summary>
         private async Task FirtApiCall()
         {
@@ -292,6 +292,10 @@ namespace Evvotix.ViewModels
                     IsBusy = false;
                     ContentState = LayoutState.Success;
                 }
+                else
+                {
+                    ContentState = LayoutState.Error;
+                }
             }
             catch (TaskCanceledException e)
             {
@@ -305,6 +309,7 @@ namespace Evvotix.ViewModels
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                ContentState = LayoutState.Error;
             }
         }
 

@@ -9,6 +9,7 @@ namespace Xamarin.CommunityToolkit.UI.Views
     {
         None,
         Loading,
-        Success
+        Success,
+        Error
     }
 }
