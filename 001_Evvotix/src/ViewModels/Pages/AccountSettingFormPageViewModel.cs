@@ -1045,14 +1045,14 @@ namespace Evvotix.ViewModels.Pages
         /// </summary>
         private async Task InitializeDropdown()
         {
+            loadedAll = true;
             await RunSafe(GovernerateCall());
 
          
             await RunSafe(AvatarCall());
 
-            // loadedAll starts as true and nothing here sets it back to true, so once a call
-            // fails, later retries through RefreshIntializing still find it false and show the
-            // popup again.
+            // loadedAll is set back to true at the start of each attempt, so a retry through
+            // RefreshIntializing shows the popup again only if a call fails again.
             if (!loadedAll)
             {
                 RefreshCommand = new DelegateCommand(async () =>
