@@ -104,11 +104,11 @@ namespace Evvotix.ViewModels.Pages
         }
         public DelegateCommand OnRemoveFacebookAccountCommand
         {
-            get => new DelegateCommand(async () => await RemoveFacebookAccountAsync());
+            get => new DelegateCommand(async () => await RunSafe(RemoveFacebookAccountAsync()));
         }
         public DelegateCommand OnRemoveGoogleAccountCommand
         {
-            get => new DelegateCommand(async () => await RemoveGoogleAccountAsync());
+            get => new DelegateCommand(async () => await RunSafe(RemoveGoogleAccountAsync()));
         }
 
         public DelegateCommand OnChangeAvatarCommand => new DelegateCommand(() => ChangeAvatar());
@@ -311,7 +311,7 @@ namespace Evvotix.ViewModels.Pages
             }
         }
 
-        private void CloseEmailDialogCallback(IDialogResult dialogResult)
+        private async void CloseEmailDialogCallback(IDialogResult dialogResult)
         {
             if (dialogResult.Parameters.ContainsKey("UpdatedEmailModle"))
             {
@@ -322,13 +322,13 @@ namespace Evvotix.ViewModels.Pages
                     (ViewModel as NormalUser).Email = updatedEmailModle.Email;
 
                     NavigationParameters navigationParams = new NavigationParameters();
-                    navigationParams.Add("UserId", CurrentUser.UserId);
+                    navigationParams.Add(ContentPageNames.UserProfile, CurrentUser);
 
                     // The stack is reset to root before the verification page is opened, so Back
                     // from verification does not land on this settings page.
-                    NavigationService.GoBackToRootAsync();
+                    await NavigationService.GoBackToRootAsync();
 
-                    NavigationService.NavigateAsync("VerificationEmailPage");
+                    await NavigationService.NavigateAsync("VerificationEmailPage", navigationParams);
                 }
             }
         }
@@ -357,6 +357,7 @@ namespace Evvotix.ViewModels.Pages
         private async Task UpdateAccount()
         {
             CanNavigate = false;
+            CurrentUpdatedUserProfile = null;
 
             try
             {
