@@ -367,6 +367,10 @@ namespace Evvotix.ViewModels.Pages
                     }
 
                 }
+                else
+                {
+                    ValidationError = new ValidationErrorViewModel(res.ErrorCode, res.ErrorMessage, true);
+                }
 
             }
             #endregion
