@@ -353,11 +353,11 @@ namespace Evvotix.ViewModels.Pages
         {
             // The two loads run one after another, not in parallel; each sets loadedAll to false
             // on failure but leaves it alone on success, so the check below covers both calls.
+            loadedAll = true;
             await RunSafe(GovernerateCall());
             await RunSafe(AvatarCall());
-            // loadedAll starts true and is never reset to true, so once either load has failed,
-            // every later retry still sees false and shows the retry popup again, even after both
-            // calls succeed.
+            // loadedAll is reset to true before each round of loads, so a retry where both calls
+            // succeed does not show the retry popup again.
             if (!loadedAll)
             {
                 RefreshCommand = new DelegateCommand(async () =>
