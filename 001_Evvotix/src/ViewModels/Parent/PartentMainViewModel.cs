@@ -266,9 +266,10 @@ namespace Evvotix.ViewModels.Parent
                 await NavigationService.NavigateAsync("/NavigationPage/LandingPage");
                 CanNavigate = true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                Console.WriteLine(e.Message);
+                CanNavigate = true;
             }
 
 
