@@ -65,8 +65,11 @@ namespace Evvotix.ViewModels.PopUps
         private async Task UpdatePasswordHandler()
         {
             CanNavigate = false;
-            // Only validation runs here; the server update is not called from this command.
-            ViewModel.IsValid();
+            // The server update runs only when the edit model passes validation.
+            if (ViewModel.IsValid())
+            {
+                await UpdatePasswordFlow();
+            }
             CanNavigate = true;
         }
 
