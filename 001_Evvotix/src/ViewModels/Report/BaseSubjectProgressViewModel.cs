@@ -205,11 +205,12 @@ namespace Evvotix.ViewModels.Report
                 // units is fetched again on every selection.
                 if (item.ListUnit.Count == 0)
                 {
+                    var previousSujectIndexTerm = CurrentSujectIndexTerm;
                     await RunSafe(GetSubjectUnitList(item.SubjectId));
                     // GetSubjectUnitList sets CurrentSujectIndexTerm, so its units are copied back
-                    // into the list item; if that call fails this copies units from the previous
-                    // current subject.
-                    item.ListUnit = CurrentSujectIndexTerm.ListUnit;
+                    // into the list item; if that call fails nothing is copied.
+                    if (CurrentSujectIndexTerm != null && !ReferenceEquals(CurrentSujectIndexTerm, previousSujectIndexTerm))
+                        item.ListUnit = CurrentSujectIndexTerm.ListUnit;
                 }
                 else
                 {
