@@ -130,8 +130,9 @@ namespace Evvotix.ViewModels.Report
             // A null Activities list or an error code leaves the timeline unchanged.
             if (response.Error.ErrorCode == 0 && response.Activities != null)
             {
-                // Items are added to the existing collection without clearing it, so each
-                // appearance of the page appends the report again.
+                // The existing collection is cleared first, so each appearance of the page
+                // shows the report once.
+                Activities.Clear();
                 foreach (var item in response.Activities)
                 {
                     // IndexOf does a linear search for every item, so the loop costs O(n²). For a
