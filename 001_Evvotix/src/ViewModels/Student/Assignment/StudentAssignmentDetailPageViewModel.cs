@@ -322,7 +322,7 @@ namespace Evvotix.ViewModels.Student.Assignment
                             IsFile = false;
                             // On other platforms the remote URL is used directly, and the
                             // downloaded file is ignored.
-                            AttachmentImage = ImageSource.FromFile(AssignmentAttachment);
+                            AttachmentImage = ImageSource.FromUri(new Uri(AssignmentAttachment));
                         }
                         if (StudentAssignmentDetails.IsPDFExtension(AssignmentAttachment) || StudentAssignmentDetails.IsWordExtension(AssignmentAttachment))
                         {
