@@ -165,8 +165,8 @@ namespace Evvotix.ViewModels.Student.Assignment
                 GlobalError Res = await _studentAssignmentService.StudentAssignmentReply(StudentActivity.StudentActivityId, CurrentUser.UserId,
                     StudentAssignmentDetails.ReplyAssAttachment.Value, StudentAssignmentDetails.AssAttachment, StudentAssignmentDetails.AttachmentExtension, cts.Token);
 
-                // Only ErrorCode 0 counts as success; any other code leaves the page open with no
-                // message, and exceptions are swallowed here.
+                // Only ErrorCode 0 counts as success; any other code or an exception leaves the
+                // page open and shows the message.
                 if (Res.ErrorCode == 0)
                 {
                     UserDialogs.Instance.HideLoading();
@@ -180,11 +180,17 @@ namespace Evvotix.ViewModels.Student.Assignment
                     paraC.Add("ActvityId", StudentActivity.StudentActivityId);
                     await NavigationService.GoBackAsync(paraC);
                 }
+                else
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DialogService.DisplayAlertAsync("", Res.ErrorMessage, "حسناً");
+                }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                UserDialogs.Instance.HideLoading();
+                await DialogService.DisplayAlertAsync("", ex.Message, "حسناً");
             }
 
 
@@ -245,9 +251,6 @@ namespace Evvotix.ViewModels.Student.Assignment
                         // and still accepted.
                         var fileSizeInMb = __imageString.GetOriginalLengthInBytes() / 1024d / 1024d;
 
-                        // The attachment is stored before the size check, so an oversized file's
-                        // data stays on the details object even after the alert.
-                        StudentAssignmentDetails.AssAttachment = __imageString;
                         if (fileSizeInMb <= 3)
                         {
                             // Only the text after the last dot is the extension; a name with no
@@ -255,6 +258,7 @@ namespace Evvotix.ViewModels.Student.Assignment
                             var splitFileName = result.FileName.Split('.');
 
                             var extensionCheckList = new[] { "jpeg", "jpg", "png", "pdf", "doc", "docx" };
+                            var isAccepted = false;
                             foreach (var item in extensionCheckList)
                             {
                                 // Matches all lower or all upper case only, so a mixed case
@@ -264,11 +268,12 @@ namespace Evvotix.ViewModels.Student.Assignment
                                     FilePath = result.FullPath;
                                     FileName = result.FileName;
                                     StudentAssignmentDetails.AttachmentExtension = splitFileName.LastOrDefault();
+                                    StudentAssignmentDetails.AssAttachment = __imageString;
+                                    isAccepted = true;
                                 }
                             }
-                            // FileName stays empty here only if no earlier pick set it and no
-                            // extension matched.
-                            if (string.IsNullOrEmpty(FileName))
+                            // isAccepted stays false only if no extension matched.
+                            if (!isAccepted)
                             {
                                 await DialogService.DisplayAlertAsync("", "غير مسموح بإضافة صيغة هذا الملف", "حسناً");
                                 CanNavigate = true;
@@ -282,9 +287,6 @@ namespace Evvotix.ViewModels.Student.Assignment
 
                     }
 
-                    // Runs for every non-null pick, so the shown name is replaced even when the
-                    // file was rejected above.
-                    FileName = result.FileName;
                 }
 
                 CanNavigate = true;
