@@ -407,10 +407,9 @@ namespace Evvotix.ViewModels.Student
                 this.TimerViewModel.StopTimer();
                 this.QuizAnswer = this.CalculateQuizAnswer();
                 // ErrorCode -1 is the state of a fresh Error set in the constructor and in
-                // RequestNewHandler, so the answer is submitted only while no reply has been
-                // received. After a failed reply the code is no longer -1, so "retry" through
-                // RefreshSubmitCommand does not resubmit.
-                if (QuizSubmitResponse.ErrorCode == -1)
+                // RequestNewHandler. The answer is submitted until a successful reply (code 0)
+                // has been received, so "retry" through RefreshSubmitCommand resubmits.
+                if (QuizSubmitResponse == null || QuizSubmitResponse.ErrorCode != 0)
                 {
                     this.QuizAnswer = this.CalculateQuizAnswer();
                     await this.RunSafe(this.SubmitQuizAnswer());
@@ -460,8 +459,12 @@ namespace Evvotix.ViewModels.Student
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.CanNavigate = true;
+                Dictionary<string, string> dataDic = new Dictionary<string, string>();
+                dataDic.Add("Exception Message", ex.ToString());
+                this._cloudLogService.LogError(new Exception("Failed at Quiz QuizFinishHandler"), dataDic);
             }
         }
         public virtual async Task ShowQuizResultPopup()
