@@ -30,8 +30,8 @@ namespace Evvotix.ViewModels.Student
         #region Fields
 
         /// <summary>
-        /// Total attempt length. HandleTimerTick finishes the quiz when ticks times interval
-        /// reaches this value; with 10 minutes and a 1 second interval that happens on tick 600.
+        /// Total attempt length. HandleTimerTick finishes the quiz when the remaining TimeLeft
+        /// runs out; with 10 minutes and a 1 second interval an uninterrupted run ends on tick 600.
         /// </summary>
         private TimeSpan maxTime = TimeSpan.FromMinutes(10);
         private TimeSpan interval = TimeSpan.FromSeconds(1);
@@ -256,13 +256,13 @@ namespace Evvotix.ViewModels.Student
         }
 
         /// <summary>
-        /// When elapsed ticks reach maxTime, the timer stops and the quiz is finished on the main
+        /// When TimeLeft runs out, the timer stops and the quiz is finished on the main
         /// thread, because FinishedQuizAsync touches bound properties and shows dialogs. TimeLeft
         /// is still decremented on that final tick.
         /// </summary>
         private void HandleTimerTick(int ticks)
         {
-            if (ticks * interval.TotalSeconds >= maxTime.TotalSeconds)
+            if (TimeLeft - interval.TotalSeconds <= 0)
             {
                 StopTimer();
                 Device.BeginInvokeOnMainThread(async () =>
@@ -574,9 +574,9 @@ namespace Evvotix.ViewModels.Student
                 CurrentQuestion.IsSelected = false;
 
                 Index += 1;
-                // Toggled rather than set. It is expected to be true here after ValidateAnswer, so
-                // the next question starts unvalidated.
-                IsValidating = !IsValidating;
+                // Set from the new question's state, so an unvalidated question starts open and a
+                // validated or submitted one stays locked.
+                IsValidating = IsQuizSubmit || CurrentQuestion.Validated;
                 IsQuestionAnswered = false;
                 IsHintShownVisible = false;
             }
@@ -1060,6 +1060,7 @@ namespace Evvotix.ViewModels.Student
             IsValidating = false;
             IsQuestionAnswered = false;
             IsQuizSubmit = false;
+            IsQuizLOUpdated = false;
             IsHintShownVisible = false;
             LastIndexQuizFinish = false;
             Index = 1;
