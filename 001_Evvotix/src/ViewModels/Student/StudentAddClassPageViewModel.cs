@@ -68,6 +68,8 @@ namespace Evvotix.ViewModels.Student
 
         private ClassSearch ourClass;
 
+        private int searchedClassId;
+
         public ClassSearch OurClass
         {
             get => ourClass;
@@ -189,7 +191,10 @@ namespace Evvotix.ViewModels.Student
                 // A successful response with an empty class list still sets Display to true, and
                 // OurClass keeps whatever the previous search left in it.
                 if (classResponseDto.Class.Count > 0)
+                {
                     OurClass = classResponseDto.Class[0];
+                    searchedClassId = classId;
+                }
 
                 Display = true;
             }
@@ -226,9 +231,9 @@ namespace Evvotix.ViewModels.Student
                 await DialogService.DisplayAlertAsync("انتظار القبول ", "تاكد من وجود فصل", "تم");
             }
 
-            // The invitation uses the code typed in the box, parsed again here, not an id taken
-            // from OurClass. Join only gets here once a search has succeeded on that text.
-            var inviteResponse = await _studentAddClassService.SENDCLASSINVITATION(int.Parse(ViewModel.ClassId));
+            // The invitation uses the code of the search that produced OurClass, not the text
+            // currently in the box. Join only gets here once a search has succeeded.
+            var inviteResponse = await _studentAddClassService.SENDCLASSINVITATION(searchedClassId);
 
             if (inviteResponse == null)
             {
