@@ -249,10 +249,10 @@ namespace Evvotix.ViewModels.Student
                 {
                     ActivityTypeId = 0,
                     ActivityType = c.ActivityType,
-                }).FirstOrDefault()).ToList();
+                }).FirstOrDefault()).Where(f => !Filters.Skip(1).Any(x => x.ActivityType == f.ActivityType)).ToList();
 
-                // Entries are appended after "all". Because OnAppearing calls this on every
-                // appearance, returning to the page adds the same types to the list again.
+                // Entries are appended after "all". OnAppearing calls this on every appearance,
+                // so only types not already listed are added.
                 Filters.AddRange(filters, System.Collections.Specialized.NotifyCollectionChangedAction.Add);
             }
         }
