@@ -216,8 +216,8 @@ namespace Evvotix.ViewModels.Subscription
         }
          /// <summary>
          /// Sends the PIN through the subscription service, not the TPay service. A null response
-         /// or ErrorCode -1 ends here with no message and no analytics event. Any other nonzero
-         /// code is also dropped silently.
+         /// ends here with no message and no analytics event. Any nonzero ErrorCode shows a
+         /// generic failure alert and is tracked as a failed subscription.
          /// </summary>
          private async Task SubmitAlternativePin()
         {
@@ -236,8 +236,14 @@ namespace Evvotix.ViewModels.Subscription
                     return;
                 // Response.Error is read without a null check. If it is null, the exception falls
                 // into the catch and is tracked as a failed subscription.
-                if (response.Error.ErrorCode== -1)
+                if (response.Error.ErrorCode != 0)
+                {
+                    TrackFailedSubscription();
+                    await DialogService.DisplayAlertAsync(
+                                        "عذرًا ، عملية غير ناجحة", "يوجد خطا في عملية الدفع حاول وقت اخر",
+                                        "حسنًا");
                     return;
+                }
                 if (response.Error.ErrorCode==0)
                 {
                   await TPaySuccessCall(response.ConfirmPayment.operationStatusCode,response.ConfirmPayment.errorMessage);
