@@ -151,8 +151,8 @@ namespace Evvotix.ViewModels.Subscription
         }
 
         /// <summary>
-        /// A null list keeps the current items. An empty list leaves nothing, and indexing the
-        /// first item then throws.
+        /// A null list keeps the current items. An empty list leaves nothing, and nothing is
+        /// selected.
         /// </summary>
         public void InitializeList(List<PaymentTypes> items)
         {
@@ -160,7 +160,8 @@ namespace Evvotix.ViewModels.Subscription
             {
                 PaymentList = new System.Collections.ObjectModel.ObservableCollection<PaymentTypes>(items);
             }
-            PaymentList[0].IsSelected = true;
+            if (PaymentList.Count > 0)
+                PaymentList[0].IsSelected = true;
         }
         /// <summary>
         /// Makes the given item the only selected one; items are compared by reference.
