@@ -361,7 +361,7 @@ namespace Evvotix.ViewModels.Subscription
             // payment and popup button is disabled, which blocks double submits.
             DirectBillingBuyCommand = new DelegateCommand(async () => await ExcuteDirectBillingPruchase()).ObservesCanExecute(() => CanNavigate);
             FawryCommand = new DelegateCommand(async () => await ExcuteFawryPruchase()).ObservesCanExecute(() => CanNavigate);
-            PromoCodeCommand = new DelegateCommand(async () => await UsePromoCode()).ObservesCanExecute(() => CanNavigate);
+            PromoCodeCommand = new DelegateCommand(async () => await RunSafe(UsePromoCode())).ObservesCanExecute(() => CanNavigate);
             ClosePopupCommand = new DelegateCommand(async () => await ClosePopup()).ObservesCanExecute(() => CanNavigate);
             FirePromoCodePopupCommand = new DelegateCommand(async () => await OpenPromoCodePopup()).ObservesCanExecute(() => CanNavigate);
         }
@@ -389,13 +389,18 @@ namespace Evvotix.ViewModels.Subscription
             if (ProductOfferViewModel.ProductOffers.Count > 0 && !string.IsNullOrEmpty(_PromoViewModel.PromoCode))
             {
                 // GradeId is parsed with Convert.ToInt32. A null GradeId becomes 0, and a
-                // non-numeric one throws, because this call is not wrapped in RunSafe.
+                // non-numeric one throws, which RunSafe on the command catches.
                 SubscriptionOfferDTO result = await _promoCodeService.GetProductOfferList(ProductOrganization, UserId, Convert.ToInt32(GradeId), _PromoViewModel.PromoCode);
                 // Error code 10050 is the one promo rejection shown inline, using the enum's
-                // description text. Any other non-zero code falls through and replaces the lists.
+                // description text. Any other non-zero code, or an empty product list, shows the fixed prompt.
                 if (result.Error.ErrorCode == 10050)
                 {
                     _PromoViewModel.ErrorMessage = ((ErrorEnum)result.Error.ErrorCode).GetEnumDescription();
+                    return;
+                }
+                if (result.Error.ErrorCode != 0 || result.lstProduct == null || result.lstProduct.Count == 0)
+                {
+                    _PromoViewModel.ErrorMessage = "من فضلك قم بإدخال برومو كود بشكل صحيح";
                     return;
                 }
                 // The promo result replaces both lists and reselects the first offer; indexing [0]
@@ -498,7 +503,8 @@ namespace Evvotix.ViewModels.Subscription
             }
             catch(Exception e)
             {
-                
+                FailToLoad = true;
+                throw;
             }
             
         }
