@@ -242,9 +242,9 @@ namespace Evvotix.ViewModels.Teacher
             if (ClassResponse.Error.ErrorCode == 0)
             {
                 _trackEventsServices.TrackTeacherCreatClass(ViewModel.ClassName.Value, SettingsService.UserIdSetting, ViewModel.ClassDescription.Value);
-                // Element 0 is read before the Count check on the next line, so an empty list on
-                // success throws here and the Count guard in the popup never gets to choose "0".
-                CurrentClass = ClassResponse.ListTeacherClass[0];
+                // An empty list on success leaves CurrentClass null, and the popup shows "0" as
+                // the code.
+                CurrentClass = ClassResponse.ListTeacherClass.Count > 0 ? ClassResponse.ListTeacherClass[0] : null;
                 var popUp = new SuccessConfirmationPopup("تم انشاء الفصل", null, null, Color.Black, "كود: ",
                     null, Color.Black, ClassResponse.ListTeacherClass.Count>0? ClassResponse.ListTeacherClass[0].ClassId.ToString(): "0", infoColor, 
                     copyCommand: CopyClipboardCommand);
