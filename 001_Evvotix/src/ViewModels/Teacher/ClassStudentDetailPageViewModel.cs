@@ -274,9 +274,9 @@ namespace Evvotix.ViewModels.Teacher
             CanNavigate = false;
             NavigationParameters Params = new NavigationParameters();
             Params.Add("StudentForAnalytics", PassedStudent);
-            // Reads StudentProfile before the null check below; a profile that failed to load
-            // throws here and CanNavigate stays false.
-            Params.Add("StudentNumForAnalytics", StudentProfile.NoOfClasses);
+            // A profile that failed to load leaves StudentProfile null; the analytics page then
+            // gets no class count (0).
+            Params.Add("StudentNumForAnalytics", StudentProfile?.NoOfClasses);
             if (PassedStudent != null)
             {
 
