@@ -17,6 +17,7 @@ using Evvotix.DTO.Teacher;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -404,7 +405,7 @@ namespace Evvotix.ViewModels.Teacher
                 response =
                     await _teacherAssignmentService.CreateAssignmentService(Assignment.Title.Value,
                         Assignment.Text.Value, Assignment.SendTo.Value,
-                        Assignment.StartDate.Value.ToString("MM/dd/yyyy"), Assignment.EndDate.Value.ToString("MM/dd/yyyy"),
+                        Assignment.StartDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), Assignment.EndDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
                         Assignment.Attachement.Value, Assignment.AttachmentType.Value, Assignment.SubjectId.Value, cancellationTokenSource.Token);
             }
             catch (Exception)
@@ -424,10 +425,12 @@ namespace Evvotix.ViewModels.Teacher
             // handled by RunSafe in the caller.
             if (TeacherClass.Error.ErrorCode == 0)
             {
-                // An empty list with success keeps the previous ClassesList, so classes from an
-                // earlier subject stay visible.
+                // An empty list with success clears ClassesList and SendTo, so classes from an
+                // earlier subject are not kept.
                 if (TeacherClass.ListTeacherClass.Count == 0)
                 {
+                    ClassesList = new ObservableCollection<Listteacherclass>();
+                    Assignment.SendTo.Value = string.Empty;
                     return;
                 }
                 ClassesList = new ObservableCollection<Listteacherclass>(TeacherClass.ListTeacherClass);
