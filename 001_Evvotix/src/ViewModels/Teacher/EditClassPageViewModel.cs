@@ -130,10 +130,8 @@ namespace Evvotix.ViewModels.Teacher
             try
             {
                 CancellationTokenSource cts = new CancellationTokenSource();
-                // Only the name and description are checked here. SelectedSubject can still be
-                // null, and then reading SubjectId throws into the empty catch, so nothing is
-                // saved and no message is shown.
-                if (string.IsNullOrEmpty(ClassItem.ClassName) || string.IsNullOrEmpty(ClassItem.Description))
+                // The name, description and selected subject are checked here before saving.
+                if (string.IsNullOrEmpty(ClassItem.ClassName) || string.IsNullOrEmpty(ClassItem.Description) || SelectedSubject == null)
                     await DialogService.DisplayAlertAsync("", "من فضلك قم بمليء البيانات الخاصه بالفصل", "حسناً");
                 else
                 {
