@@ -239,10 +239,10 @@ namespace Evvotix.ViewModels.Teacher
             }
             set
             {
-                // This compares against the filtered copy, while the backing field stores the
-                // full, unfiltered list. Nothing that reads the getter may run before the field
-                // and SelectedTerm are non-null.
-                if (Equals(AvailableSubjectList, value))
+                // This compares against the backing field, which stores the full, unfiltered
+                // list. Nothing that reads the getter may run before the field and SelectedTerm
+                // are non-null.
+                if (Equals(availableSubjectList, value))
                 {
                     return;
                 }
@@ -591,7 +591,7 @@ namespace Evvotix.ViewModels.Teacher
                 // that follow.
                 await RunSafe(AddOrEditSubjects());
 
-                // A null Subject_Response means no call has succeeded yet, so no message is shown.
+                // A null Subject_Response means no call has returned a response yet, so no message is shown.
                 if (Subject_Response == null)
                     return;
                 if (Subject_Response.ErrorCode == 0)
@@ -639,12 +639,8 @@ namespace Evvotix.ViewModels.Teacher
 
                 return;
             }
-            // Subject_Response is assigned only when ErrorCode is 0, so it stays null until a call
-            // succeeds and keeps the last successful response after that.
-            if (Response.ErrorCode == 0)
-            {
-                Subject_Response = Response;
-            }
+            // Subject_Response holds the latest non-null response, whether it succeeded or failed.
+            Subject_Response = Response;
 
 
 
