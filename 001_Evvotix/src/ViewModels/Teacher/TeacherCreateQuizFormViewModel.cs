@@ -14,6 +14,7 @@ using Evvotix.Services.Interfaces.Teacher;
 using Evvotix.Views.PopUps;
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -237,7 +238,7 @@ namespace Evvotix.ViewModels.Teacher
             // Dates are formatted month first with a four-digit year, so 5 March 2024 is sent as
             // "03/05/2024". The result is kept in a field because RunSafe takes the task, and
             // CreateQuiz reads the result after it completes.
-            restult = await _teacherQuizService.TeacherCreateQuiz(ViewModel.Title.Value, ViewModel.Description.Value, lessonId, classesId, ViewModel.StartDate.Value.ToString("MM/dd/yyyy"), ViewModel.EndDate.Value.ToString("MM/dd/yyyy"), "app", cancellationToken);
+            restult = await _teacherQuizService.TeacherCreateQuiz(ViewModel.Title.Value, ViewModel.Description.Value, lessonId, classesId, ViewModel.StartDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), ViewModel.EndDate.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), "app", cancellationToken);
 
         }
 
