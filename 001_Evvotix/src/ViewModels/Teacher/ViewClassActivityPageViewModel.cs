@@ -113,7 +113,11 @@ namespace Evvotix.ViewModels.Teacher
 				}
 
 			}
-			catch (Exception) { }
+			catch (Exception)
+			{
+				await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Error,
+					confirmCommand: this.RefreshCommand, declineText: "اعادة المحاولة", okText: "حسناً"), false);
+			}
 		}
 	}
 }
