@@ -291,7 +291,7 @@ namespace Evvotix.ViewModels.Teacher
             }
             catch (Exception)
             {
-
+                throw;
             }
 
         }
