@@ -279,9 +279,8 @@ namespace Evvotix.ViewModels.Teacher
             try
             {
                 var result = await _teacherServices.GetTeacherSubjectsList(default);
-                // Error is dereferenced before it is null-checked, so a null Error throws here and
-                // ends in the empty catch, showing no retry popup.
-                if(result.Error.ErrorCode == 0)
+                // A null Error is not treated as success; it falls through to the retry popup.
+                if(result.Error?.ErrorCode == 0)
                 {
                     SubjectsList = new System.Collections.ObjectModel.ObservableCollection<Subject>(result.SubjectList);
                 }
@@ -292,7 +291,7 @@ namespace Evvotix.ViewModels.Teacher
                     var _generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, string.Empty, false, okText: "اعادة المحاولة", declineCommand: this.RefreshCommand);
                     await PopupNavigation.Instance.PushAsync(_generalConfirmationPopup, false);
                 }
-                else if(result.Error.ErrorCode != 0)
+                else
                 {
                     var _generalConfirmationPopup = new GeneralConfirmationPopup("حدث خطأ .. يرجي المحاولة لاحقاً", GeneralTextType.Default, string.Empty, false, okText: "اعادة المحاولة", declineCommand: this.RefreshCommand);
                     await PopupNavigation.Instance.PushAsync(_generalConfirmationPopup, false);
