@@ -175,7 +175,7 @@ namespace Evvotix.ViewModels
                 CanNavigate = true;
             }).ObservesCanExecute(() => CanNavigate);
 
-            // Logout sets CanNavigate again inside itself. When it fails, its catch swallows the
+            // Logout sets CanNavigate again inside itself. When it fails, its catch reports the
             // error and this lambda still restores CanNavigate.
             LogoutCommand = new DelegateCommand(async () =>
             {
@@ -235,7 +235,7 @@ namespace Evvotix.ViewModels
             }
             catch (Exception)
             {
-
+                await DialogService.DisplayAlertAsync("خطأ", "تأكد من اتصالك بالانترنت", "حسناً");
             }
         }
 
