@@ -48,7 +48,7 @@ namespace Evvotix.ViewModels
         {
             this.TermsOptionList = new ObservableRangeCollection<TermOption>();
             // This constructor leaves _eventAggregator null, so setting Selection on an instance
-            // built this way throws.
+            // built this way publishes nothing.
             this.TermSelected = new TermOption { TermId = 2, TermName = "ترم تاني", IsSelected = true };
         }
         public TermsViewModel(IEventAggregator ea)
@@ -89,9 +89,9 @@ namespace Evvotix.ViewModels
                 // Selection itself.
                 OnPropertyChanged(nameof(SelectionTerm));
                 RaisePropertyChanged(nameof(Selection));
-                // Every distinct change is published to ChangeTermEvent subscribers; an equal
-                // value returns early and publishes nothing.
-                _eventAggregator.GetEvent<ChangeTermEvent>().Publish(value);
+                // Every distinct change is published to ChangeTermEvent subscribers when an
+                // aggregator is present; an equal value returns early and publishes nothing.
+                _eventAggregator?.GetEvent<ChangeTermEvent>().Publish(value);
 
             }
         }
