@@ -66,9 +66,10 @@ namespace Evvotix.ViewModels
         }
         public void StartTimer(ICommand endTimeHandler)
         {
+            StopTimer();
             EndTimeHandler = endTimeHandler;
             this.TimeLeft = maxTime.TotalSeconds;            
-            // Each start creates a new timer without stopping the previous one.
+            // Each start stops the previous timer and creates a new one.
             this.timer = new NaiveTimer(interval);
             this.timer.Start(this.HandleTimerTick);
         }
