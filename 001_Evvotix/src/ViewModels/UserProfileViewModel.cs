@@ -66,7 +66,6 @@ namespace Evvotix.ViewModels
                 // nameof keeps the event's property name matched to the property after a rename,
                 // and bindings depend on that match.
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(FullName)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(FullName)));
             }
 
             get
