@@ -236,14 +236,15 @@ namespace Evvotix.Views
                 propertyChanged: IsMenuEnabledPropertyChanged);
 
         /// <summary>
-        /// Visibility only; the constructor also sets menu.IsEnabled to false, and showing the menu
-        /// later does not re-enable it.
+        /// Visibility and IsEnabled follow together; the constructor also sets menu.IsEnabled to
+        /// false, and showing the menu later re-enables it.
         /// </summary>
         static void IsMenuEnabledPropertyChanged(BindableObject bindable,
             object oldValue, object newValue)
         {
             AppToolbar control = (AppToolbar)bindable;
             control.menu.IsVisible = System.Convert.ToBoolean(newValue);
+            control.menu.IsEnabled = System.Convert.ToBoolean(newValue);
         }
 
         public bool IsMenuEnabled
