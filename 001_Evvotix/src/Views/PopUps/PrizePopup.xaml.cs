@@ -12,9 +12,9 @@ namespace Evvotix.Views.PopUps
         {
             InitializeComponent();
 
-            var source = new HtmlWebViewSource();
+            var source = new UrlWebViewSource();
             // Each platform registers IBaseUrl; party.html is appended directly to its path.
-            source.BaseUrl = DependencyService.Get<IBaseUrl>().Get() + "party.html";
+            source.Url = DependencyService.Get<IBaseUrl>().Get() + "party.html";
             // Replaces the Android-only Source set in XAML.
             animationwebview.Source = source;
         }
