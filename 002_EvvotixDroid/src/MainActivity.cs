@@ -76,7 +76,9 @@ namespace Evvotix.Droid
         protected override void OnCreate(Bundle bundle)
         {
 
+#if DEBUG
             Android.Webkit.WebView.SetWebContentsDebuggingEnabled(true);
+#endif
             // This forces light mode whatever the system theme.
             AppCompatDelegate.DefaultNightMode = AppCompatDelegate.ModeNightNo;
             // This forces right-to-left layout whatever the device locale.
