@@ -40,9 +40,16 @@ namespace Core.EvvoTix.Core.Helper.Json
         {
             if (json == null) return false;
 
-            // Parse throws on malformed input rather than returning null, so this yields true or
-            // an exception.
-            return JsonDocument.Parse(json) != null;
+            // Parse throws on malformed input rather than returning null, so the exception is
+            // caught and reported as false.
+            try
+            {
+                return JsonDocument.Parse(json) != null;
+            }
+            catch (JsonException)
+            {
+                return false;
+            }
         }
 
         public async Task<T> DeserializeObjectAsync<T>(HttpResponseMessage response) 
@@ -50,13 +57,13 @@ namespace Core.EvvoTix.Core.Helper.Json
         {
             try
             {
-               // These options and the converter are built but not passed to DeserializeAsync.
+               // These options and the converter are passed to DeserializeAsync.
                var jsonSerializerOptions = new JsonSerializerOptions() 
                                            {NumberHandling = JsonNumberHandling.AllowReadingFromString | JsonNumberHandling.WriteAsString};
                 jsonSerializerOptions.Converters.Add(new Int32Converter());
                 
                 T model = await JsonSerializer.DeserializeAsync<T>(await response.Content.ReadAsStreamAsync()
-                                                                                 .ConfigureAwait(false));
+                                                                                 .ConfigureAwait(false), jsonSerializerOptions);
 
                 if (model != null)
                     return model;
