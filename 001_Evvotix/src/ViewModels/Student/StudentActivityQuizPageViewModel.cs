@@ -768,7 +768,7 @@ namespace Evvotix.ViewModels.Student
         }
 
         /// <summary>
-        /// This is the quiz duration. The tick check compares against it.
+        /// This is the quiz duration. TimeLeft starts from it and the tick check counts it down.
         /// </summary>
         private TimeSpan maxTime = TimeSpan.FromMinutes(10);
 
@@ -801,13 +801,13 @@ namespace Evvotix.ViewModels.Student
         }
 
         /// <summary>
-        /// Each tick counts from when this timer instance started. With a 1-second interval and a
-        /// 10-minute maximum, the quiz ends on tick 600. TimeLeft is still decremented on that
-        /// final tick.
+        /// The quiz ends when the remaining TimeLeft runs out, so a timer made again on resume goes
+        /// on from where it paused; an uninterrupted run ends on tick 600. TimeLeft is still
+        /// decremented on that final tick.
         /// </summary>
         void HandleTimerTick(int ticks)
         {
-            if (ticks * interval.TotalSeconds >= maxTime.TotalSeconds)
+            if (TimeLeft - interval.TotalSeconds <= 0)
             {
                 timer.Stop();
                 EndTimeExcuteFinshQuiz();
