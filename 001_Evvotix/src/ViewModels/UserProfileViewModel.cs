@@ -85,7 +85,6 @@ namespace Evvotix.ViewModels
 
                 this.userId = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(UserId)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(UserId)));
             }
 
             get
@@ -105,7 +104,6 @@ namespace Evvotix.ViewModels
 
                 this.email = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(Email)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Email)));
             }
 
             get
@@ -125,7 +123,6 @@ namespace Evvotix.ViewModels
 
                 this.googleId = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(GoogleId)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(GoogleId)));
             }
 
             get
@@ -145,7 +142,6 @@ namespace Evvotix.ViewModels
 
                 this.facebookId = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(FacebookId)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(FacebookId)));
             }
 
             get
@@ -167,7 +163,6 @@ namespace Evvotix.ViewModels
 
                 this.studingYear = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(StudingYear)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(StudingYear)));
             }
 
             get
@@ -187,7 +182,6 @@ namespace Evvotix.ViewModels
 
                 this.gradeName = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(GradeName)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(GradeName)));
             }
 
             get
@@ -207,7 +201,6 @@ namespace Evvotix.ViewModels
 
                 this.userRole = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(UserRole)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(UserRole)));
             }
 
             get
@@ -227,7 +220,6 @@ namespace Evvotix.ViewModels
 
                 this.mobileNumber = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(MobileNumber)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(MobileNumber)));
             }
 
             get
@@ -247,7 +239,6 @@ namespace Evvotix.ViewModels
 
                 this.country = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(Country)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Country)));
             }
 
             get
@@ -267,7 +258,6 @@ namespace Evvotix.ViewModels
 
                 this.governorate = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(Governorate)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Governorate)));
             }
 
             get
@@ -287,7 +277,6 @@ namespace Evvotix.ViewModels
 
                 this._YOB = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(YOB)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(YOB)));
             }
 
             get
@@ -307,7 +296,6 @@ namespace Evvotix.ViewModels
 
                 this.gender = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(Gender)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Gender)));
             }
 
             get
@@ -328,7 +316,6 @@ namespace Evvotix.ViewModels
 
                 this.emailConfirmed = value;
                 this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(EmailConfirmed)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(EmailConfirmed)));
             }
 
             get
