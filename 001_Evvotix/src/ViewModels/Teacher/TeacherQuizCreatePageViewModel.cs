@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -120,8 +121,8 @@ namespace Evvotix.ViewModels.Teacher
                                                         QuizDescription: ViewModel.Description,
                                                         LOId: ViewModel.LessonList.Where(l => l.LessonId == ViewModel.LessonId).Select(s => s.LOId).FirstOrDefault(),
                                                         SendTo: string.Join(";", ViewModel.ClassesId),
-                                                        StartDate: ViewModel.StartDate.ToString("dd/MM/yyyy"),
-                                                        EndDate: ViewModel.EndDate.ToString("dd/MM/yyyy"),
+                                                        StartDate: ViewModel.StartDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
+                                                        EndDate: ViewModel.EndDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
                                                         RequestType: "app",
                                                         cancellationToken: cancellationToken);
             var error = obj.Error;
