@@ -421,7 +421,7 @@ namespace Evvotix.ViewModels
             else
             {
                 NavigationParameters param = new NavigationParameters();
-                param.Add("UserId", User.UserId);
+                param.Add(ContentPageNames.UserProfile, User);
                 await NavigationService.NavigateAsync($"/NavigationPage/{nameof(VerificationEmailPage)}", param);
 
             }

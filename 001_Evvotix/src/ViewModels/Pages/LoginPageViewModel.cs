@@ -327,7 +327,7 @@ namespace Evvotix.ViewModels.Pages
                 if (!string.IsNullOrEmpty(model.Email) && !_loginModel.UserProfile.EmailConfirmed)
                 {
                     var param = new NavigationParameters();
-                    param.Add("UserId", _loginModel.UserProfile.UserId);
+                    param.Add(ContentPageNames.UserProfile, _loginModel.UserProfile);
                     await NavigationService.NavigateAsync("VerificationEmailPage", param);
                     return;
                 }
