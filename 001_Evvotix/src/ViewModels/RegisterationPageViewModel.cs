@@ -290,10 +290,12 @@ namespace Evvotix.ViewModels
                 NavigationParameters parms = new NavigationParameters();
                 parms.Add("User", model.UserProfile);
                 // The device token is updated before leaving the page; if this call reports an
-                // error, the user stays on this page and no error is shown.
+                // error, the user stays on this page and the error is shown.
                 var result = await _notificationService.UpdateUserToken();
                 if (result.ErrorCode == 0)
                     await NavigationService.NavigateAsync($"NavigationPage/../{nameof(UpdateUserProfile)}", parms);
+                else
+                    ValidationError = new ValidationErrorViewModel(result.ErrorCode, result.ErrorMessage);
             }
             // Error codes above zero are shown; a negative code is neither shown nor treated as
             // success.
