@@ -49,9 +49,9 @@ namespace Evvotix.ViewModels.Student
 
             var cancellationToken = new CancellationTokenSource();
             var res = await _userProfileService.UserLogout(SettingsService.UserIdSetting, cancellationToken.Token);
-            // Only ErrorCode 0 counts as success; on any other code the user stays on this page
-            // and no message is shown.
-            if (res.ErrorCode == 0)
+            // Only ErrorCode 0 counts as success; on any other code or a failed call (no reply)
+            // the user stays on this page and no message is shown.
+            if (res != null && res.ErrorCode == 0)
             {
                 SettingsService.RemoveUserSetting();
                 await DialogService.DisplayAlertAsync("", "تم تسجيل الخروج بنجاح", "حسنًا");
