@@ -168,6 +168,15 @@ namespace Evvotix.Tests
             Assert.Contains("الوحدة 1 | العلوم: الوحدة 1 | الدرس 1 | 0% | الدرس 2 | 12%", app.Screen);
             app.Tap("5% | الرياضيات", "item");
             Assert.Contains("الرياضيات: الوحدة 1 | الدرس 1 | 23%", app.Screen);
+
+            // A student whose details did not come for want of network still opens his reports.
+            app.Do("back");
+            app.Do("back");
+            app.Do("network off");
+            app.Tap("أحمد محمد علي");
+            app.Do("network on");
+            app.Tap("تقارير المواد");
+            Assert.Contains("StudentClassAnalyticsPage", app.Page);
         }
 
         [Fact]

@@ -289,6 +289,11 @@ namespace Evvotix.Tests
             Assert.Contains("StudentProgressTimelinePage", app.Page);
             Assert.Contains("CollectionView, 2 items", app.Screen);
             Assert.Matches("item: [^\\n]*شرح: الرياضيات 1.1 \\| الرياضيات - الوحدة 1 - الدرس 1 \\| الرياضيات", app.Screen);
+            // Shown again on the way back from another report, it lists them once.
+            app.Tap("القائمة");
+            app.Tap("جدول الاستخدام");
+            app.Do("back");
+            Assert.Contains("CollectionView, 2 items", app.Screen);
             app.Do("back");
 
             OpenReport(app, "مستوى تقدمي في موادي");

@@ -103,6 +103,13 @@ namespace Evvotix.Tests
         {
             using var app = StudentForm();
             app.Tap("إستخدم البروموكود");
+            app.Do("network off");
+            app.Type("", "evvo50");
+            app.Tap("إستخدم البروموكود", "tap");
+            Assert.Contains("تأكد من اتصالك بالانترنت", app.Screen);
+            app.Do("answer حسناً");
+            app.Do("network on");
+
             app.Type("", "NOPE");
             app.Tap("إستخدم البروموكود", "tap");
             Assert.Contains("هذا البرموكود غير صالح للإسنخدام", app.Screen);
