@@ -82,7 +82,7 @@ namespace Evvotix.ViewModels.Student
             get => dialogService;
             set
             {
-                if (object.Equals((object)dialogService, (object)value))
+                if (object.Equals(dialogService, value))
                     return;
                 dialogService = value;
                 RaisePropertyChanged("_dialogService");
@@ -142,7 +142,7 @@ namespace Evvotix.ViewModels.Student
             get => questionIterator;
             set
             {
-                if (object.Equals((object)QuestionIterator, (object)value))
+                if (object.Equals(QuestionIterator, value))
                     return;
                 questionIterator = value;
                 RaisePropertyChanged("QuestionIterator");
@@ -163,7 +163,7 @@ namespace Evvotix.ViewModels.Student
             get => currentQuestion;
             set
             {
-                if (object.Equals((object)currentQuestion, (object)value))
+                if (object.Equals(currentQuestion, value))
                     return;
                 currentQuestion = value;
                 RaisePropertyChanged("CurrentQuestion");
@@ -174,7 +174,7 @@ namespace Evvotix.ViewModels.Student
             get => selectChoiceItemCommand;
             set
             {
-                if (object.Equals((object)SelectChoiceItemCommand, (object)value))
+                if (object.Equals(SelectChoiceItemCommand, value))
                     return;
                 selectChoiceItemCommand = value;
                 RaisePropertyChanged("SelectChoiceItemCommand");
@@ -185,7 +185,7 @@ namespace Evvotix.ViewModels.Student
             get => nextQuestionCommand;
             set
             {
-                if (object.Equals((object)nextQuestionCommand, (object)value))
+                if (object.Equals(nextQuestionCommand, value))
                     return;
                 nextQuestionCommand = value;
                 RaisePropertyChanged("NextQuestionCommand");
@@ -196,7 +196,7 @@ namespace Evvotix.ViewModels.Student
             get => validateAnswerCommand;
             set
             {
-                if (object.Equals((object)validateAnswerCommand, (object)value))
+                if (object.Equals(validateAnswerCommand, value))
                     return;
                 validateAnswerCommand = value;
                 RaisePropertyChanged("ValidateAnswerCommand");
@@ -207,7 +207,7 @@ namespace Evvotix.ViewModels.Student
             get => quizFinishCommand;
             set
             {
-                if (object.Equals((object)quizFinishCommand, (object)value))
+                if (object.Equals(quizFinishCommand, value))
                     return;
                 quizFinishCommand = value;
                 RaisePropertyChanged("QuizFinishCommand");
@@ -219,7 +219,7 @@ namespace Evvotix.ViewModels.Student
             get => refreshSubmitCommand;
             set
             {
-                if (object.Equals((object)refreshSubmitCommand, (object)value))
+                if (object.Equals(refreshSubmitCommand, value))
                     return;
                 refreshSubmitCommand = value;
                 RaisePropertyChanged("RefreshSubmitCommand");
@@ -231,7 +231,7 @@ namespace Evvotix.ViewModels.Student
             get => requestNewQuizCommand;
             set
             {
-                if (object.Equals((object)requestNewQuizCommand, (object)value))
+                if (object.Equals(requestNewQuizCommand, value))
                     return;
                 requestNewQuizCommand = value;
                 RaisePropertyChanged("RequestNewQuizCommand");
@@ -242,7 +242,7 @@ namespace Evvotix.ViewModels.Student
             get => existQuizCommand;
             set
             {
-                if (object.Equals((object)existQuizCommand, (object)value))
+                if (object.Equals(existQuizCommand, value))
                     return;
                 existQuizCommand = value;
                 RaisePropertyChanged("ExistQuizCommand");
@@ -253,7 +253,7 @@ namespace Evvotix.ViewModels.Student
             get => stayAfterWarningCommand;
             set
             {
-                if (object.Equals((object)stayAfterWarningCommand, (object)value))
+                if (object.Equals(stayAfterWarningCommand, value))
                     return;
                 stayAfterWarningCommand = value;
                 RaisePropertyChanged("StayAfterWarningCommand");
@@ -264,7 +264,7 @@ namespace Evvotix.ViewModels.Student
             get => existAfterWarningCommand;
             set
             {
-                if (object.Equals((object)existAfterWarningCommand, (object)value))
+                if (object.Equals(existAfterWarningCommand, value))
                     return;
                 existAfterWarningCommand = value;
                 RaisePropertyChanged("ExistAfterWarningCommand");
@@ -277,7 +277,7 @@ namespace Evvotix.ViewModels.Student
             get => appToolbarBackCommand;
             set
             {
-                if (object.Equals((object)appToolbarBackCommand, (object)value))
+                if (object.Equals(appToolbarBackCommand, value))
                     return;
                 appToolbarBackCommand = value;
                 RaisePropertyChanged("AppToolbarBackCommand");
@@ -311,7 +311,7 @@ namespace Evvotix.ViewModels.Student
                 // CorrectChoice id, and the next line then throws into the catch below.
                 if (!CurrentQuestion.IsAnswered)
                 {
-                    ChoiceViewModel choiceViewModel = CurrentQuestion.ListChoice.Where<ChoiceViewModel>((Func<ChoiceViewModel, bool>)(c => c.ChoiceId == CurrentQuestion.CorrectChoice)).FirstOrDefault<ChoiceViewModel>();
+                    ChoiceViewModel choiceViewModel = CurrentQuestion.ListChoice.Where<ChoiceViewModel>(c => c.ChoiceId == CurrentQuestion.CorrectChoice).FirstOrDefault<ChoiceViewModel>();
                     choiceViewModel.Correct_Choice = CurrentQuestion.CorrectChoice;
                 }
                 // Validating mode makes SelectChoiceItemHandler ignore taps, so the answer is
@@ -319,7 +319,7 @@ namespace Evvotix.ViewModels.Student
                 ValidatingMood = true;
                 CurrentQuestion.Validated = true;
                 ChoiceViewModel checkedChoice = CurrentQuestion.ListChoice
-              .Where<ChoiceViewModel>((Func<ChoiceViewModel, bool>)(c => c.IsChecked))
+              .Where<ChoiceViewModel>(c => c.IsChecked)
               .FirstOrDefault<ChoiceViewModel>();
                 if (checkedChoice != null)
                     checkedChoice.IsQuestionAnswered = true;
@@ -420,9 +420,9 @@ namespace Evvotix.ViewModels.Student
                 {
                     string turnOffNetworkErrorMessage = " حدث خطا في تسجيل نتيجة الاختبار .. حاول مرة اخري";
                     GeneralConfirmationPopup networkConfirmationPopup = new GeneralConfirmationPopup(turnOffNetworkErrorMessage
-                    , GeneralTextType.Default, string.Empty, false, " اعادة التسجيل", true, declineCommand: (ICommand)this.ExistAfterWarningCommand
+                    , GeneralTextType.Default, string.Empty, false, " اعادة التسجيل", true, declineCommand: this.ExistAfterWarningCommand
                     , okText: "حسناً");
-                    await PopupNavigation.Instance.PushAsync((PopupPage)networkConfirmationPopup, false);
+                    await PopupNavigation.Instance.PushAsync(networkConfirmationPopup, false);
                     this.CanNavigate = true;
                 }
                 else
@@ -444,7 +444,7 @@ namespace Evvotix.ViewModels.Student
                         var errorUpdatingLOModelPopUp = new GeneralConfirmationPopup(notice, GeneralTextType.Default
                      , string.Empty, false, " اعادة التسجيل", true, declineCommand: this.ExistAfterWarningCommand
                      , okText: "حسناً");
-                        await PopupNavigation.Instance.PushAsync((PopupPage)errorUpdatingLOModelPopUp, false);
+                        await PopupNavigation.Instance.PushAsync(errorUpdatingLOModelPopUp, false);
                         this.CanNavigate = true;
                     }
                     else
@@ -472,8 +472,8 @@ namespace Evvotix.ViewModels.Student
             try
             {
                 // Shows the score as "degree / total", for example "7 / 10".
-                GeneralConfirmationPopup confirmationPopup = new GeneralConfirmationPopup("نتيجة الاختبار", GeneralTextType.Default, "اختبار جديد", true, "خروج", true, confirmCommand: (ICommand)this.RequestNewQuizCommand, declineCommand: (ICommand)this.ExistQuizCommand, secondtext: string.Format("{0} / {1}", (object)this.QuizAnswer.QuizDegree, (object)this.Quiz.ListQuestion.Count), secondtextcolor: new Color?(Color.OrangeRed), okText: "حسناً");
-                await PopupNavigation.Instance.PushAsync((PopupPage)confirmationPopup, false);
+                GeneralConfirmationPopup confirmationPopup = new GeneralConfirmationPopup("نتيجة الاختبار", GeneralTextType.Default, "اختبار جديد", true, "خروج", true, confirmCommand: this.RequestNewQuizCommand, declineCommand: this.ExistQuizCommand, secondtext: string.Format("{0} / {1}", this.QuizAnswer.QuizDegree, this.Quiz.ListQuestion.Count), secondtextcolor: Color.OrangeRed, okText: "حسناً");
+                await PopupNavigation.Instance.PushAsync(confirmationPopup, false);
             }
             catch { }
         }
@@ -584,7 +584,7 @@ namespace Evvotix.ViewModels.Student
             // from 0 to the number of questions.
             this.UserScore = this.QuestionCollection.QuestionList.Where(q => q.ListChoice.Any(c => c.IsCorrectAnswer && c.IsChecked)).Count();
             // Only answered questions are sent, one entry per checked choice.
-            List<QuestionAnswer> list = this.QuestionCollection.QuestionList.Where<QuestionViewModel>((Func<QuestionViewModel, bool>)(q => q.IsAnswered)).SelectMany(q => q.ListChoice.Where(c => c.IsChecked).Select(c => new QuestionAnswer()
+            List<QuestionAnswer> list = this.QuestionCollection.QuestionList.Where<QuestionViewModel>(q => q.IsAnswered).SelectMany(q => q.ListChoice.Where(c => c.IsChecked).Select(c => new QuestionAnswer()
             {
                 QuestionId = q.QuestionId,
                 UserChoice = c.ChoiceId,
@@ -598,11 +598,10 @@ namespace Evvotix.ViewModels.Student
                 TimeSpent = Convert.ToInt32((DateTime.Now - this.StartActivity).TotalSeconds),
                 ListQuestionsAnswer = list
             };
-            QuizAnswer quizAnswer1 = quizAnswer;
             // This writes the backing field directly, so no property change is raised for
             // QuizAnswer here.
             this.quizAnswer = quizAnswer;
-            return quizAnswer1;
+            return quizAnswer;
         }
         private async Task ExistQuizHandler()
         {
@@ -663,7 +662,7 @@ namespace Evvotix.ViewModels.Student
             this.TimerViewModel.StopTimer();
             GeneralConfirmationPopup confirmationPopup = new GeneralConfirmationPopup(" في حالة الخروج لا يمكنك متابعة هذا الامتحان لاحقًا !"
                 , GeneralTextType.Default, "بقاء", true, "خروج", true, confirmCommand: StayAfterWarningCommand, declineCommand: ExistAfterWarningCommand, okText: "حسناً");
-            await PopupNavigation.Instance.PushAsync((PopupPage)confirmationPopup, false);
+            await PopupNavigation.Instance.PushAsync(confirmationPopup, false);
         }
         private bool CanLeaveQuiz()
         {
