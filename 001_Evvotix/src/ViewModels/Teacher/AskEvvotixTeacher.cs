@@ -64,7 +64,7 @@ namespace Evvotix.ViewModels.Teacher
             get => teacherServices;
             set
             {
-                if (object.Equals((object)teacherServices, (object)value))
+                if (object.Equals(teacherServices, value))
                 {
                     return;
                 }
@@ -79,7 +79,7 @@ namespace Evvotix.ViewModels.Teacher
             get => subjectList;
             set
             {
-                if (object.Equals((object)SubjectList, (object)value))
+                if (object.Equals(SubjectList, value))
                 {
                     return;
                 }
@@ -94,7 +94,7 @@ namespace Evvotix.ViewModels.Teacher
             get => viewModel;
             set
             {
-                if (object.Equals((object)ViewModel, (object)value))
+                if (object.Equals(ViewModel, value))
                 {
                     return;
                 }
@@ -109,7 +109,7 @@ namespace Evvotix.ViewModels.Teacher
             get => subjectChoiceCommand;
             set
             {
-                if (object.Equals((object)SubjectChoiceCommand, (object)value))
+                if (object.Equals(SubjectChoiceCommand, value))
                 {
                     return;
                 }
@@ -125,7 +125,7 @@ namespace Evvotix.ViewModels.Teacher
             get => submitFormCommand;
             set
             {
-                if (object.Equals((object)SubmitFormCommand, (object)value))
+                if (object.Equals(SubmitFormCommand, value))
                 {
                     return;
                 }
@@ -140,7 +140,7 @@ namespace Evvotix.ViewModels.Teacher
             get => selectedSubject;
             set
             {
-                if (object.Equals((object)selectedSubject, (object)value))
+                if (object.Equals(selectedSubject, value))
                 {
                     return;
                 }
@@ -154,7 +154,7 @@ namespace Evvotix.ViewModels.Teacher
         {
             get => navigatebackCommand; set
             {
-                if (object.Equals((object)NavigatebackCommand, (object)value))
+                if (object.Equals(NavigatebackCommand, value))
                 {
                     return;
                 }

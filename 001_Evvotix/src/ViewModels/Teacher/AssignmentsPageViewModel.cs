@@ -45,7 +45,7 @@ IPageDialogService pageDialogService,
             get => teacherAssignmentService;
             set
             {
-                if (object.Equals((object)teacherAssignmentService, (object)value))
+                if (object.Equals(teacherAssignmentService, value))
                 {
                     return;
                 }
@@ -60,7 +60,7 @@ IPageDialogService pageDialogService,
             get => _AssignmentesModel;
             set
             {
-                if (object.Equals((object)AssignmentesModel, (object)value))
+                if (object.Equals(AssignmentesModel, value))
                 {
                     return;
                 }
@@ -76,7 +76,7 @@ IPageDialogService pageDialogService,
             get => createAssignmentCommand;
             set
             {
-                if (object.Equals((object)CreateAssignmentCommand, (object)value))
+                if (object.Equals(CreateAssignmentCommand, value))
                 {
                     return;
                 }
@@ -91,7 +91,7 @@ IPageDialogService pageDialogService,
             get => selectAssignmentCommand;
             set
             {
-                if (object.Equals((object)SelectAssignmentCommand, (object)value))
+                if (object.Equals(SelectAssignmentCommand, value))
                 {
                     return;
                 }
