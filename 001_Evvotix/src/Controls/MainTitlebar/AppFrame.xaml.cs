@@ -594,7 +594,7 @@ namespace Evvotix.Controls.MainTitlebar
 				// page gives 216.86, so 216. The getter never reads NewHeightRequestProperty and
 				// needs Application.Current.MainPage to be set. Before layout a page reports width
 				// -1, and -0.60 truncates to 0.
-				var heightRequest = (int)Math.Truncate((double) (Xamarin.Forms.Application.Current.MainPage.Width / 1.66)) ;
+				var heightRequest = (int)Math.Truncate(Xamarin.Forms.Application.Current.MainPage.Width / 1.66) ;
 				return heightRequest;
 			}
 		}

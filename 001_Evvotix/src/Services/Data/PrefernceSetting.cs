@@ -27,7 +27,7 @@ namespace Evvotix.Services.Data
             {
                 // A missing key gives 0. Any exception, such as a stored value of another type,
                 // also falls back to 0.
-                return Preferences.Get("UserRole", (int) 0);
+                return Preferences.Get("UserRole", 0);
             }
             catch (Exception ex)
             {

@@ -522,7 +522,7 @@ namespace Evvotix.ViewModels.Pages
             // code reaches this branch.
             if (response.ErrorCode != (int)ErrorEnum.NoError)
             {
-                ValidationError = new ValidationErrorViewModel((int)response.ErrorCode, response.ErrorMessage, true);
+                ValidationError = new ValidationErrorViewModel(response.ErrorCode, response.ErrorMessage, true);
                 // The popup text comes from the ErrorEnum description of the code, so a code with
                 // no matching enum member has nothing to give a description from.
                 await PopupNavigation.Instance.PushAsync(new GeneralConfirmationPopup(
