@@ -15,13 +15,12 @@ namespace Evvotix.ViewModels.Parent
             }
             set
             {
-                TermViewModel viewModel = this;
                 if (this.termId == value)
                 {
                     return;
                 }
                 this.termId = value;
-                viewModel.OnPropertyChanged(new PropertyChangedEventArgs(nameof(term_id)));
+                this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(term_id)));
             }
         }
 
@@ -35,13 +34,12 @@ namespace Evvotix.ViewModels.Parent
             }
             set
             {
-                TermViewModel viewModel = this;
                 if (string.Equals(this.displayName, value, StringComparison.Ordinal))
                 {
                     return;
                 }
                 this.displayName = value;
-                viewModel.OnPropertyChanged(new PropertyChangedEventArgs(nameof(display_name)));
+                this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(display_name)));
             }
         }
 
@@ -53,14 +51,13 @@ namespace Evvotix.ViewModels.Parent
             get { return isChecked; }
             set
             {
-                TermViewModel viewModel = this;
                 if (isChecked == value)
                 {
                     return;
                 }
 
                 isChecked = value;
-                viewModel.OnPropertyChanged(new PropertyChangedEventArgs(nameof(IsChecked)));
+                OnPropertyChanged(new PropertyChangedEventArgs(nameof(IsChecked)));
 
                 if (PropertyChanged != null)
                 {
