@@ -13,7 +13,7 @@ namespace Evvotix.Validator
             RuleFor(x => x.FullName).NotNull().WithMessage(EmptyUserName);
             RuleFor(x => x.FullName).NotEqual(x => x.Email).WithMessage(FullNameMessage);
             // The studying year is required only when UserRole is 1.
-            RuleFor(x => x.StudingYear).NotEqual(0).WithMessage(EmptySDY).When(x => x.UserRole == 1);
+            RuleFor(x => x.StudingYear).NotEqual(0).WithMessage(EmptySDY).When(x => x.UserRole == Models.UserRole.Student);
             RuleFor(x => x.Password).Cascade(FluentValidation.CascadeMode.Stop).NotNull().WithMessage(EmptyPassword).NotEmpty().WithMessage(EmptyPassword).MinimumLength(7).WithMessage(PasswordLong);
             // Checked against Password even when Password itself failed, since each rule runs on
             // its own.

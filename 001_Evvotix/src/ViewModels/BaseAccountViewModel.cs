@@ -48,7 +48,7 @@ namespace Evvotix.ViewModels
             {
                 StudingYear = studingYear;
 
-                if(userRole == 1 || userRole == 4)
+                if(userRole == Models.UserRole.Student || userRole == Models.UserRole.Kid)
                     SelectedStudingYear = StageYears.Where(s => s.year_id == studingYear).FirstOrDefault();
 
             }

@@ -279,11 +279,11 @@ namespace Evvotix.ViewModels
             {
                 // Role 1 is a student, who is tracked by studying year; roles 2 and 3 are tracked
                 // by role name.
-                if (model.UserProfile.UserRole == 1)
+                if (model.UserProfile.UserRole == UserRole.Student)
                 {
                     TrackStudentStudyingYear();
                 }
-                else if (model.UserProfile.UserRole == 2 || model.UserProfile.UserRole == 3)
+                else if (model.UserProfile.UserRole == UserRole.Parent || model.UserProfile.UserRole == UserRole.Teacher)
                 {
                     TrackUserProfile(model.UserProfile.UserRole);
                 }
@@ -316,9 +316,9 @@ namespace Evvotix.ViewModels
 
         private void TrackUserProfile(int userRole)
         {
-            if (eventTracker != null && userRole == 2)
+            if (eventTracker != null && userRole == UserRole.Parent)
                 eventTracker?.SendEvent("Parents");
-            if (eventTracker != null && userRole == 3)
+            if (eventTracker != null && userRole == UserRole.Teacher)
                 eventTracker?.SendEvent("Teachers");
         }
 
@@ -343,7 +343,7 @@ namespace Evvotix.ViewModels
         public override void Initialize(INavigationParameters parameters)
         {
             ViewModel.UserRole = Convert.ToInt32(parameters.GetValue<string>("UserRole"));
-            if (ViewModel.UserRole == 1)
+            if (ViewModel.UserRole == UserRole.Student)
             {
                 IsStudent = true;
             }

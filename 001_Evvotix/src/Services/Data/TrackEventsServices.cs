@@ -41,7 +41,7 @@ namespace Evvotix.Services.Data
             if (_eventTracker != null)
             {
                 // Only roles 2 and 3 send an event. Role 0 and role 1 are not tracked here.
-                if (_userRole == 2)
+                if (_userRole == Models.UserRole.Parent)
                 {
                     // The format string has no placeholder, so the role argument is dropped and
                     // the event name is just "Parents".
@@ -52,7 +52,7 @@ namespace Evvotix.Services.Data
             }
             if (_eventTracker != null)
             {
-                if (_userRole == 3)
+                if (_userRole == Models.UserRole.Teacher)
                 {
                     _eventTracker.SendEvent(string.Format("Teachers", _userRole.ToString()));
                 }

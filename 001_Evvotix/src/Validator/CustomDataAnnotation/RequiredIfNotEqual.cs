@@ -34,7 +34,7 @@ namespace Evvotix.Validator.CustomDataAnnotation
             var instance = (BaseAccountViewModel)context.ObjectInstance;
 
             // Role 4 is always exempt from this check.
-            if(instance.UserRole == 4)
+            if(instance.UserRole == Models.UserRole.Kid)
             {
                 return ValidationResult.Success;
             }

@@ -1163,19 +1163,19 @@ namespace Evvotix.ViewModels.Pages
             {
                 switch (userResult.UserProfile.UserRole)
                 {
-                    case 1:
+                    case UserRole.Student:
 
                         ViewModel = new StudentAccount(userResult.UserProfile);
                         break;
-                    case 2:
+                    case UserRole.Parent:
                         ViewModel = new ParentAccount(userResult.UserProfile);
                         break;
 
-                    case 3:
+                    case UserRole.Teacher:
                         ViewModel = new TeacherAccount(userResult.UserProfile);
                         break;
 
-                    case 4:
+                    case UserRole.Kid:
                         ViewModel = new StudentAccount(userResult.UserProfile);
                         break;
                 }

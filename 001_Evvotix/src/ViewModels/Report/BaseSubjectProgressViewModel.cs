@@ -138,12 +138,12 @@ namespace Evvotix.ViewModels.Report
         /// </summary>
         public override async void Initialize(INavigationParameters parameters)
         {
-            if (CurrentUser.UserRole == 1)
+            if (CurrentUser.UserRole == UserRole.Student)
             {
                 UserId = CurrentUser.UserId;
             }
 
-            if (CurrentUser.UserRole == 2)
+            if (CurrentUser.UserRole == UserRole.Parent)
             {
                 UserId = CurrentChildUser.UserId;
             }
