@@ -379,7 +379,7 @@ namespace Evvotix.ViewModels
         private void TrackUserGender()
         {
             // Any gender other than 1, including unexpected codes, is reported as Female.
-            string userGender = SecondaryProfile.Gender == 1 ? "Male" : "Female";
+            string userGender = SecondaryProfile.Gender == (int)Models.Enums.GenderEnum.Male ? "Male" : "Female";
             eventTracker?.SendEvent($"Gener_{userGender}", $"Gender_{userGender}", userGender);
         }
 

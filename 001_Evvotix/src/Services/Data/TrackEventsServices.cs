@@ -122,7 +122,7 @@ namespace Evvotix.Services.Data
         public void TrackUserGender(int gender)
         {
             // Any value other than 1, including 0 or unknown values, is reported as "Female".
-            var getgender = gender == 1 ? "Male" : "Female";
+            var getgender = gender == (int)Models.Enums.GenderEnum.Male ? "Male" : "Female";
 
             if (_eventTracker != null)
             {

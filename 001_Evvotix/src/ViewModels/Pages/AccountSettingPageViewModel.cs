@@ -653,7 +653,7 @@ namespace Evvotix.ViewModels.Pages
         private void TrackUserGender()
         {
             // Gender 1 maps to "Male", and every other value, including 0, maps to "Female".
-            string Gender = ViewModel.Gender == 1 ? "Male" : "Female";
+            string Gender = ViewModel.Gender == (int)Models.Enums.GenderEnum.Male ? "Male" : "Female";
             eventTracker?.SendEvent($"Gener_{Gender}", $"Gender_{Gender}", Gender);
             
         }
