@@ -435,7 +435,7 @@ namespace Evvotix.ViewModels.Student
                         // compare for equality.
                         this.CurrentLOItem.Progress = this.QuizAnswer.QuizDegree != this.Quiz.ListQuestion.Count ? ((double)this.QuizAnswer.QuizDegree / (double)this.Quiz.ListQuestion.Count * 100.0) : 100.0;
                         // Status 2 only at full progress, otherwise 1.
-                        this.CurrentLOItem.Status = this.CurrentLOItem.Progress != 100.0 ? 1 : 2;
+                        this.CurrentLOItem.Status = this.CurrentLOItem.Progress != 100.0 ? (int)LOStatus.InProgress : (int)LOStatus.Done;
                     }
                     await this.RunSafe(this.SubmitLOActivityAsync());
                     if (!this.IsLOActivityUpdated)
@@ -537,7 +537,7 @@ namespace Evvotix.ViewModels.Student
                 {
                     this.CurrentLOItem.AcitvityId = lOActivityDTO.ActivityId;
                     // Status 2 is kept as it is; any other status becomes 1.
-                    this.CurrentLOItem.Status = this.CurrentLOItem.Status == 2 ? this.CurrentLOItem.Status : 1;
+                    this.CurrentLOItem.Status = this.CurrentLOItem.Status == (int)LOStatus.Done ? this.CurrentLOItem.Status : (int)LOStatus.InProgress;
                 }
             }
         }

@@ -280,7 +280,7 @@ namespace Evvotix.ViewModels.Student
 
                 if (points == CurrentLOItem.LoPoints)
                 {
-                    CurrentLOItem.Status = 2;
+                    CurrentLOItem.Status = (int)LOStatus.Done;
                 }
 
                 Progress = CalculateProgress();
@@ -362,12 +362,12 @@ namespace Evvotix.ViewModels.Student
                 // The type checks run before the orientation checks, so types 0, 8, 4, 9 and 11–13
                 // always use their own pages. An item that matches no type or orientation opens
                 // nothing, and the list stays disabled.
-                if (item.Type == 0 || item.Type == 8)
+                if (item.Type == (int)EResorceType.Lesson || item.Type == (int)EResorceType.Summary)
                 {
                     await NavigationService.NavigateAsync("InActivePortraitPage", ab);
                     CanNavigate = true;
                 }
-                else if (item.Type == 4) // video
+                else if (item.Type == (int)EResorceType.Video) // video
                 {
                     await NavigationService.NavigateAsync("LOVideoPage", ab);
                     CanNavigate = true;
@@ -382,12 +382,12 @@ namespace Evvotix.ViewModels.Student
                     await NavigationService.NavigateAsync("LOExercisePage", ab);
                     CanNavigate = true;
                 }
-                else if (item.Orientation == 1) // Landscape
+                else if (item.Orientation == (int)ELOOrientation.Landscape) // Landscape
                 {
                     await NavigationService.NavigateAsync("LOLandScapePage", ab);
                     CanNavigate = true;
                 }
-                else if (item.Orientation == 2) // Protrait
+                else if (item.Orientation == (int)ELOOrientation.Portrait) // Protrait
                 {
                     await NavigationService.NavigateAsync("LOPortraitPage", ab);
                     CanNavigate = true;
