@@ -6,7 +6,7 @@ using static Evvotix.Tests.AccountTests;
 namespace Evvotix.Tests
 {
     /// <summary>
-    /// Account settings, notifications, log out, ask a question (issue 6); invitations are answered
+    /// Account settings, notifications, log out, ask a question; invitations are answered
     /// in the parent's and the classes' tests.
     /// </summary>
     public class AccountSettingsTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace Evvotix.Tests
 {
     /// <summary>
-    /// Sign in and sign up (issue 5): each job from the landing page, as a user does it. Codes the
+    /// Sign in and sign up: each job from the landing page, as a user does it. Codes the
     /// server "sends" are read from its store, where its log line comes from.
     /// </summary>
     public class AccountTests

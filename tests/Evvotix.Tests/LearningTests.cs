@@ -5,7 +5,7 @@ using Xunit;
 namespace Evvotix.Tests
 {
     /// <summary>
-    /// The student's learning (issue 7): home, subject choice, subject index, a lesson's learning
+    /// The student's learning: home, subject choice, subject index, a lesson's learning
     /// objects, their pages and the premium lock, as the demo student (grade 4) uses them.
     /// </summary>
     public class LearningTests

@@ -7,7 +7,7 @@ namespace Evvotix.Tests
 {
     /// <summary>
     /// Push notifications, the push token and app links, as the host delivers them.
-    /// Logging in is another issue's job: these start as a remembered user, whose splash runs the
+    /// Logging in is the account tests' job: these start as a remembered user, whose splash runs the
     /// same handlers as a log in.
     /// </summary>
     public class PlatformTests
