@@ -123,7 +123,8 @@ namespace Evvotix.Views.Student
                                     new Setter
                                     {
                                         // Disabling the mark here, and in the two triggers below,
-                                        // is what locks choices once checking starts. A choice
+                                        // locks the marks once checking starts (the view model
+                                        // ignores a choice then as well). A choice
                                         // that is neither picked nor correct matches no trigger
                                         // during checking, so its mark is not disabled.
                                         Property = Label.TextProperty,
