@@ -5,7 +5,7 @@ namespace Evvotix.Controls.MainTitlebar
 {
     /// <summary>
     /// The declarations the other two parts use: the bindable property fields the static
-    /// constructor (QuizResultRaw.2) fills in, their CLR properties, the IconSource change handler,
+    /// constructor (QuizResultRaw.PropertyDefaults) fills in, their CLR properties, the IconSource change handler,
     /// and the two named elements InitializeComponent (QuizResultRaw) stores.
     /// </summary>
     public partial class QuizResultRaw
