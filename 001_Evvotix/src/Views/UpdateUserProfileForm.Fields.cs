@@ -5,8 +5,8 @@ namespace Evvotix.Views
 {
     /// <summary>
     /// The named elements that InitializeComponent creates and the template loaders it hands to
-    /// the avatar list (af, in UpdateUserProfileForm.2) and the gender list (ag, over
-    /// LoadItemTemplate in UpdateUserProfileForm.3).
+    /// the avatar list (af, in UpdateUserProfileForm.AvatarTemplate) and the gender list (ag, over
+    /// LoadItemTemplate in UpdateUserProfileForm.GenderTemplate).
     /// </summary>
     public partial class UpdateUserProfileForm
     {
