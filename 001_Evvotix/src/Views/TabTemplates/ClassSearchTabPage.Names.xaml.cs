@@ -4,8 +4,8 @@ namespace Evvotix.Views.TabTemplates
     using Xamarin.Forms.Internals;
 
     /// <summary>
-    /// The named elements InitializeComponent (ClassSearchTabPage.2) sets, and the fields its
-    /// result-card loader (ClassItemTemplate, ClassSearchTabPage.3) is given.
+    /// The named elements InitializeComponent (ClassSearchTabPage.Layout) sets, and the fields its
+    /// result-card loader (ClassItemTemplate, ClassSearchTabPage.ClassItemTemplate) is given.
     /// </summary>
     public partial class ClassSearchTabPage : ContentPage
     {
