@@ -5,9 +5,9 @@ using Xamarin.Forms.Internals;
 namespace Evvotix.Views.Teacher
 {
     /// <summary>
-    /// The named elements InitializeComponent (TeacherQuizResultPage.2) sets, and the loader of its
+    /// The named elements InitializeComponent (TeacherQuizResultPage.Layout) sets, and the loader of its
     /// student rows (FilterItemTemplate), which builds each row as CreateStudentResultTemplate
-    /// (TeacherQuizResultPage.3) does.
+    /// (TeacherQuizResultPage.StudentResultTemplate) does.
     /// </summary>
     public partial class TeacherQuizResultPage : ContentPage
     {

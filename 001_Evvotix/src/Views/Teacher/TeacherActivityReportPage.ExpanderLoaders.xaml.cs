@@ -4,9 +4,9 @@ using Xamarin.Forms;
 namespace Evvotix.Views.Teacher
 {
     /// <summary>
-    /// The named elements InitializeComponent (TeacherActivityReportPage.2) sets, and the loaders of
-    /// its four expanders: the subjects (.3), the classes (.5) and the quiz and assignment charts
-    /// (.6), with the subject card (.4) and the class card below.
+    /// The named elements InitializeComponent (TeacherActivityReportPage.Layout) sets, and the loaders of
+    /// its four expanders: the subjects (.SubjectsList), the classes (.ClassesList) and the quiz and assignment charts
+    /// (.Charts), with the subject card (.ReportCard) and the class card below.
     /// </summary>
     public partial class TeacherActivityReportPage : ContentPage
     {
@@ -52,7 +52,7 @@ namespace Evvotix.Views.Teacher
             internal object LoadDataTemplate() => CreateAssignmentChartTemplate().CreateContent();
         }
 
-        /// <summary>A subject of the subjects strip: the report card of .4.</summary>
+        /// <summary>A subject of the subjects strip: the report card of .ReportCard.</summary>
         private object CreateSubjectItemContent()
         {
             return CreateReportItemView();
