@@ -3,7 +3,7 @@ using Core.EvvoTix.Core.Constants;
 namespace Evvotix.Constant
 {
     /// <summary>
-    /// Service addresses and keys, read once from 003's embedded settings file.
+    /// Service addresses and keys, read once from Core.EvvoTix.Core's embedded settings file.
     /// </summary>
     public static class ApiConstants
     {

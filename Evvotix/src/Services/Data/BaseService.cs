@@ -9,7 +9,7 @@ using Xamarin.Essentials.Interfaces;
 namespace Evvotix.Services.Data
 {
     /// <summary>
-    /// The app's services over 003's networking base: its connectivity check, retry policy and JSON
+    /// The app's services over Core.EvvoTix.Core's networking base: its connectivity check, retry policy and JSON
     /// reader, plus the settings of the signed-in user and the token of each running request.
     /// </summary>
     public class BaseService : Core.EvvoTix.Core.Networking.BaseService

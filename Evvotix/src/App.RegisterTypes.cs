@@ -55,7 +55,7 @@ namespace Evvotix
     {
         protected override void RegisterTypes(IContainerRegistry containerRegistry)
         {
-            // What 003's networking base resolves, and the user dialogs.
+            // What Core.EvvoTix.Core's networking base resolves, and the user dialogs.
             containerRegistry.RegisterSingleton<IConnectivity, ConnectivityImplementation>();
             containerRegistry.RegisterSingleton<IJsonController, JsonController>();
             containerRegistry.RegisterSingleton<System.Net.Http.IHttpClientFactory, HttpClientFactory>();
