@@ -326,10 +326,10 @@ namespace Evvotix.ViewModels.Teacher
                    result.FileName.EndsWith("docx", StringComparison.OrdinalIgnoreCase))
                     {
                         var stream = await result.OpenReadAsync();
-                        var filetype = System.Convert.ToBase64String(ConvertToStream(stream));
+                        var base64String = System.Convert.ToBase64String(ConvertToStream(stream));
                         // Integer division truncates, so files up to 2 MB plus just under 1 MB
                         // pass. For example, 2,900,000 bytes gives 2,900,000 / 1024 / 1024 = 2.
-                        if (GetOriginalLengthInBytes(filetype) / 1024 / 1024 <= 2)
+                        if (GetOriginalLengthInBytes(base64String) / 1024 / 1024 <= 2)
                         {
                             char[] spearator = { '.' };
                             String[] strlist = result.FileName.Split(spearator);
@@ -344,7 +344,7 @@ namespace Evvotix.ViewModels.Teacher
                                     FilePath = result.FullPath;
                                     FileName = result.FileName;
                                     Assignment.AttachmentType = strlist.LastOrDefault();
-                                    Assignment.Attachement = filetype;
+                                    Assignment.Attachement = base64String;
                                 }
                             }
                             // FileName is only set inside the match loop above, so an empty value

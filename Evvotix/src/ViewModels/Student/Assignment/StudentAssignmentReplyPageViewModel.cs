@@ -240,16 +240,16 @@ namespace Evvotix.ViewModels.Student.Assignment
 
 
 
-                        var imageStream =
+                        var fileStream =
                                     await result.OpenReadAsync();
                         // The Base64 string is built before the size check, so the whole file is
                         // read into memory even when it will be rejected.
-                        var __imageString = Convert.ToBase64String(imageStream.ConvertToStream());
+                        var base64String = Convert.ToBase64String(fileStream.ConvertToStream());
 
                         // Size is recovered from the Base64 length: 4 Base64 characters carry 3
                         // bytes, so 4,194,304 characters come to 3,145,728 bytes, which is 3.0 MB
                         // and still accepted.
-                        var fileSizeInMb = __imageString.GetOriginalLengthInBytes() / 1024d / 1024d;
+                        var fileSizeInMb = base64String.GetOriginalLengthInBytes() / 1024d / 1024d;
 
                         if (fileSizeInMb <= 3)
                         {
@@ -268,7 +268,7 @@ namespace Evvotix.ViewModels.Student.Assignment
                                     FilePath = result.FullPath;
                                     FileName = result.FileName;
                                     StudentAssignmentDetails.AttachmentExtension = splitFileName.LastOrDefault();
-                                    StudentAssignmentDetails.AssAttachment = __imageString;
+                                    StudentAssignmentDetails.AssAttachment = base64String;
                                     isAccepted = true;
                                 }
                             }
