@@ -235,18 +235,8 @@ namespace Evvotix.ViewModels
         }
         private async Task RefereshHandler()
         {
-            CanNavigate = false;
-            await RunSafe(GetAvailabelSubjects());
-            if (AvailableSubjectList != null && SelectedSupportedYear != null)
-            {
-                AvailableSubjectList.ForEach(av => av.IsChecked = OldSubjectList.Any(o => o.SubjectId.ToLower() == av.SubjectId.ToLower()));
-                FilteredSubjects = AvailableSubjectList;
-                if (SelectedTerm != null)
-                {
-                    FilteredSubjects = FilteredSubjects.Where(av => av.Term == SelectedTerm.TermId).ToList();
-                }
-            }
-            CanNavigate = true;
+            // The retry loads the chosen year again as choosing it does, checks and term filter included.
+            await OnSupportedYearCommandHandler(SelectedSupportedYear);
         }
         #endregion
 

@@ -57,7 +57,7 @@ namespace Evvotix.ViewModels.Parent
                 }
 
                 isChecked = value;
-                OnPropertyChanged(new PropertyChangedEventArgs(nameof(IsChecked)));
+                this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(IsChecked)));
 
                 if (PropertyChanged != null)
                 {

@@ -68,8 +68,6 @@ namespace Evvotix.ViewModels.Student
 
         private ClassSearch ourClass;
 
-        private int searchedClassId;
-
         public ClassSearch OurClass
         {
             get => ourClass;
@@ -191,10 +189,7 @@ namespace Evvotix.ViewModels.Student
                 // A successful response with an empty class list still sets Display to true, and
                 // OurClass keeps whatever the previous search left in it.
                 if (classResponseDto.Class.Count > 0)
-                {
                     OurClass = classResponseDto.Class[0];
-                    searchedClassId = classId;
-                }
 
                 Display = true;
             }
@@ -231,9 +226,9 @@ namespace Evvotix.ViewModels.Student
                 await DialogService.DisplayAlertAsync("انتظار القبول ", "تاكد من وجود فصل", "تم");
             }
 
-            // The invitation uses the code of the search that produced OurClass, not the text
+            // The invitation uses the code of OurClass, the class the search found, not the text
             // currently in the box. Join only gets here once a search has succeeded.
-            var inviteResponse = await _studentAddClassService.SENDCLASSINVITATION(searchedClassId);
+            var inviteResponse = await _studentAddClassService.SENDCLASSINVITATION(OurClass.ClassId);
 
             if (inviteResponse == null)
             {
