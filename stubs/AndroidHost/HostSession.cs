@@ -141,6 +141,7 @@ namespace AndroidHost
             {
                 loop.Invoke(() =>
                 {
+                    monitor.MarkAppThread();
                     Type type = Type.GetType(Options.ActivityType, true);
                     activity = (FormsAppCompatActivity)Activator.CreateInstance(type);
                     if (!string.IsNullOrWhiteSpace(Options.Link))
@@ -261,6 +262,8 @@ namespace AndroidHost
             {
                 bool idle = loop.IsQuiet(Options.Settle)
                     && monitor.ActiveRequests <= 0
+                    && monitor.WorkOffMain <= 0
+                    && ThreadPool.PendingWorkItemCount == 0
                     && AndroidPlatformServices.PendingFirstTimers <= 0
                     && monitor.PendingDelays(Options.MaxWait) == 0;
                 if (idle)
