@@ -403,8 +403,8 @@ namespace Evvotix.ViewModels.Subscription
                     _PromoViewModel.ErrorMessage = "من فضلك قم بإدخال برومو كود بشكل صحيح";
                     return;
                 }
-                // The promo result replaces both lists and reselects the first offer; indexing [0]
-                // assumes the promo response has at least one product.
+                // The promo result replaces both lists and reselects the first offer; the check
+                // above leaves at least one product to index [0].
                 ProductOfferViewModel.InitializeList(new List<ProductOffer>(result.lstProduct));
                 _MobileNetworkViewModel.InitializeList(new List<MobileNetworkCode>(result.MobileOperatorList));
                 SelectProductOfferItem(ProductOfferViewModel.ProductOffers[0]);
