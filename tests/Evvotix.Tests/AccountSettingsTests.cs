@@ -69,7 +69,7 @@ namespace Evvotix.Tests
         [Fact]
         public void TheRightCurrentPasswordChangesItAndOnlyTheNewOneLogsIn()
         {
-            using var app = AppSession.SignedIn("teacher@demo.example");
+            using var app = AppSession.SignedIn("teacher@demo.example", "--server-log");
             app.Tap(TeacherName);
             app.Tap("تغيير كلمة المرور");
 
@@ -82,6 +82,8 @@ namespace Evvotix.Tests
             app.Type("كلمة المرور القديمة", "Demo1234");
             app.Tap("تحديث");
             Assert.Contains("تم تغيير كلمة المرور بنجاح", app.Screen);
+            // The passwords go in a posted form, not in the address.
+            Assert.Contains("POST LMS_ChangePassword", app.ServerLog);
 
             app.Tap("اغلاق");
             app.Do("back");
@@ -97,7 +99,7 @@ namespace Evvotix.Tests
         [Fact]
         public void ANewEmailWithThePasswordBecomesTheOneThatLogsIn()
         {
-            using var app = AppSession.SignedIn("parent@demo.example");
+            using var app = AppSession.SignedIn("parent@demo.example", "--server-log");
             app.Tap(ParentName);
             app.Tap("تغيير البريد الإلكتروني");
 
@@ -112,6 +114,7 @@ namespace Evvotix.Tests
             app.Tap("تحديث");
             Assert.Contains("label: تم التعديل بنجاح", app.Screen);
             Assert.Equal("mona@demo.example", Parent.Email);
+            Assert.Contains("POST LMS_ChangeEmailOrMobileNumber", app.ServerLog);
             app.Tap("اغلاق");
 
             app.Do("back");

@@ -195,7 +195,7 @@ namespace Evvotix.Tests
         [Fact]
         public void AForgottenPasswordIsResetWithTheCodeAndOnlyTheNewOneLogsIn()
         {
-            using var app = new AppSession();
+            using var app = new AppSession("--server-log");
             app.Tap("دخول");
             app.Tap("هل نسيت كلمة المرور");
             app.Type("البريد الإلكتروني / رقم الموبايل", "nobody@demo.example");
@@ -210,6 +210,8 @@ namespace Evvotix.Tests
             app.Type("تأكيد كلمة المرور", "NewPass99");
             app.Tap("إرسال");
             app.Do("answer حسنًا");
+            // The code and the new password go in a posted form, not in the address.
+            Assert.Contains("POST LMS_ResetPassword", app.ServerLog);
 
             LogIn(app, "parent@demo.example", Password);
             Assert.Contains("كلمة المرور غير صحيحة", app.Screen);

@@ -19,11 +19,21 @@ namespace Evvotix.Tests
     {
         public HostSession Host { get; } = new HostSession();
         public string Screen { get; private set; }
+        private readonly StringWriter serverLog = new StringWriter();
+        private readonly TextWriter consoleOut = Console.Out;
 
         public AppSession(params string[] args)
         {
+            // With --server-log the replacement server's lines are kept for ServerLog.
+            if (args.Contains("--server-log"))
+            {
+                Console.SetOut(serverLog);
+            }
             Screen = Host.Start(HostOptions.Parse(args));
         }
+
+        /// <summary>The replacement server's log: each request's method and operation.</summary>
+        public string ServerLog => serverLog.ToString();
 
         /// <summary>
         /// Starts as the app does for a user it remembers from an earlier log in (the seed's user
@@ -96,6 +106,7 @@ namespace Evvotix.Tests
         public void Dispose()
         {
             Host.Dispose();
+            Console.SetOut(consoleOut);
         }
     }
 }

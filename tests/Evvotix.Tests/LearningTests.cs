@@ -337,7 +337,7 @@ namespace Evvotix.Tests
         [Fact]
         public void AJoySchoolAccountIsCheckedFieldByFieldCreatedAndThenShown()
         {
-            using var app = AppSession.SignedIn(Student);
+            using var app = AppSession.SignedIn(Student, "--server-log");
 
             app.Tap("جوي سكول");
             Assert.Contains("popup JoySchoolInputForm", app.Screen);
@@ -353,6 +353,7 @@ namespace Evvotix.Tests
             app.Tap("تأكيد", "tap");
             Assert.DoesNotContain("JoySchoolInputForm", app.Screen);
             Assert.Contains(LmsHost.Store.JoyAccounts, a => a.UserId == StudentId && a.Email == "mona@mail.example" && a.ParentName == "منى حسن");
+            Assert.Contains("POST LMS_CreateSelahJoyAccount", app.ServerLog);
             // Without a Joy School subscription the app goes on to the subscription form.
             Assert.Contains("SubscribtionFormPage", app.Page);
             app.Do("back");

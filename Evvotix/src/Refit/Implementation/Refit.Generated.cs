@@ -94,29 +94,25 @@ namespace Refit.Implementation
 
             
             /// <summary>
-            /// All three entries are strings, so the type list cannot detect a swap. For example,
-            /// putting NewPassword at index 1 and OldPassword at index 2 would still match the
-            /// method, but each value would be sent as the other parameter.
+            /// The form (UserId, OldPassword, NewPassword) is posted url-encoded in the body, so the
+            /// passwords stay out of the address.
             /// </summary>
-            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_ChangePassword(string UserId, string OldPassword, string NewPassword)
+            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_ChangePassword(global::System.Collections.Generic.Dictionary<string, string> form)
             {
-                // The order is UserId, OldPassword, NewPassword, which is index 0, 1 and 2.
-                var arguments = new object[] { UserId, OldPassword, NewPassword };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangePassword", new Type[] { typeof(string), typeof(string), typeof(string) } );
+                var arguments = new object[] { form };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangePassword", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
             
             /// <summary>
-            /// There are four string entries. Index 1 is the current password, and the two new
-            /// values follow it at index 2 and 3. Only the position separates them.
+            /// The form (UserId, Password, NewEmail, NewMobileNumber) is posted url-encoded in the body.
+            /// Nothing in this method requires either new value to be set.
             /// </summary>
-            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_ChangeEmailOrMobileNumber(string UserId, string Password, string NewEmail, string NewMobileNumber)
+            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_ChangeEmailOrMobileNumber(global::System.Collections.Generic.Dictionary<string, string> form)
             {
-                // NewEmail and NewMobileNumber are both passed through as given, whatever their
-                // values. Nothing in this method requires either one to be set.
-                var arguments = new object[] { UserId, Password, NewEmail, NewMobileNumber };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangeEmailOrMobileNumber", new Type[] { typeof(string), typeof(string), typeof(string), typeof(string) });
+                var arguments = new object[] { form };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangeEmailOrMobileNumber", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
@@ -134,16 +130,13 @@ namespace Refit.Implementation
 
             
             /// <summary>
-            /// There are four strings: Email at 0, MobileNumber at 1, VerificationCode at 2 and
-            /// NewPassword at 3. The type list is four identical entries, so only the array order
-            /// keeps the code and the password apart.
+            /// The form (Email, MobileNumber, VerificationCode, NewPassword) is posted url-encoded in the
+            /// body, so the code and the password stay out of the address.
             /// </summary>
-            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_ResetPassword(string Email, string MobileNumber, string VerificationCode, string NewPassword)
+            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_ResetPassword(global::System.Collections.Generic.Dictionary<string, string> form)
             {
-                // Keep this order in step with the parameter order of the interface method, not
-                // with the order of any form fields.
-                var arguments = new object[] { Email, MobileNumber, VerificationCode, NewPassword };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ResetPassword", new Type[] { typeof(string), typeof(string), typeof(string), typeof(string) });
+                var arguments = new object[] { form };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ResetPassword", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
@@ -260,24 +253,23 @@ namespace Refit.Implementation
 
             
             /// <summary>
-            /// Interface-facing copy. Keep the UserId, OldPassword, NewPassword order in step with
-            /// the public method.
+            /// Interface-facing copy of the posted password change.
             /// </summary>
-            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IAccountSettingApi.LMS_ChangePassword(string UserId, string OldPassword, string NewPassword)
+            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IAccountSettingApi.LMS_ChangePassword(global::System.Collections.Generic.Dictionary<string, string> form)
             {
-                var arguments = new object[] { UserId, OldPassword, NewPassword };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangePassword", new Type[] { typeof(string), typeof(string), typeof(string) } );
+                var arguments = new object[] { form };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangePassword", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
             
             /// <summary>
-            /// Interface-facing copy with four string entries. The order alone carries the meaning.
+            /// Interface-facing copy of the posted e-mail or mobile change.
             /// </summary>
-            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IAccountSettingApi.LMS_ChangeEmailOrMobileNumber(string UserId, string Password, string NewEmail, string NewMobileNumber)
+            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IAccountSettingApi.LMS_ChangeEmailOrMobileNumber(global::System.Collections.Generic.Dictionary<string, string> form)
             {
-                var arguments = new object[] { UserId, Password, NewEmail, NewMobileNumber };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangeEmailOrMobileNumber", new Type[] { typeof(string), typeof(string), typeof(string), typeof(string) });
+                var arguments = new object[] { form };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ChangeEmailOrMobileNumber", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
@@ -294,12 +286,12 @@ namespace Refit.Implementation
 
             
             /// <summary>
-            /// Interface-facing copy. VerificationCode stays at index 2 and NewPassword at index 3.
+            /// Interface-facing copy of the posted reset.
             /// </summary>
-            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IAccountSettingApi.LMS_ResetPassword(string Email, string MobileNumber, string VerificationCode, string NewPassword)
+            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IAccountSettingApi.LMS_ResetPassword(global::System.Collections.Generic.Dictionary<string, string> form)
             {
-                var arguments = new object[] { Email, MobileNumber, VerificationCode, NewPassword };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ResetPassword", new Type[] { typeof(string), typeof(string), typeof(string), typeof(string) });
+                var arguments = new object[] { form };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_ResetPassword", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
@@ -911,14 +903,13 @@ namespace Refit.Implementation
 
             
             /// <summary>
-            /// There are five entries: UserId, Email, Password, ParentName and the token. The four
-            /// strings can be reordered without failing the lookup, so their order must follow the
-            /// interface.
+            /// The form (UserId, Email, Password, ParentName) is posted url-encoded in the body, so the
+            /// password stays out of the address; the token comes second.
             /// </summary>
-            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_CreateSelahJoyAccount(string UserId, string Email, string Password, string ParentName, System.Threading.CancellationToken cancellationToken)
+            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_CreateSelahJoyAccount(global::System.Collections.Generic.Dictionary<string, string> form, System.Threading.CancellationToken cancellationToken)
             {
-                var arguments = new object[] { UserId, Email, Password, ParentName, cancellationToken };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_CreateSelahJoyAccount", new Type[] { typeof(string), typeof(string), typeof(string), typeof(string), typeof(System.Threading.CancellationToken) } );
+                var arguments = new object[] { form, cancellationToken };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_CreateSelahJoyAccount", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>), typeof(System.Threading.CancellationToken) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
@@ -958,13 +949,12 @@ namespace Refit.Implementation
 
             
             /// <summary>
-            /// Interface-facing copy of the five-entry account creation. Keep Password at index 2
-            /// and ParentName at index 3.
+            /// Interface-facing copy of the posted account creation.
             /// </summary>
-            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IJoySchoolAPI.LMS_CreateSelahJoyAccount(string UserId, string Email, string Password, string ParentName, System.Threading.CancellationToken cancellationToken)
+            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.RefitAPI.IJoySchoolAPI.LMS_CreateSelahJoyAccount(global::System.Collections.Generic.Dictionary<string, string> form, System.Threading.CancellationToken cancellationToken)
             {
-                var arguments = new object[] { UserId, Email, Password, ParentName, cancellationToken };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_CreateSelahJoyAccount", new Type[] { typeof(string), typeof(string), typeof(string), typeof(string), typeof(System.Threading.CancellationToken) } );
+                var arguments = new object[] { form, cancellationToken };
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_CreateSelahJoyAccount", new Type[] { typeof(global::System.Collections.Generic.Dictionary<string, string>), typeof(System.Threading.CancellationToken) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading;
@@ -88,13 +89,13 @@ namespace Evvotix.Services.Data
 
         public async Task<BaseDTO> UpdatePassword(string OldPassword, string NewPassword)
         {
-            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_ChangePassword(_settingsService.UserIdSetting, OldPassword, NewPassword));
+            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_ChangePassword(new Dictionary<string, string> { ["UserId"] = _settingsService.UserIdSetting, ["OldPassword"] = OldPassword, ["NewPassword"] = NewPassword }));
             return await ReadAsync<BaseDTO>(response);
         }
 
         public async Task<BaseDTO> UpdateEmailOrMobileNumber(string NewEmail, string Password, string NewMobileNumber)
         {
-            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_ChangeEmailOrMobileNumber(_settingsService.UserIdSetting, Password, NewEmail, NewMobileNumber));
+            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_ChangeEmailOrMobileNumber(new Dictionary<string, string> { ["UserId"] = _settingsService.UserIdSetting, ["Password"] = Password, ["NewEmail"] = NewEmail, ["NewMobileNumber"] = NewMobileNumber }));
             return await ReadAsync<BaseDTO>(response);
         }
 
@@ -106,7 +107,7 @@ namespace Evvotix.Services.Data
 
         public async Task<BaseDTO> ResetPassword(string Email, string MobileNumber, string VerificationCode, string NewPassword)
         {
-            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_ResetPassword(Email, MobileNumber, VerificationCode, NewPassword));
+            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_ResetPassword(new Dictionary<string, string> { ["Email"] = Email, ["MobileNumber"] = MobileNumber, ["VerificationCode"] = VerificationCode, ["NewPassword"] = NewPassword }));
             return await ReadAsync<BaseDTO>(response);
         }
 

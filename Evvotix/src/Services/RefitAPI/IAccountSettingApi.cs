@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Refit;
@@ -18,17 +19,17 @@ namespace Evvotix.Services.RefitAPI
         [Get("/LMS.asmx/LMS_GetUserProfile")]
         Task<HttpResponseMessage> LMS_GetUserProfile(string UserId);
 
-        [Get("/LMS.asmx/LMS_ChangePassword")]
-        Task<HttpResponseMessage> LMS_ChangePassword(string UserId, string OldPassword, string NewPassword);
+        [Post("/LMS.asmx/LMS_ChangePassword")]
+        Task<HttpResponseMessage> LMS_ChangePassword([Body(BodySerializationMethod.UrlEncoded)] Dictionary<string, string> form);
 
-        [Get("/LMS.asmx/LMS_ChangeEmailOrMobileNumber")]
-        Task<HttpResponseMessage> LMS_ChangeEmailOrMobileNumber(string UserId, string Password, string NewEmail, string NewMobileNumber);
+        [Post("/LMS.asmx/LMS_ChangeEmailOrMobileNumber")]
+        Task<HttpResponseMessage> LMS_ChangeEmailOrMobileNumber([Body(BodySerializationMethod.UrlEncoded)] Dictionary<string, string> form);
 
         [Get("/LMS.asmx/LMS_ForgetPassword")]
         Task<HttpResponseMessage> LMS_ForgetPassword(string Email, string MobileNumber);
 
-        [Get("/LMS.asmx/LMS_ResetPassword")]
-        Task<HttpResponseMessage> LMS_ResetPassword(string Email, string MobileNumber, string VerificationCode, string NewPassword);
+        [Post("/LMS.asmx/LMS_ResetPassword")]
+        Task<HttpResponseMessage> LMS_ResetPassword([Body(BodySerializationMethod.UrlEncoded)] Dictionary<string, string> form);
 
 
         [Get("/LMS.asmx/LMS_AddUserFacebook")]

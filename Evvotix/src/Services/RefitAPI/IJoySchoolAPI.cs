@@ -1,4 +1,5 @@
 using Refit;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -13,8 +14,8 @@ namespace Evvotix.Services.RefitAPI
         [Get("/LMS.asmx/LMS_CheckJoyUserSubscription")]
         Task<HttpResponseMessage> LMS_CheckJoyUserSubscription(string UserId,CancellationToken cancellationToken);
 
-        [Get("/LMS.asmx/LMS_CreateSelahJoyAccount")]
-        Task<HttpResponseMessage> LMS_CreateSelahJoyAccount(string UserId, string Email, string Password,string ParentName,CancellationToken cancellationToken);
+        [Post("/LMS.asmx/LMS_CreateSelahJoyAccount")]
+        Task<HttpResponseMessage> LMS_CreateSelahJoyAccount([Body(BodySerializationMethod.UrlEncoded)] Dictionary<string, string> form,CancellationToken cancellationToken);
 
         [Get("/LMS.asmx/LMS_CheckSelahJoyAccount")]
         Task<HttpResponseMessage> LMS_CheckSelahJoyAccount(string UserId,CancellationToken cancellationToken);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -38,7 +39,7 @@ namespace Evvotix.Services.Data.JoySchool
         public async Task<GlobalError> CreateSelahJoyAccount(JoySchoolAccountDTO model)
         {
             string userId = string.IsNullOrEmpty(model.UserId) ? _settingsService.UserIdSetting : model.UserId;
-            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_CreateSelahJoyAccount(userId, model.Email, model.Password, model.ParentName, CancellationToken.None));
+            var response = await SendAsync(authApi.GetApi(Priority.UserInitiated).LMS_CreateSelahJoyAccount(new Dictionary<string, string> { ["UserId"] = userId, ["Email"] = model.Email, ["Password"] = model.Password, ["ParentName"] = model.ParentName }, CancellationToken.None));
             return await ReadAsync<GlobalError>(response);
         }
 
