@@ -780,26 +780,25 @@ namespace Refit.Implementation
 
             
             /// <summary>
-            /// The single parameter is a CancellationTokenSource, not a CancellationToken. Its type
-            /// entry must name that exact type.
+            /// The single parameter is the request's CancellationToken. Its type entry must name that
+            /// exact type.
             /// </summary>
-            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_GetHomeSectionItems(System.Threading.CancellationTokenSource cancellationToken)
+            public System.Threading.Tasks.Task<HttpResponseMessage> LMS_GetHomeSectionItems(System.Threading.CancellationToken cancellationToken)
             {
                 var arguments = new object[] { cancellationToken };
-                // typeof(CancellationTokenSource) here must match the interface parameter type.
-                // Using CancellationToken in this list would not find the member.
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_GetHomeSectionItems", new Type[] { typeof(System.Threading.CancellationTokenSource) } );
+                // typeof(CancellationToken) here must match the interface parameter type.
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_GetHomeSectionItems", new Type[] { typeof(System.Threading.CancellationToken) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
 
             
             /// <summary>
-            /// Interface-facing copy. It keeps the same CancellationTokenSource type entry.
+            /// Interface-facing copy. It keeps the same CancellationToken type entry.
             /// </summary>
-            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.Interfaces.RefitAPI.IHomeApi.LMS_GetHomeSectionItems(System.Threading.CancellationTokenSource cancellationToken)
+            System.Threading.Tasks.Task<HttpResponseMessage> global::Evvotix.Services.Interfaces.RefitAPI.IHomeApi.LMS_GetHomeSectionItems(System.Threading.CancellationToken cancellationToken)
             {
                 var arguments = new object[] { cancellationToken };
-                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_GetHomeSectionItems", new Type[] { typeof(System.Threading.CancellationTokenSource) } );
+                var func = requestBuilder.BuildRestResultFuncForMethod("LMS_GetHomeSectionItems", new Type[] { typeof(System.Threading.CancellationToken) } );
                 return (Task<HttpResponseMessage>)func(this.Client, arguments);
             }
         }

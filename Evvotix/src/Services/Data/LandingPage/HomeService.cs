@@ -31,9 +31,8 @@ namespace Evvotix.Services.Data.LandingPage
         public async Task<Result<LandingDTO>> FETCHLANDINGPAGELIST()
         {
             var tokenSource = new CancellationTokenSource();
-            // The operation's parameter is a CancellationTokenSource, which Refit would send as
-            // query values; null sends none.
-            var task = RemoteRequestAsync(authApi.GetApi(Priority.UserInitiated).LMS_GetHomeSectionItems(null), 3);
+            // The source's token goes with the request, so cancelling the source cancels it.
+            var task = RemoteRequestAsync(authApi.GetApi(Priority.UserInitiated).LMS_GetHomeSectionItems(tokenSource.Token), 3);
             runningTasks.Add(task.Id, tokenSource);
             var response = await task;
             if (!response.IsSuccessStatusCode)

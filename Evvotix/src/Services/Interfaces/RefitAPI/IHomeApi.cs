@@ -12,6 +12,6 @@ namespace Evvotix.Services.Interfaces.RefitAPI
         /// Fetches the home section items under the interface-wide Accept header.
         /// </summary>
         [Get("/LMS.asmx/LMS_GetHomeSectionItems")]
-        Task<HttpResponseMessage> LMS_GetHomeSectionItems(CancellationTokenSource cancellationToken);
+        Task<HttpResponseMessage> LMS_GetHomeSectionItems(CancellationToken cancellationToken);
     }
 }
