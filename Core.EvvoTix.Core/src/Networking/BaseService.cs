@@ -33,8 +33,8 @@ namespace Core.EvvoTix.Core.Networking
         }
 
         /// <summary>
-        /// Despite its name, retry is the base of the backoff, not a cap on attempts: with 3 the
-        /// delays are 3, 9, 27 seconds and so on.
+        /// retry is both the number of retries and the base of the backoff: with 3 the delays are
+        /// 3, 9 and 27 seconds, and then the failure reaches the caller.
         /// </summary>
         protected async Task<TData> RemoteRequestAsync<TData>(Task<TData> task, int retry = 3)
             where TData: HttpResponseMessage, new()
@@ -44,12 +44,12 @@ namespace Core.EvvoTix.Core.Networking
             if (_connectivity.NetworkAccess != Xamarin.Essentials.NetworkAccess.Internet)
                 return new TData();
 
-            // Retries forever on network errors, 408 responses and cancellations; the same task is
-            // awaited again, so a faulted task fails again on each attempt.
+            // Retries on network errors, 408 responses and cancellations; the same task is awaited
+            // again, so a faulted task fails again on each attempt until the retries run out.
             return await Policy.Handle<WebException>()
                                .Or<ApiException>(ex => ex.StatusCode == HttpStatusCode.RequestTimeout)
                                .Or<TaskCanceledException>()
-                               .WaitAndRetryForeverAsync(retryAttempt =>
+                               .WaitAndRetryAsync(retry, retryAttempt =>
                                                 TimeSpan.FromSeconds(Math.Pow(retry, retryAttempt)))
                                .ExecuteAsync(async () => await task);
         }
