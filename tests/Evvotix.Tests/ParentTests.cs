@@ -49,7 +49,12 @@ namespace Evvotix.Tests
             Assert.Contains("item: العلوم", app.Screen);
             Assert.Contains("خالد عبد الله محمود", app.Screen);
             Assert.Contains("اشترك الان", app.Screen);
+            // The second term's first answer is an error; the popup's retry loads that term again.
+            var student = LmsHost.Store.Users.Single(u => u.FullName == StudentName);
+            LmsHost.Store.Users.Remove(student);
             app.Pick("اختر الفصل الدراسي", "الفصل الدراسى الثانى");
+            LmsHost.Store.Users.Add(student);
+            app.Tap("اعادة المحاولة");
             Assert.Contains("item: الرياضيات", app.Screen);
             Assert.DoesNotContain("item: العلوم", app.Screen);
             app.Tap("ابدا المذاكرة");
@@ -178,6 +183,14 @@ namespace Evvotix.Tests
         public void RemovingTheChildFromItsProfileGoesBackToAHomeWithoutIt()
         {
             using var app = ChildProfile();
+            // Unlinked meanwhile (from another device): the removal fails, and the page stays usable.
+            var link = LmsHost.Store.ParentKids.Single(p => p.ParentId == ParentId && p.KidId == "a1000000-0000-4000-8000-000000000001");
+            LmsHost.Store.ParentKids.Remove(link);
+            app.Tap("حذف الطالب");
+            app.Tap("نعم");
+            Assert.Contains("ChildProfilePage", app.Page);
+            LmsHost.Store.ParentKids.Add(link);
+
             app.Tap("حذف الطالب");
             app.Tap("نعم");
             Assert.Contains("ParentHomePage", app.Page);

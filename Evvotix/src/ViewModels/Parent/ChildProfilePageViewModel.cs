@@ -466,16 +466,24 @@ namespace Evvotix.ViewModels.Parent
         private async Task ApplyDelete()
         {
             CanNavigate = false;
-            CancellationTokenSource cancellationToken = new CancellationTokenSource();
-            // Removal is requested for the pair made of the logged-in parent (CurrentUser) and
-            // this child, and the child's role is passed along.
-            Error result = await _parentService.RemoveStudent(CurrentUser.UserId, Child.UserId, Child.UserRole, cancellationToken.Token);
-
-            // An ErrorCode of 0 means success. Only then does the page pop back to the child list.
-            // On any other code, the page stays where it is.
-            if (result.ErrorCode == 0)
+            try
             {
-                await NavigationService.GoBackAsync();
+                CancellationTokenSource cancellationToken = new CancellationTokenSource();
+                // Removal is requested for the pair made of the logged-in parent (CurrentUser) and
+                // this child, and the child's role is passed along.
+                Error result = await _parentService.RemoveStudent(CurrentUser.UserId, Child.UserId, Child.UserRole, cancellationToken.Token);
+
+                // An ErrorCode of 0 means success. Only then does the page pop back to the child list.
+                // On any other code, the page stays where it is.
+                if (result.ErrorCode == 0)
+                {
+                    await NavigationService.GoBackAsync();
+                }
+            }
+            finally
+            {
+                // Restored on every path, so a failed or thrown removal leaves the page usable.
+                CanNavigate = true;
             }
         }
 
@@ -590,7 +598,7 @@ namespace Evvotix.ViewModels.Parent
         /// <returns></returns>
         private async Task RefreshHandler()
         {
-            // Refresh reloads with the value held in the term field, not with CurrentSelectedTerm.
+            // Refresh reloads the term that GetChildData last asked for.
             await GetChildData(term);
         }
 
@@ -625,6 +633,7 @@ namespace Evvotix.ViewModels.Parent
         // FETCHIN DATA FROM HERE 
         public async Task GetChildData(int _term)
         {
+            term = _term;
             try
             {
                 // Profile data is keyed by child id, the child's grade (StudingYear) and the term
