@@ -68,6 +68,15 @@ namespace Evvotix.Tests
             Assert.Contains("button: تحديث (disabled)", app.Screen);
             app.Tap("اللغة العربية", "tap");
             app.Tap("العلوم", "tap");
+
+            // Withdrawn from the grade meanwhile: the server refuses the save, and the page says so.
+            var arabic = LmsHost.Store.Subjects.First(s => s.SubjectName == "اللغة العربية" && s.Grade == 4 && s.Term == 1);
+            LmsHost.Store.Subjects.Remove(arabic);
+            app.Tap("تحديث");
+            Assert.Contains("خطا في الاضافة", app.Screen);
+            app.Do("answer حسنا");
+            LmsHost.Store.Subjects.Add(arabic);
+
             app.Tap("تحديث");
             Assert.Contains("تم الاضافة بنجاح", app.Screen);
             app.Do("answer حسنا");

@@ -372,8 +372,8 @@ namespace Evvotix.ViewModels.Parent
             try
             {
                 await RunSafe(AddOrEditSubjects());
-                // Subject_Response is set only on a successful response, so a failed save leaves
-                // it null (or at an earlier success) and this method returns silently.
+                // Subject_Response holds this save's answer; without one it is null and this
+                // method returns silently.
                 if (Subject_Response == null)
                     return;
 
@@ -428,14 +428,11 @@ namespace Evvotix.ViewModels.Parent
             var SectedSubjects = string.Join(";", AvailableSubjectList.Where(av => (av.IsChecked == true && av.AddedBefore == false)).Select(av => av.SubjectId));
             var DeletedSubject = string.Join(";", AvailableSubjectList.Where(av => (av.IsChecked == false && av.AddedBefore == true)).Select(av => av.SubjectId));
             var response = await _subjectService.EDITSUTDENTSUBJECTS(CurrentUser.UserId, SectedSubjects.ToString(), DeletedSubject.ToString(), cts.Token);
+            // Kept whatever it is, so EditSubjectFlow shows a failure as well as a success and
+            // never an earlier answer again.
+            Subject_Response = response;
             if (response == null)
                 return;
-
-
-            if (response.ErrorCode == 0)
-            {
-                Subject_Response = response;
-            }
         }
 
         async Task OnLaterSubjects()
