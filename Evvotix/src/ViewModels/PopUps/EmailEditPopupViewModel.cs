@@ -128,6 +128,17 @@ namespace Evvotix.ViewModels.PopUps
         {
         }
         /// <summary>
+        /// The popup's constructor: the edit model starts from the given address, as
+        /// PasswordEditPopupViewModel's starts from the password.
+        /// </summary>
+        public EmailEditPopupViewModel(IAccountSettingService accountSettingService, string email)
+        {
+            _accountSettingService = accountSettingService;
+            ViewModel = new EmailEditViewModel(email);
+            ClosePopupCommand = new DelegateCommand(() => ClosePopupHandler()).ObservesCanExecute(() => CanNavigate);
+            UpdateEmailCommand = new DelegateCommand(async () => await UpdateEmailHandler()).ObservesCanExecute(() => CanNavigate);
+        }
+        /// <summary>
         /// ViewModel is not created here, unlike EmailDialogViewModel, so it must be assigned
         /// before UpdateEmailCommand runs.
         /// </summary>

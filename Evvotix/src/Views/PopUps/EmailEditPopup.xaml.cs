@@ -21,6 +21,7 @@ namespace Evvotix.Views.PopUps
         {
             InitializeComponent();
 
+            ViewModel = new EmailEditPopupViewModel(_accountSetting, email);
             BindingContext = ViewModel;
         }
 
