@@ -186,7 +186,7 @@ namespace Evvotix.Controls.Forms
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 HorizontalTextAlignment = TextAlignment.Start,
                 IsVisible = true,
-                ItemDisplayBinding = new Binding("DisplayMember", source: this)
+                ItemDisplayBinding = new Binding(".")
             };
             ControlPicker.SetBinding(Picker.ItemsSourceProperty, new Binding("Src", source: this));
             ControlPicker.SetBinding(Picker.SelectedIndexProperty, new Binding("Index", source: this));
