@@ -131,7 +131,7 @@ namespace Evvotix.ViewModels.Student
         {
             get
             {
-                if (QuizViewModel.Quiz != null)
+                if (QuizViewModel?.Quiz != null)
                 {
                     if (Index != QuizViewModel.Quiz.ListQuestion.Count) return false;
                     else return true;
@@ -175,8 +175,7 @@ namespace Evvotix.ViewModels.Student
 
         }
         /// <summary>
-        /// This assumes the question was validated just before. Toggling then turns IsValidating
-        /// and IsQuestionAnswered back to false for the next question.
+        /// IsValidating and IsQuestionAnswered go back to false for the next question.
         /// </summary>
         private void NextQuestion()
         {
@@ -184,8 +183,8 @@ namespace Evvotix.ViewModels.Student
 
             Index += 1;
             QuizViewModel.Index = Index;
-            IsValidating = !IsValidating;
-            IsQuestionAnswered = !IsQuestionAnswered;
+            IsValidating = false;
+            IsQuestionAnswered = false;
 
             IsHintShownVisible = false;
         }
@@ -365,6 +364,7 @@ namespace Evvotix.ViewModels.Student
                 if (result.Parameters.ContainsKey("Exist"))
                 {
                     IsFinisihed = true;
+                    if (QuizViewModel != null) QuizAnswer = CalculateQuizAnswer();
                     await SubmitQuizResult();
                     await NavigationService.GoBackAsync();
 
@@ -385,8 +385,8 @@ namespace Evvotix.ViewModels.Student
             if (submit.ErrorCode == (int)Enums.EError.Successful)
             {
                 PassedLOItem.StudentPoints = Convert.ToDouble(QuizAnswer.QuizDegree);
-                double percentage = Math.Round((double)((QuizAnswer.QuizDegree / QuizViewModel.Quiz.ListQuestion.Count) * 100), 1);
-                double answer = Math.Round(QuizAnswer.QuizDegree * (percentage), MidpointRounding.AwayFromZero);
+                double percentage = Math.Round((double)QuizAnswer.QuizDegree / QuizViewModel.Quiz.ListQuestion.Count * 100, 1);
+                double answer = Math.Round(percentage, MidpointRounding.AwayFromZero);
                 PassedLOItem.Progress = Convert.ToInt32(answer);
                 await UpdateCurrentLOActivity(PassedLOItem, -1);
             }
@@ -904,7 +904,7 @@ namespace Evvotix.ViewModels.Student
                 await DialogService.DisplayAlertAsync("عفوا ... بيانات هذا الاختبار غير متاحة الان", "سوف يتم اضافة بيانات لهذا الاختبار قريبا", "حسنا");
                 await NavigationService.GoBackAsync();
             }
-            if (newQuiz != null && newQuiz.Error.ErrorCode == (int)Enums.EError.Successful)
+            if (newQuiz != null && newQuiz.QuizId != 0 && newQuiz.Error.ErrorCode == (int)Enums.EError.Successful)
             {
 
                 QuizViewModel = new QuizQuizViewModel();
