@@ -344,6 +344,15 @@ namespace Evvotix.Tests
             using (var student = SignedIn(Student))
             {
                 student.Tap("رياضيات رابعة أ");
+                // The class's first quiz closes while its page is open: the form finds no quiz and
+                // goes back without failing, and the quiz is not marked answered.
+                student.Tap("اختبار الدرس الأول");
+                store.ClassActivities.Single(a => a.ActivityId == 7001).EndDate = DateTime.Now.AddMinutes(-1);
+                student.Tap("ابدأ الاختبار");
+                Assert.DoesNotContain("the app failed", student.Do("answer حسنا"));
+                Assert.Contains("StudentActivityDetailPage", student.Page);
+                Assert.Contains("button: ابدأ الاختبار", student.Screen);
+                student.Do("back");
                 Assert.Contains("StudentClassActivityPage", student.Page);
                 Assert.Contains("اختبار الجمع | لم يتم الرد", student.Screen);
                 student.Tap("اختبار الجمع");

@@ -88,7 +88,7 @@ namespace Evvotix.ViewModels.Student
 
             // The timer starts only for a loaded quiz. It uses the quiz's own Duration and runs
             // QuizFinishCommand when time runs out.
-            if (Quiz.QuizId != 0)
+            if (Quiz != null && Quiz.QuizId != 0)
             {
                 InitializeNewQuiz();
                 TimerViewModel.SetTimer(Quiz.Duration);
@@ -123,9 +123,10 @@ namespace Evvotix.ViewModels.Student
 
         public override void OnNavigatedFrom(INavigationParameters parameters)
         {
-            // Leaving the form marks the shared activity as answered. The detail page holds that
-            // same object, so it sees the change.
-            Listactivity.IsQuizAnswered = true;
+            // Leaving a loaded quiz marks the shared activity as answered. The detail page holds
+            // that same object, so it sees the change.
+            if (Quiz != null && Quiz.QuizId != 0)
+                Listactivity.IsQuizAnswered = true;
             base.OnNavigatedFrom(parameters);
         }
         public override void OnNavigatedTo(INavigationParameters parameters)

@@ -950,12 +950,13 @@ namespace Evvotix.ViewModels.Student
 
 
         /// <summary>
-        /// The activity is marked answered and handed back to the previous page through the
-        /// navigation parameters.
+        /// The activity is handed back to the previous page through the navigation parameters, and
+        /// marked answered when a loaded quiz is left backwards (not for its lesson page).
         /// </summary>
         public override void OnNavigatedFrom(INavigationParameters parameters)
         {
-            Listactivity.IsQuizAnswered = true;
+            if (QuizViewModel != null && parameters.GetNavigationMode() == NavigationMode.Back)
+                Listactivity.IsQuizAnswered = true;
             parameters.Add("QuizActivity", Listactivity);
 
         }
